@@ -1,0 +1,14 @@
+namespace SFCEditor.Enumerators
+{
+    /// <summary>
+    /// NONE is last (value 4), so default(ConnectionSide) is LEFT, not NONE.
+    /// </summary>
+    public enum ConnectionSide
+    {
+        LEFT,
+        RIGHT,
+        TOP,
+        BOTTOM,
+        NONE
+    }
+}

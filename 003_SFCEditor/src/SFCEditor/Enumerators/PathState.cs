@@ -1,0 +1,11 @@
+namespace SFCEditor.Enumerators
+{
+    /// <summary>
+    /// CONNECTED is zero, so a default PathState reads as connected.
+    /// </summary>
+    public enum PathState
+    {
+        CONNECTED,
+        DISCONNECTED
+    }
+}

@@ -1,0 +1,13 @@
+namespace SFCEditor.Enumerators
+{
+    /// <summary>
+    /// Value order differs from RunContext; casting between the two mismatches members.
+    /// </summary>
+    public enum TargetDevice
+    {
+        TELRETIA_ATMT,
+        TELRETIA_LANG,
+        TELRETIA_EATMT,
+        UNKNOW
+    }
+}

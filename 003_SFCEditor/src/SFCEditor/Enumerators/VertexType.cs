@@ -1,0 +1,9 @@
+namespace SFCEditor.Enumerators
+{
+    public enum VertexType
+    {
+        CONNECT,
+        DISCONNECT,
+        NORMAL
+    }
+}

@@ -1,0 +1,10 @@
+namespace SFCEditor.Settings
+{
+    /// <summary>
+    /// Returns a bool result from showing the options.
+    /// </summary>
+    public interface IAddInOptionsPage
+    {
+        bool ShowOptions();
+    }
+}

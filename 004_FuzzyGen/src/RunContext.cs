@@ -1,0 +1,7 @@
+namespace FuzzyGen
+{
+    /// <summary>
+    /// Places a generated controller can run.
+    /// </summary>
+    public enum RunContext{ SIMULINK, TELRETIA, WIN }
+}
