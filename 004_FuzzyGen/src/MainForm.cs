@@ -64,6 +64,7 @@ namespace FuzzyGen
         private DataGridViewComboBoxColumn combo_Y;
         public static ComponentResourceManager resMgr;
         private bool err;
+        private bool exporting;
         #endregion
         #region Public Properties
         public bool IsDirty
@@ -71,6 +72,7 @@ namespace FuzzyGen
             get { return _isDirty; }
             set { _isDirty = value; }
         }
+        internal const RunContext ContextSimulinkEnum = RunContext.SIMULINK;
         public static RunContext Context
         {
             get { return MainForm.context; }
@@ -2177,8 +2179,8 @@ namespace FuzzyGen
                 max = 1;
                 min = 0;
                 data.Bounds_U = initialBounds;
-                data.Bounds_U = initialBounds;
-                data.Bounds_Y = initialBounds;
+                data.Bounds_V = new Bounds(0, 1);
+                data.Bounds_Y = new Bounds(0, 1);
                 funcInterfaceU.setEditBoxValues(initialBounds);
                 funcInterfaceY.setEditBoxValues(initialBounds);
                 funcInterfaceV.setEditBoxValues(initialBounds);
@@ -2226,6 +2228,11 @@ namespace FuzzyGen
             // the exit continues.
             if (Context == RunContext.TELRETIA || Context == RunContext.SIMULINK)
             {
+                // Application.Exit below closes this form again (under Mono, from inside this
+                // handler), so the export is written only once.
+                if (exporting)
+                    return;
+                exporting = true;
                 // write MMF definitions							
                 data.writeMMF();
                 
@@ -2494,18 +2501,17 @@ namespace FuzzyGen
         }
 
         /// <summary>
-        /// Takes the first argument that contains none of "/nmax", "/fb", "/mmf" or "/s" anywhere
-        /// in it, so a path containing one of those substrings is skipped. If no argument is left,
-        /// err is set and "" is returned.
+        /// Takes the first argument that is none of the switches /nmax=, /fb=, /mmf= and /s. If no
+        /// argument is left, err is set and "" is returned.
         /// </summary>
         private string getFileName(string[] args)
         {
             foreach (string name in args)
             {
-                if (!name.Contains("/nmax")
-                   && !name.Contains("/fb")
-                   && !name.Contains("/mmf")
-                   && !name.Contains("/s"))
+                if (!name.StartsWith("/nmax")
+                   && !name.StartsWith("/fb")
+                   && !name.StartsWith("/mmf")
+                   && name != "/s")
                     return name;
             }
             err = true;
