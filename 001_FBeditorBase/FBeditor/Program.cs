@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using FBeditor.Base;
+using FBeditor.Base.Gui;
+using ICSharpCode.Core;
+
+namespace FBeditor
+{
+    /// <summary>
+    /// Starts the workbench: the services, the arguments, the main window and its menus.
+    /// </summary>
+    public static class Program
+    {
+        private static readonly Dictionary<ToolStripMenuItem, string> texts = new Dictionary<ToolStripMenuItem, string>();
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(CreateWorkbench(args));
+        }
+
+        /// <summary>The workbench with its menus, for the arguments the program was started with.</summary>
+        public static Workbench CreateWorkbench(string[] args)
+        {
+            ResourceService.RegisterStrings("FBeditor.Base.Resources.StringResources", typeof(Workbench).Assembly);
+            Workbench.Arguments = args;
+            Workbench workbench = new Workbench();
+            workbench.MainMenuStrip.Items.Add(Menu("MainWindow.Menu.File",
+                Command("MainWindow.Menu.Open", new OpenCommand()),
+                Command("MainWindow.Menu.Save", new SaveCommand()),
+                Command("MainWindow.Menu.SaveAs", new SaveAsCommand()),
+                Item("MainWindow.Menu.Exit", delegate { workbench.Close(); })));
+            workbench.MainMenuStrip.Items.Add(Menu("MainWindow.Menu.Options",
+                Item("MainWindow.Menu.Language", delegate { new frmLanguage().ShowDialog(Workbench.MainForm); })));
+            ResourceService.LanguageChanged += delegate
+            {
+                foreach (KeyValuePair<ToolStripMenuItem, string> t in texts)
+                    t.Key.Text = ResourceService.GetString(t.Value);
+            };
+            return workbench;
+        }
+
+        private static ToolStripMenuItem Item(string key, EventHandler click)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(ResourceService.GetString(key), null, click);
+            texts[item] = key;
+            return item;
+        }
+
+        private static ToolStripMenuItem Command(string key, AbstractMenuCommand command)
+        {
+            return Item(key, delegate { command.Run(); });
+        }
+
+        private static ToolStripMenuItem Menu(string key, params ToolStripItem[] items)
+        {
+            ToolStripMenuItem menu = Item(key, null);
+            menu.DropDownItems.AddRange(items);
+            return menu;
+        }
+    }
+}
