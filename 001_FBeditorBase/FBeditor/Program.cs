@@ -26,6 +26,8 @@ namespace FBeditor
         public static Workbench CreateWorkbench(string[] args)
         {
             ResourceService.RegisterStrings("FBeditor.Base.Resources.StringResources", typeof(Workbench).Assembly);
+            ResourceService.RegisterStrings("FxEdit.Language.EditorResources", typeof(FxEdit.FxEdit).Assembly);
+            Workbench.FileFilters["/frmMain/FileFilter/FxEdit"] = ResourceService.GetString("Editor.PointsFile") + " (*.spf)|*.spf";
             Workbench.Arguments = args;
             Workbench workbench = new Workbench();
             workbench.MainMenuStrip.Items.Add(Menu("MainWindow.Menu.File",
@@ -33,6 +35,28 @@ namespace FBeditor
                 Command("MainWindow.Menu.Save", new SaveCommand()),
                 Command("MainWindow.Menu.SaveAs", new SaveAsCommand()),
                 Item("MainWindow.Menu.Exit", delegate { workbench.Close(); })));
+            ToolStripMenuItem[] fxEditItems = {
+                Command("FxEdit.Menu.Refresh", new FxEdit.RefreshGraph()),
+                Command("FxEdit.Menu.ZoomIn", new FxEdit.ZoomInGraph()),
+                Command("FxEdit.Menu.ZoomOut", new FxEdit.ZoomOutGraph()),
+                Command("FxEdit.Menu.DeleteAll", new FxEdit.DeleteAll()),
+                Command("FxEdit.Menu.PointsPad", new FxEdit.ViewPointsPadMenuCommand()),
+                Command("FxEdit.Menu.PropertyPad", new FxEdit.ViewPropertyPadMenuCommand()) };
+            ToolStripMenuItem program = Menu("FxEdit.Menu.Program", Command("FxEdit.Menu.ShowPanel", new FxEdit.ShowPanel()));
+            program.DropDownItems.AddRange(fxEditItems);
+            Properties fxEditEdit = new Properties();
+            fxEditEdit["name"] = "FxEdit";
+            fxEditEdit["states"] = "Edit";
+            IConditionEvaluator evaluator = new FxEdit.FxEditAddInConditionEvaluator();
+            program.DropDownOpening += delegate
+            {
+                foreach (ToolStripMenuItem item in fxEditItems)
+                {
+                    item.Visible = Workbench.ShowItemsInMenuProgram;
+                    item.Enabled = evaluator.IsValid(null, new Condition(fxEditEdit));
+                }
+            };
+            workbench.MainMenuStrip.Items.Add(program);
             workbench.MainMenuStrip.Items.Add(Menu("MainWindow.Menu.Options",
                 Item("MainWindow.Menu.Language", delegate { new frmLanguage().ShowDialog(Workbench.MainForm); })));
             ResourceService.LanguageChanged += delegate
@@ -40,6 +64,9 @@ namespace FBeditor
                 foreach (KeyValuePair<ToolStripMenuItem, string> t in texts)
                     t.Key.Text = ResourceService.GetString(t.Value);
             };
+            // started by the host with a block's arguments: the editor opens at once
+            if (args.Length > 0)
+                workbench.Shown += delegate { new FxEdit.ShowPanel().Run(); };
             return workbench;
         }
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using FxCore;
 using System.Resources;
 using System.Windows.Forms;
 using ICSharpCode.Core;
 using FBeditor.Base;
-using FBeditor.Project;
 
 namespace FxEdit
 {

@@ -539,7 +539,7 @@ namespace FxEdit
         /// </summary>
         public void MakeInterpolation()
         {
-            IInterpolationMethod iiMethod;
+            IInterpolation iiMethod;
             // Both curves are cleared first, so switching interpolation off or failing below
             // leaves no stale line.
             if (_curveInter != null) _curveInter.Clear();
@@ -560,7 +560,7 @@ namespace FxEdit
                                 {
                                     // The spline's end slopes are fixed to DX1 and DXn instead of
                                     // being derived from the points.
-                                    iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateCubicSpline(x, y,
+                                    iiMethod = CubicSpline.InterpolateBoundaries(x, y,
 																				  SplineBoundaryCondition.FirstDerivative, FxData.Instance.DataPaint.DX1,
 																				  SplineBoundaryCondition.FirstDerivative, FxData.Instance.DataPaint.DXn);
                                     _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
@@ -606,14 +606,14 @@ namespace FxEdit
                             case TypeOfInterpolation.Polynomial:
                                 if (FxData.Instance.DataPoints.Cusps.Count > 1)
                                 {
-                                    iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreatePolynomial(x, y);
+                                    iiMethod = MathNet.Numerics.Interpolate.Polynomial(x, y);
                                     _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 }
                                 break;
                             case TypeOfInterpolation.Rational:
                                 if (FxData.Instance.DataPoints.Cusps.Count > 1)
                                 {
-                                    iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateRational(x, y);
+                                    iiMethod = MathNet.Numerics.Interpolate.RationalWithPoles(x, y);
                                     _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 }
                                 break;
@@ -637,11 +637,11 @@ namespace FxEdit
                             case TypeOfInterpolation.AkimaSpline:
                                 // This branch has no point-count check. An exception from the
                                 // factory ends in the catch below.
-                                iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateAkimaCubicSpline(x, y);
+                                iiMethod = CubicSpline.InterpolateAkima(x, y);
                                 _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 break;
                             case TypeOfInterpolation.LinearSpline:
-                                iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateLinearSpline(x, y);
+                                iiMethod = LinearSpline.Interpolate(x, y);
                                 _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 break;
                             case TypeOfInterpolation.ChebyshevFirstKind:
@@ -649,29 +649,29 @@ namespace FxEdit
                                 {
                                     // The interval runs from the first to the last X, which needs
                                     // at least two points.
-                                    iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateOnChebyshevFirstKindPoints(
-                                                x[0], x[x.Length - 1], x);
+                                    iiMethod = Interpolation.ChebyshevFirstKind(
+                                                x[0], x[x.Length - 1], y);
                                     _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 }
                                 break;
                             case TypeOfInterpolation.ChebyshevSecondKind:
                                 if (x.Length > 1)
                                 {
-                                    iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateOnChebyshevSecondKindPoints(
-                                                x[0], x[x.Length - 1], x);
+                                    iiMethod = Interpolation.ChebyshevSecondKind(
+                                                x[0], x[x.Length - 1], y);
                                     _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 }
                                 break;
                             case TypeOfInterpolation.EquidistantPolynomial:
                                 if (x.Length > 1)
                                 {
-                                    iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateOnEquidistantPoints(
-                                                x[0], x[x.Length - 1], x);
+                                    iiMethod = Barycentric.InterpolatePolynomialEquidistant(
+                                                x[0], x[x.Length - 1], y);
                                     _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 }
                                 break;
                             case TypeOfInterpolation.NaturalCubicSpline:
-                                iiMethod = MathNet.Numerics.Interpolation.Interpolation.CreateNaturalCubicSpline(x, y);
+                                iiMethod = CubicSpline.InterpolateNatural(x, y);
                                 _interpolation.MathNetInterpolation(iiMethod, ref _curveInter, x, y);
                                 break;
                         }

@@ -48,7 +48,10 @@ namespace FxEdit
             _dgw = new DataGridView();
             MakeBindings();
             _dgw.Dock = DockStyle.Fill;
-            _dgw.RowTemplate.Height = 16;
+            _dgw.RowTemplate.Height = 22;
+            // Under Mono the grid's new-row placeholder turns every point added from the chart into
+            // an extra NaN point (CurrencyManager.AddNew), so points are added from the chart only.
+            _dgw.AllowUserToAddRows = false;
             _dgw.RowHeadersWidth = 10;
             _dgw.AutoGenerateColumns = true;
             _dgw.MultiSelect = true;
@@ -206,11 +209,12 @@ namespace FxEdit
         }
         private void SetStyleCell(int decPlaces)
         {
-            DataGridViewCellStyle style = new DataGridViewCellStyle();
-            // Grid shows numbers with the chosen count of decimal places, for example N4.
+            // The grid's own default style is changed, so it keeps its font (Mono does not fill in
+            // a missing one). Grid shows numbers with the chosen count of decimal places, for
+            // example N4.
+            DataGridViewCellStyle style = _dgw.DefaultCellStyle;
             style.Format = "N" + decPlaces;
             style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            _dgw.DefaultCellStyle = style;
         }
 
         private void AddPoint(object sender, EventArgs e)

@@ -71,13 +71,13 @@ namespace ICSharpCode.Core
 
         public static string GetString(string name) { return (string)Find(name, true); }
 
-        public static Bitmap GetBitmap(string name) { return (Bitmap)Find(name, false); }
-
-        public static Icon GetIcon(string name)
+        public static Bitmap GetBitmap(string name)
         {
             object o = Find(name, false);
-            return o as Icon ?? Icon.FromHandle(((Bitmap)o).GetHicon());
+            return o as Bitmap ?? ((Icon)o).ToBitmap();
         }
+
+        public static Icon GetIcon(string name) { return (Icon)Find(name, false); }
     }
 
     /// <summary>Named properties, saved to a file in ConfigDirectory whenever one is set.</summary>

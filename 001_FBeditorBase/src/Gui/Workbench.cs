@@ -150,13 +150,22 @@ namespace FBeditor.Base.Gui
                                           : DockAreas.Document;
             control.Dock = DockStyle.Fill;
             window.Controls.Add(control);
-            // Mono has no focus hooks in the DockPanel: the focus entering a window makes its content active.
+            // Mono has no focus hooks in the DockPanel: the focus entering a window, or a click in
+            // it, makes its content active.
             window.Enter += delegate { SetActiveContent(content); };
-            control.Enter += delegate { SetActiveContent(content); };
+            Activates(control, content);
             if (view != null)
                 window.FormClosed += delegate { windows.Remove(view); view.Close(); };
             windows[content] = window;
             return window;
+        }
+
+        private void Activates(Control control, object content)
+        {
+            control.Enter += delegate { SetActiveContent(content); };
+            control.MouseDown += delegate { SetActiveContent(content); };
+            foreach (Control child in control.Controls)
+                Activates(child, content);
         }
 
         public void ShowView(AbstractViewContent view)

@@ -2,7 +2,6 @@ using System;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.Statistics;
 using ZedGraph;
-using MathNet.Numerics.Interpolation.Algorithms;
 using MathNet.Numerics.Interpolation;
 
 
@@ -39,9 +38,9 @@ namespace FxEdit.Interpolations
 		/// <summary>
 		/// Коэффициенты кубического сплайна
 		/// </summary>
-		private Matrix coeff;
+		private Matrix<double> coeff;
 
-		private Matrix x;
+		private Matrix<double> x;
 				
 		/// <summary>
 		/// Строит точки сплайна
@@ -50,7 +49,7 @@ namespace FxEdit.Interpolations
 		/// <param name="curve">Кривая, в которую сплайн будет вставлен</param>
 		/// <param name="x">Значения X узлового многочлена</param>
 		/// <param name="y">Значения Y узлового многочлена</param>
-		public void MathNetInterpolation(IInterpolationMethod method, ref LineItem curve, double[] x, double[] y)
+		public void MathNetInterpolation(IInterpolation method, ref LineItem curve, double[] x, double[] y)
 		{
 			double K = 0;
 			double Dx = 0;
@@ -82,16 +81,16 @@ namespace FxEdit.Interpolations
 		/// <param name="s">Основная диагональ</param>
 		/// <param name="n">Размерность матрицы</param>
 		/// <returns></returns>
-		private Matrix spdiags(Matrix s, int n)
+		private Matrix<double> spdiags(Matrix<double> s, int n)
 		{
 			int i = 1;
 			int j = -1;
 
-			Matrix m = new Matrix(n, n);
+			Matrix<double> m = Matrix<double>.Build.Dense(n, n);
 			double[,] d = new double[3,1];
 			d[0, 0] = -1; d[2, 0] = 1;
 			
-			Matrix p = new Matrix(d);
+			Matrix<double> p = Matrix<double>.Build.DenseOfArray(d);
 
 			int k = 0;
 			for (int t = 0; t < 3; t++)
@@ -162,13 +161,13 @@ namespace FxEdit.Interpolations
 		/// <param name="y">Значения Y узловых точек</param>
 		/// <param name="dx1">Производная на левой границе интервала</param>
 		/// <param name="dxn">Производная на правой границе интервала</param>
-		public void CalculateCubicCoeff(Matrix y, double dx1, double dxn)
+		public void CalculateCubicCoeff(Matrix<double> y, double dx1, double dxn)
 		{
 			int n = x.ColumnCount;
 
-			Matrix dx = new Matrix(1, n - 1);
-			Matrix divdif = new Matrix(1, n - 1);
-			Matrix s = new Matrix(1, n);
+			Matrix<double> dx = Matrix<double>.Build.Dense(1, n - 1);
+			Matrix<double> divdif = Matrix<double>.Build.Dense(1, n - 1);
+			Matrix<double> s = Matrix<double>.Build.Dense(1, n);
 
 			for (int i = 1; i < n; i++)
 			{
@@ -181,7 +180,7 @@ namespace FxEdit.Interpolations
 			{
 				// With two nodes the slopes are just the given end derivatives, so there is no
 				// system to solve.
-				MakeCoeffMatrix(y, Matrix.Create(new double[,] { { dx1, dxn } }), dx, divdif, n);
+				MakeCoeffMatrix(y, Matrix<double>.Build.DenseOfArray(new double[,] { { dx1, dxn } }), dx, divdif, n);
 				return; // метод окончен
 			}
 			// иначе идём дальше
@@ -197,21 +196,21 @@ namespace FxEdit.Interpolations
 			s[0, 0] = dx[0, 1] * dx1;
 			s[0, n - 1] = dx[0, n - 2] * dxn;
 
-			Matrix dia = dx.Clone();
-			dia.Transpose();
-			Matrix A = new Matrix(n, 3);
+			Matrix<double> dia = dx.Clone();
+			dia = dia.Transpose();
+			Matrix<double> A = Matrix<double>.Build.Dense(n, 3);
 			// The boundary rows hold only a main-diagonal entry, dx[1] at the start and dx[n−3] at
 			// the end. For n=3 both are the same interval width.
-			A.SetMatrix(new int[] { 0, n - 1 }, new int[] { 1 }, Matrix.Create(new double[,] { { dia[1,0] }, { dia[n-3, 0] } }));
+			SetMatrix(A, new int[] { 0, n - 1 }, new int[] { 1 }, Matrix<double>.Build.DenseOfArray(new double[,] { { dia[1,0] }, { dia[n-3, 0] } }));
 			for (int i = 1; i < n - 1; i++)
 			{
-				A.SetMatrix(new int[] { i }, new int[] { 0, 1, 2 }, Matrix.Create(new double[,] { { dia[i-1,0], 2 * (dia[i,0] + dia[i-1,0]), dia[i,0] } }));
+				SetMatrix(A, new int[] { i }, new int[] { 0, 1, 2 }, Matrix<double>.Build.DenseOfArray(new double[,] { { dia[i-1,0], 2 * (dia[i,0] + dia[i-1,0]), dia[i,0] } }));
 			}
 			A = spdiags(A, n);
 
 			// Solves for the slopes at every node; the result is transposed back to a 1×n row.
-			Matrix b = A.SolveTranspose(s);
-			b.Transpose(); 
+			Matrix<double> b = A.Transpose().Solve(s.Transpose());
+			b = b.Transpose(); 
 
 			MakeCoeffMatrix(y, b, dx, divdif, n);
 		}
@@ -224,25 +223,68 @@ namespace FxEdit.Interpolations
 		/// <param name="dx"></param>
 		/// <param name="divdif"></param>
 		/// <param name="n"></param>
-		public void MakeCoeffMatrix(Matrix y, Matrix s, Matrix dx, Matrix divdif, int n)
+		public void MakeCoeffMatrix(Matrix<double> y, Matrix<double> s, Matrix<double> dx, Matrix<double> divdif, int n)
 		{
 			// b and c are the slope deviations per interval. From them, rows 0..3 get the t³, t²,
 			// t and constant coefficients in local coordinates.
-			Matrix b = Matrix.ArrayDivide(divdif - s.GetMatrix(0, 0, 0, n - 2), dx);
-			Matrix c = Matrix.ArrayDivide(s.GetMatrix(0, 0, 1, n - 1) - divdif, dx);
-			coeff = new Matrix(4, n - 1);
-			coeff.SetMatrix(0, 0, 0, n - 2, Matrix.ArrayDivide(c - b, dx));
-			coeff.SetMatrix(1, 1, 0, n - 2, 2 * b - c);
-			coeff.SetMatrix(2, 2, 0, n - 2, s.GetMatrix(0, 0, 0, n - 2));
-			coeff.SetMatrix(3, 3, 0, n - 2, y.GetMatrix(0, 0, 0, n - 2));
+			Matrix<double> b = (divdif - s.SubMatrix(0, 1, 0, n - 1)).PointwiseDivide(dx);
+			Matrix<double> c = (s.SubMatrix(0, 1, 1, n - 1) - divdif).PointwiseDivide(dx);
+			coeff = Matrix<double>.Build.Dense(4, n - 1);
+			coeff.SetSubMatrix(0, 0, (c - b).PointwiseDivide(dx));
+			coeff.SetSubMatrix(1, 0, 2 * b - c);
+			coeff.SetSubMatrix(2, 0, s.SubMatrix(0, 1, 0, n - 1));
+			coeff.SetSubMatrix(3, 0, y.SubMatrix(0, 1, 0, n - 1));
+		}
+
+		/// <summary>
+		/// Puts the entries of x at the given rows and columns of m.
+		/// </summary>
+		private static void SetMatrix(Matrix<double> m, int[] rows, int[] columns, Matrix<double> x)
+		{
+			for (int i = 0; i < rows.Length; i++)
+				for (int j = 0; j < columns.Length; j++)
+					m[rows[i], columns[j]] = x[i, j];
+		}
+
+		/// <summary>
+		/// Polynomial through values taken at the Chebyshev points of the first kind on [a, b],
+		/// cos((2i+1)π/2n), with their barycentric weights.
+		/// </summary>
+		public static IInterpolation ChebyshevFirstKind(double a, double b, double[] values)
+		{
+			int n = values.Length;
+			double[] nodes = new double[n], weights = new double[n];
+			for (int i = 0; i < n; i++)
+			{
+				double angle = (2 * i + 1) * Math.PI / (2 * n);
+				nodes[i] = (a + b) / 2 + (b - a) / 2 * Math.Cos(angle);
+				weights[i] = (i % 2 == 0 ? 1 : -1) * Math.Sin(angle);
+			}
+			return new Barycentric(nodes, values, weights);
+		}
+
+		/// <summary>
+		/// Polynomial through values taken at the Chebyshev points of the second kind on [a, b],
+		/// cos(iπ/(n-1)), with their barycentric weights (halved at the ends).
+		/// </summary>
+		public static IInterpolation ChebyshevSecondKind(double a, double b, double[] values)
+		{
+			int n = values.Length;
+			double[] nodes = new double[n], weights = new double[n];
+			for (int i = 0; i < n; i++)
+			{
+				nodes[i] = (a + b) / 2 + (b - a) / 2 * Math.Cos(i * Math.PI / (n - 1));
+				weights[i] = (i % 2 == 0 ? 1 : -1) * (i == 0 || i == n - 1 ? 0.5 : 1);
+			}
+			return new Barycentric(nodes, values, weights);
 		}
 
 		#region Конвертеры
 		
 		public void MakeCoefCubicSpline(Cusp[] items, double dx1, double dxn)
 		{
-			x = new Matrix(1, items.Length);
-			Matrix Y = new Matrix(1, items.Length);
+			x = Matrix<double>.Build.Dense(1, items.Length);
+			Matrix<double> Y = Matrix<double>.Build.Dense(1, items.Length);
 			for (int i = 0; i < items.Length; i++)
 			{
 				x[0, i] = items[i].X;
