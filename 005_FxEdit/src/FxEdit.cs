@@ -886,7 +886,9 @@ namespace FxEdit
 		/// </summary>
 		void FxData_NewInstance(object sender, EventArgs e)
 		{
-            if (FxData.Instance != null) {
+            // An editor that was closed stays subscribed to NewInstance; it must not take the
+            // events of the data that a new editor makes.
+            if (FxData.Instance != null && !IsDisposed) {
                 // Adding, deleting and editing points recompute the interpolation. Selection
                 // changes and refresh requests only repaint.
                 FxData.Instance.DataPoints.AddCuspEvent += DataPoints_RefreshInterpolation;

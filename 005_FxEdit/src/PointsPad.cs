@@ -196,6 +196,9 @@ namespace FxEdit
         private void FxData_NewInstance(object sender, EventArgs e)
         {
             // Subscribes to each new data object; handlers on an earlier object are not removed.
+            // A closed pad stays subscribed to NewInstance and must not take the new data's events.
+            if (_dgw != null && _dgw.IsDisposed)
+                return;
             FxData.Instance.DataPoints.AddCuspEvent += new EventHandler(AddPoint);
             FxData.Instance.DataPoints.EditCuspEvent += new EventHandler(EditPoint);
             FxData.Instance.DataPoints.DeleteCuspEvent += new EventHandler(DeletePoints);

@@ -60,6 +60,7 @@ namespace FBeditor.Base.Gui
             Controls.Add(MainMenuStrip);
             ShowReady(null, EventArgs.Empty);
             ResourceService.LanguageChanged += ShowReady;
+            Disposed += delegate { ResourceService.LanguageChanged -= ShowReady; };
         }
 
         public static Workbench Instance

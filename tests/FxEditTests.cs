@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using FBeditor.Base.Gui;
+using FxEdit;
+using ICSharpCode.Core;
+using Xunit;
+
+namespace Tests
+{
+    public class FxEditTests
+    {
+        private static void AddPoints(params double[] xy)
+        {
+            for (int i = 0; i < xy.Length; i += 2)
+                FxData.Instance.DataPoints.AddCusp(new Cusp(xy[i], xy[i + 1]));
+        }
+
+        /// <summary>Starts FBeditor as the host does for a block, adds points and closes it; returns what the host reads.</summary>
+        private static string ExportOnClose(string[] args, params double[] xy)
+        {
+            string map = "fx_" + Guid.NewGuid().ToString("N");
+            SharedMemoryTests.RunHost("create", map);
+            try
+            {
+                string[] all = new string[args.Length + 1];
+                args.CopyTo(all, 0);
+                all[args.Length] = "mmf=" + map;
+                Workbench workbench = FBeditorTests.Start(all);
+                AddPoints(xy);
+                workbench.Close();
+                return SharedMemoryTests.RunHost("read", map);
+            }
+            finally
+            {
+                File.Delete(Path.Combine("/dev/shm", map));
+            }
+        }
+
+        [Theory]
+        [InlineData("cndr", "3[0.0000 1.0000 2.0000][0.0000 0.5000 2.0000]")]
+        [InlineData("prgm", "2[0.0000 1.0000 2.0000][0.0000 0.5000 2.0000]")]
+        [InlineData("bis", "1;2[1.0000 2.0000]")]
+        [InlineData("anls", "0.0000;3[1.0000 2.0000][0.5000 2.0000]")]
+        public void BlockExportsItsPointsToTheHost(string block, string expected)
+        {
+            Assert.Equal(expected, ExportOnClose(new[] { "fb=" + block, "nmax=10" }, 0, 0, 1, 0.5, 2, 2));
+        }
+
+        [Fact]
+        public void PsmpcExportsSplineSamplesEveryTs()
+        {
+            string text = ExportOnClose(new[] { "fb=psmpc", "nmax=100", "ts=0.5" }, 0, 0, 1, 0.5, 2, 2);
+            Assert.StartsWith("0.5;5[", text);
+            string[] samples = text.Substring(6, text.Length - 7).Split(' ');
+            Assert.Equal(new[] { "0.0000", "0.5000", "2.0000" }, new[] { samples[0], samples[2], samples[4] });
+        }
+
+        [Fact]
+        public void PointsFileIsWrittenOnCloseAndOpenedAtStart()
+        {
+            string spf = Path.Combine(Path.GetTempPath(), "fx" + Guid.NewGuid().ToString("N") + ".spf");
+            Workbench first = FBeditorTests.Start("fb=cndr", "nmax=10", spf);
+            AddPoints(1, 2, 3, 4);
+            first.Close();
+            Assert.True(File.Exists(spf));
+
+            Workbench second = FBeditorTests.Start("fb=cndr", "nmax=10", spf);
+            try
+            {
+                Assert.Equal(2, FxData.Instance.DataPoints.Cusps.Count);
+                Assert.Equal(3.0, FxData.Instance.DataPoints.Cusps[1].X);
+                Assert.Equal(4.0, FxData.Instance.DataPoints.Cusps[1].Y);
+            }
+            finally { second.Dispose(); }
+        }
+
+        private static void Raise(object target, string method, EventArgs e)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
+                .Invoke(target, new object[] { e });
+        }
+
+        private static GridItem Find(GridItem item, string property)
+        {
+            if (item.PropertyDescriptor != null && item.PropertyDescriptor.Name == property)
+                return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                GridItem found = Find(child, property);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void PropertyChangedInThePadIsSavedUnderItsKey()
+        {
+            Workbench workbench = FBeditorTests.Start("fb=cndr");
+            try
+            {
+                // a click in the chart makes the editor the active content, whose settings the pad shows
+                Control chart = workbench.ActiveViewContent.Control.Controls["zdgWorkspace"];
+                Raise(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                PropertyGrid grid = PropertyPad.Grid;
+                Assert.Same(FxData.Instance.DataPaint, grid.SelectedObjects[0]);
+
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null)
+                    root = root.Parent;
+                GridItem showRaster = Find(root, "ShowRaster");
+                bool before = FxData.Instance.DataPaint.ShowRaster;
+                showRaster.PropertyDescriptor.SetValue(FxData.Instance.DataPaint, !before);
+                Raise(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(showRaster, before));
+
+                Assert.Equal(!before, PropertyService.Get("FxEdit.Graph.ShowRaster", before));
+            }
+            finally { workbench.Dispose(); }
+        }
+
+        [Fact]
+        public void MenuCommandsApplyOnlyWhileTheEditorIsOpen()
+        {
+            var evaluator = new FxEditAddInConditionEvaluator();
+            var edit = new Properties();
+            edit["name"] = "FxEdit";
+            edit["states"] = "Edit";
+            var view = new Properties();
+            view["name"] = "FxEdit";
+            view["states"] = "View";
+
+            Workbench workbench = FBeditorTests.Start();
+            try
+            {
+                Workbench.ActiveAddIn = "None";
+                Assert.False(evaluator.IsValid(null, new Condition(edit)));
+                new ShowPanel().Run();
+                Assert.True(evaluator.IsValid(null, new Condition(edit)));
+                Assert.False(evaluator.IsValid(null, new Condition(view)));
+            }
+            finally { workbench.Dispose(); }
+        }
+    }
+}
