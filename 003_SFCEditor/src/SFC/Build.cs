@@ -1,6 +1,7 @@
+using System;
 using System.Collections.Generic;
 
-namespace SFC
+namespace SFCEditor
 {
     /// <summary>
     /// Shared base for build targets: the type predicates, the name-uniqueness check and the
@@ -11,6 +12,11 @@ namespace SFC
         public delegate void ValidatingMessageHandler(List<ValidatingMessage> errors, List<ValidatingMessage> warnings, STTable results);
 
        
+        /// <summary>
+        /// Name of the host's shared memory that the built table is written to.
+        /// </summary>
+        public static string mmfName = "SFCEditor_MMF_0";
+
         // Поля
         internal string actualName;
         internal STTable STTable;
@@ -18,6 +24,9 @@ namespace SFC
         internal List<ValidatingMessage> errors;
         // Предупреждения, возникшие в результате валлидации
         internal List<ValidatingMessage> warnings;
+        // Result of the build: the STTable, or the program text for REXLANG
+        internal object result;
+        internal int buildValidate;
 
         // Абстрактный шаблон "Наблюдатель"
         private event ValidatingMessageHandler m;
@@ -34,31 +43,73 @@ namespace SFC
 
         internal bool isStartBlock(Shape s)
         {
-            if (s.ShapeType == ShapeType.ITEM && (s as Item).ItemType == SFC.Enumerators.ItemType.START) return true;
+            if (s is Step && (s as Step).InitialBlock) return true;
             else return false;
         }
         internal bool isTransitionBlock(Shape s)
         {
-            if (s.ShapeType == ShapeType.ITEM && (s as Item).ItemType == SFC.Enumerators.ItemType.TRANSITION) return true;
+            if (s is Transition) return true;
             else return false;
         }
         internal bool isStepBlock(Shape s)
         {
-            if (s.ShapeType == ShapeType.ITEM && (s as Item).ItemType == SFC.Enumerators.ItemType.STEP) return true;
+            if (s is Step && !(s as Step).InitialBlock) return true;
             else return false;
+        }
+        internal bool isStartStepBlock(Shape s)
+        {
+            return s is Step;
         }
         
         internal bool sameName(Shape s)
         {
-            if (s.ShapeType == ShapeType.ITEM && (s as Item).Name == actualName) return true;
+            if (s is Item && s.Tag == actualName) return true;
             else return false;
+        }
+
+        // Graph walks through divergences and convergences
+
+        /// <summary>
+        /// The transitions that follow item (a divergence), through further divergences.
+        /// </summary>
+        internal List<Item> nextTransitionItems(Item item)
+        {
+            return walk(item, true, isTransitionBlock, new List<Item>());
+        }
+
+        /// <summary>
+        /// The steps before transition t, through convergences.
+        /// </summary>
+        internal List<Item> previousStepItems(Transition t)
+        {
+            return walk(t, false, isStartStepBlock, new List<Item>());
+        }
+
+        /// <summary>
+        /// The steps that follow item (a divergence or convergence).
+        /// </summary>
+        internal List<Item> nextStepItems(Item item)
+        {
+            return walk(item, true, isStartStepBlock, new List<Item>());
+        }
+
+        private List<Item> walk(Item from, bool forward, Predicate<Shape> found, List<Item> passed)
+        {
+            List<Item> items = new List<Item>();
+            passed.Add(from);
+            foreach (Item i in forward ? from.NextItems() : from.PreviousItems())
+                if (found(i))
+                    items.Add(i);
+                else if (!passed.Contains(i))
+                    items.AddRange(walk(i, forward, found, passed));
+            return items;
         }
 
         // Вызов события на показ ошибок и сохранение фала
         internal void fireEvent(List<ValidatingMessage> erorrs, List<ValidatingMessage> warnings, STTable results)
         {
             // Raised with no null check, so a handler must be attached to ShowErrors before
-            // BuildSTTable runs.
+            // BuildChart runs.
             this.m(erorrs, warnings, results);//только при запуске из ATMT
         }
 
@@ -67,7 +118,7 @@ namespace SFC
         // Метод валидации графа передачи схемы.
         public abstract bool Validate();
         // Метод валидации графа передачи схемы и построения таблицы переходов
-        public abstract bool BuildSTTable();
+        public abstract bool BuildChart();
 
         
     }

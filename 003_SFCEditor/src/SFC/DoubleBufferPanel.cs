@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace SFC
+namespace SFCEditor
 {
     public class DoubleBufferPanel : Panel
     {

@@ -1,4 +1,5 @@
 using SFC.Enumerators;
+using SFCEditor;
 
 namespace SFC
 {

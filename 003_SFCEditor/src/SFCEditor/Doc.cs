@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Printing;
-using SFCEditor.ImportExportClasses;
 using WeifenLuo.WinFormsUI.Docking;
 using SFCEditor.Enumerators;
 using SFCEditor.DialogForms.PrintDialog;
@@ -276,6 +275,15 @@ namespace SFCEditor
         #endregion
 
         #region Internal
+        /// <summary>
+        /// Hands a key from the main window's menu to the chart, as if it were pressed there.
+        /// </summary>
+        internal void PressKey(Keys keyData)
+        {
+            if (this.KeyDown != null)
+                this.KeyDown(this, new KeyEventArgs(keyData));
+        }
+
         internal void ShowShapeInPropertiGrid(Shape toShow)
         {
             MainForm.mainForm.d_properties.SetGridObject = toShow;

@@ -1282,7 +1282,7 @@ namespace SFCEditor
                         uShape = FindConnectionPin(new PointF(x, y), this.data.ShapeList, (Vertex)aShape[0]);
                         aShape[0].Location = this.SnapToGrid(new PointF(x - aShape[0].GrabPoint.X, y - aShape[0].GrabPoint.Y));
                         if(uShape != null)
-                            ((aShape[0].Owner as Path).ShowConnection(uShape));
+                            (aShape[0].Owner as Path).ShowConnection(uShape);
                     }
                     
                     

@@ -151,7 +151,7 @@ namespace SFCEditor
             // 
             // newChartILB
             // 
-            this.newChartILB.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("newChartILB.ImageStream")));
+            this.newChartILB.Images.AddRange(new System.Drawing.Image[] { Properties.Resources.sfc_atmt_file_small, Properties.Resources.sfc_blank_file_small, Properties.Resources.sfc_rexlang_file_small, Properties.Resources.sfc_eatmt_file_small });
             this.newChartILB.TransparentColor = System.Drawing.Color.Transparent;
             this.newChartILB.Images.SetKeyName(0, "sfc_atmt_file_large.png");
             this.newChartILB.Images.SetKeyName(1, "sfc_blank_file_large.png");
@@ -160,7 +160,7 @@ namespace SFCEditor
             // 
             // newChartILS
             // 
-            this.newChartILS.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("newChartILS.ImageStream")));
+            this.newChartILS.Images.AddRange(new System.Drawing.Image[] { Properties.Resources.sfc_atmt_file_small, Properties.Resources.sfc_blank_file_small, Properties.Resources.sfc_rexlang_file_small, Properties.Resources.sfc_eatmt_file_small });
             this.newChartILS.TransparentColor = System.Drawing.Color.Transparent;
             this.newChartILS.Images.SetKeyName(0, "sfc_atmt_file_small.png");
             this.newChartILS.Images.SetKeyName(1, "sfc_blank_file_small.png");

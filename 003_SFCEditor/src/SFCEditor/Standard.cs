@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using SFCEditor.DataType;
 using SFCEditor.Enumerators;
 using System.IO;
 using System.Xml.Serialization;

@@ -555,7 +555,7 @@ namespace SFCEditor.DialogForms
         private Panel panel1;
         private Button addActionBT;
         private ListView actionsLV;
-        private Label actionsL;
+        private System.Windows.Forms.Label actionsL;
         private Button removeActionBT;
         private Panel panel2;
         private ImageList imageList1;
@@ -563,8 +563,8 @@ namespace SFCEditor.DialogForms
         private ToolStrip toolStrip1;
         private ToolStripButton submitTSMB;
         private PropertyGrid propertyGrid1;
-        private Label select1actionL;
-        private Label selectOrAddL;
+        private System.Windows.Forms.Label select1actionL;
+        private System.Windows.Forms.Label selectOrAddL;
         private Button moveDownAction;
         private Button moveUpAction;
         private GroupBox groupBox1;
@@ -577,15 +577,15 @@ namespace SFCEditor.DialogForms
         private TabPage tabPage2;
         private TabPage tabPage1;
         private Panel panel3;
-        private Label label2;
-        private Label declarationExampleL;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label declarationExampleL;
         private PictureBox pictureBox2;
         private Panel panel4;
         private RichTextBox richTextBox1;
         private RichTextBox ioRTB;
         private RichTextBox globalRTB;
-        private Label label3;
-        private Label label1;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label1;
         private Panel actionButtonsP;
 
         /// <summary>
@@ -617,15 +617,15 @@ namespace SFCEditor.DialogForms
             this.tabControl1 = new TabControl();
             this.actionCodeTP = new TabPage();
             this.richTextBox1 = new RichTextBox();
-            this.select1actionL = new Label();
-            this.selectOrAddL = new Label();
+            this.select1actionL = new System.Windows.Forms.Label();
+            this.selectOrAddL = new System.Windows.Forms.Label();
             this.tabPage2 = new TabPage();
             this.ioRTB = new RichTextBox();
             this.panel3 = new Panel();
-            this.label3 = new Label();
-            this.label1 = new Label();
-            this.label2 = new Label();
-            this.declarationExampleL = new Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.declarationExampleL = new System.Windows.Forms.Label();
             this.pictureBox2 = new PictureBox();
             this.tabPage1 = new TabPage();
             this.globalRTB = new RichTextBox();
@@ -645,7 +645,7 @@ namespace SFCEditor.DialogForms
             this.rowAdd = new RadioButton();
             this.actionsLV = new ListView();
             this.imageList1 = new ImageList(this.components);
-            this.actionsL = new Label();
+            this.actionsL = new System.Windows.Forms.Label();
             this.statusStrip1 = new StatusStrip();
             this.tableLayoutPanel1 = new TableLayoutPanel();
             this.panel2.SuspendLayout();
@@ -1077,7 +1077,7 @@ namespace SFCEditor.DialogForms
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new Image[] { SFCEditor.Properties.Resources.action, SFCEditor.Properties.Resources.edit_action });
             this.imageList1.TransparentColor = Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "action.png");
             this.imageList1.Images.SetKeyName(1, "edit_action.png");

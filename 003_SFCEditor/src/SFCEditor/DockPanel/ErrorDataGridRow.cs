@@ -30,7 +30,7 @@ namespace SFCEditor.DockPanel
                 );
 
             this.SetValues(
-                    vM.MessageType == ValidatingMessage.MessageEnumType.Error ? SFCEditor.Properties.Resources.erorr : SFCEditor.Properties.Resources.warning,
+                    vM.MessageType == Enumerators.MessageType.ERROR ? SFCEditor.Properties.Resources.erorr : SFCEditor.Properties.Resources.warning,
                     MainForm.GetLocalizableString("Build." + vM.MessageType.ToString()),
                     vM.Sender == null ? "" : vM.Sender.Tag,
                     vM.Message

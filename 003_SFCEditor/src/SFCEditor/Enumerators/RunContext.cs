@@ -12,6 +12,10 @@ namespace SFCEditor.Enumerators
         TELRETIA_LANG,
         TELRETIA_ATMT,
         TELRETIA_EATMT,
-        WIN
+        WIN,
+        /// <summary>
+        /// The Simulink context that /s sets.
+        /// </summary>
+        MATLAB = SIMULINK
     }
 }

@@ -8,6 +8,7 @@ namespace SFCEditor.Enumerators
         NONE,
         CLICK,
         MOVE,
-        HIDE
+        HIDE,
+        SHOW
     }
 }

@@ -10,6 +10,7 @@ namespace SFCEditor.Enumerators
         MOVE,
         SIZE,
         HIDE,
-        DISABLE
+        DISABLE,
+        VISIBLE
     }
 }

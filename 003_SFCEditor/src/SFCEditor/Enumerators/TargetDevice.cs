@@ -8,6 +8,7 @@ namespace SFCEditor.Enumerators
         TELRETIA_ATMT,
         TELRETIA_LANG,
         TELRETIA_EATMT,
-        UNKNOW
+        UNKNOW,
+        TELRETIA_R75SA
     }
 }

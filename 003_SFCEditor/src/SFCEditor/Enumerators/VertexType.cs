@@ -4,6 +4,7 @@ namespace SFCEditor.Enumerators
     {
         CONNECT,
         DISCONNECT,
-        NORMAL
+        NORMAL,
+        JOIN
     }
 }

@@ -72,7 +72,7 @@ namespace SFCEditor.DialogForms.ConvertDialog
 				
                 // Only ATMT charts are changed, to 256 steps and 256 transitions. Other charts are
                 // rewritten with only path and name updated.
-                if (cld.TargetDevice == TargetDevice.ATMT && eatmtRB.Checked)
+                if (cld.TargetDevice == TargetDevice.TELRETIA_ATMT && eatmtRB.Checked)
                 {
                     cld.NSteps = 256;
                     cld.NTrasitions = 256;
@@ -81,7 +81,7 @@ namespace SFCEditor.DialogForms.ConvertDialog
 
                 cld.FullPath = fileName;
                 // Example: "C:\d\a_converted.sfc" gives the name "a_converted".
-                cld.Name = Path.GetFileNameWithoutExtension(fileName);
+                cld.Name = System.IO.Path.GetFileNameWithoutExtension(fileName);
 
                 s = new FileStream(cld.FullPath, FileMode.Create);
                 XmlSerializer xmlSer = new XmlSerializer(typeof(ChartData));

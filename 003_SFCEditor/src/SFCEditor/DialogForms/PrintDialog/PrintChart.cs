@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.Drawing.Printing;
-using SFCGenerator;
 
 namespace SFCEditor.DialogForms.PrintDialog
 {

@@ -1,0 +1,8 @@
+using System;
+
+namespace SFCEditor
+{
+    public class InEventArgs : EventArgs
+    {
+    }
+}

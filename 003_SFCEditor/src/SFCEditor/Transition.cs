@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using SFCEditor.Enumerators;
+
+namespace SFCEditor
+{
+    /// <summary>
+    /// Transition block: a bar across a vertical line, one input pin above and one output pin
+    /// below. Its first dependent Action is its condition.
+    /// </summary>
+    [Serializable]
+    public class Transition : Item
+    {
+        private const float _width = 30f;
+        private const float _height = 10f;
+        private const float _bar = 3f;
+
+        public Transition() : base()
+        {
+            ShapeProfile.AddRectangle(new RectangleF(0, 0, _width, _height));
+            Sizeable = Sizeable.NONE;
+        }
+
+        public Transition(PointF l, string tag) : base(l, tag)
+        {
+            ShapeProfile.AddRectangle(new RectangleF(0, 0, _width, _height));
+            Sizeable = Sizeable.NONE;
+            AddPin(PinType.INPUT, false);
+            AddPin(PinType.OUTPUT, false);
+            Location = l;
+            AddLabel();
+
+            // Like a step, a transition gets its action (the condition) when the target device
+            // has actions.
+            if (chartSettingsParser.visibleAction(((Doc)MainForm.mainForm.dockPanel.ActiveDocument).gEngine.data.TargetDevice))
+            {
+                ContextMenuItem.Add(new MenuItem("Edit Action...", new EventHandler(edit_action_MouseClick)));
+            }
+        }
+
+        public override void PaintItem(Graphics g)
+        {
+            RectangleF r = ShapeProfile.GetBounds();
+            float middle = r.X + r.Width / 2;
+            g.DrawLine(ForeColorPen, middle, r.Top, middle, r.Bottom);
+            g.FillRectangle(ForeColorBrush, r.X, r.Y + (r.Height - _bar * scaleFactor) / 2, r.Width, _bar * scaleFactor);
+        }
+
+        public override Shape Clone()
+        {
+            MemoryStream stream = null;
+            try
+            {
+                stream = new MemoryStream();
+                XmlSerializer xs = new XmlSerializer(this.GetType());
+                xs.Serialize(stream, this);
+                stream.Position = 0;
+                return (Transition)xs.Deserialize(stream);
+            }
+            catch (Exception)
+            { }
+            finally
+            {
+                if (stream != null)
+                    stream.Close();
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A transition lies between a step (or a selection divergence, or a simultaneous
+        /// convergence) and a step (or a selection convergence, or a simultaneous divergence).
+        /// For a REXLANG chart it needs its condition.
+        /// </summary>
+        public override ValidatingMessage Vaidate()
+        {
+            Item[] next = NextItems();
+            Item[] previous = PreviousItems();
+            if (next.Length == 0 || previous.Length == 0)
+                return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err5"));
+            if (next[0] is Transition || next[0] is DivS || next[0] is KonvD
+                || previous[0] is Transition || previous[0] is KonvS || previous[0] is DivD)
+                return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err3"));
+            Doc d = (Doc)(MainForm.mainForm.dockPanel.ActiveDocument);
+            if (d != null && d.gEngine.data.TargetDevice == TargetDevice.TELRETIA_LANG && DependentShape.Find(s => s is Action) == null)
+                return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err4"));
+            return null;
+        }
+
+        public override void RefreshRefence(ChartData cd)
+        {
+            base.RefreshRefence(cd);
+            if (chartSettingsParser.visibleAction(cd.TargetDevice))
+            {
+                ContextMenuItem.Add(new MenuItem("Edit Action...", new EventHandler(edit_action_MouseClick)));
+            }
+        }
+
+        public override void Shape2Svg(StringBuilder sb)
+        {
+            sb.AppendFormat("<line x1=\"{0}\" y1=\"{1}\" x2=\"{0}\" y2=\"{2}\" style=\"stroke-width:{3}; stroke:rgb({4},{5},{6})\"/>\n",
+                XML_Location.X + XML_Size.Width / 2, XML_Location.Y, XML_Location.Y + XML_Size.Height, PenSize, ForeColor.R, ForeColor.G, ForeColor.B);
+            sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"fill:rgb({2},{3},{4})\" x=\"{5}\" y=\"{6}\"/>\n",
+                XML_Size.Width, _bar, ForeColor.R, ForeColor.G, ForeColor.B, XML_Location.X, XML_Location.Y + (XML_Size.Height - _bar) / 2);
+            base.Shape2Svg(sb);
+        }
+    }
+}
