@@ -106,11 +106,28 @@ namespace SFCEditor
         }
 
         /// <summary>
-        /// A cursor made from a bitmap. The hot spot is that of the bitmap's icon.
+        /// A cursor made from a bitmap, with its hot spot, written as a .cur image (32-bit colour,
+        /// empty mask) and read back.
         /// </summary>
         public static Cursor CreateCursorFromPng(Bitmap bmp, int hotX, int hotY)
         {
-            return new Cursor(bmp.GetHicon());
+            int w = bmp.Width, h = bmp.Height, maskRow = (w + 31) / 32 * 4;
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(ms);
+            // file header and the one directory entry
+            bw.Write((short)0); bw.Write((short)2); bw.Write((short)1);
+            bw.Write((byte)w); bw.Write((byte)h); bw.Write((short)0);
+            bw.Write((short)hotX); bw.Write((short)hotY);
+            bw.Write(40 + w * h * 4 + maskRow * h); bw.Write(22);
+            // bitmap header (height counts colour and mask), pixels bottom-up, then the mask
+            bw.Write(40); bw.Write(w); bw.Write(h * 2); bw.Write((short)1); bw.Write((short)32);
+            bw.Write(0); bw.Write(w * h * 4); bw.Write(0); bw.Write(0); bw.Write(0); bw.Write(0);
+            for (int y = h - 1; y >= 0; y--)
+                for (int x = 0; x < w; x++)
+                    bw.Write(bmp.GetPixel(x, y).ToArgb());
+            bw.Write(new byte[maskRow * h]);
+            ms.Position = 0;
+            return new Cursor(ms);
         }
 
         #endregion
