@@ -1,7 +1,8 @@
 // Stand-in for the control-system host that launches the editors (SFCEditor, FuzzyGen, FxEdit)
 // and exchanges data with them through a named memory mapping. The real host is not rebuilt:
 // this console program only creates the mapping, reads what an editor wrote into it and writes
-// a string into it, through the same Rennofen.IO.FileMap wrapper the editors use.
+// a string, or a sequence of strings (a monitored automaton's states), into it, through the same
+// Rennofen.IO.FileMap wrapper the editors use.
 using System;
 using System.IO;
 using Rennofen.IO.FileMap;
@@ -10,7 +11,13 @@ namespace Host
 {
     internal static class Program
     {
-        private const string Usage = "usage: Host create <name> [size] | read <name> | write <name> <text>";
+        private const string Usage = "usage: Host create <name> [size] | read <name> | write <name> <text> | play <name> <ms> <text>...";
+
+        private static void Write(string name, string text)
+        {
+            using (MemoryMappedFile mmf = MemoryMappedFile.Open(MapAccess.FileMapWrite, name))
+                new BinaryWriter(mmf.MapView(MapAccess.FileMapWrite, 0, 8192)).Write(text);
+        }
 
         internal static int Main(string[] args)
         {
@@ -38,8 +45,16 @@ namespace Host
                     case "write":
                         if (args.Length < 3)
                             break;
-                        using (MemoryMappedFile mmf = MemoryMappedFile.Open(MapAccess.FileMapWrite, name))
-                            new BinaryWriter(mmf.MapView(MapAccess.FileMapWrite, 0, 8192)).Write(args[2]);
+                        Write(name, args[2]);
+                        return 0;
+                    case "play":
+                        if (args.Length < 4)
+                            break;
+                        for (int i = 3; i < args.Length; i++)
+                        {
+                            Write(name, args[i]);
+                            System.Threading.Thread.Sleep(int.Parse(args[2]));
+                        }
                         return 0;
                 }
             }

@@ -30,6 +30,9 @@ namespace SFCEditor
 
         internal string telretia_f_name;
 
+        private bool showPrintedPages;
+        private Settings.CanvasOptionPage canvasOptions;
+
         private RunContext runContext = RunContext.WIN;
         private RunMode runMode = RunMode.EDITING;
 
@@ -51,6 +54,31 @@ namespace SFCEditor
             RefreshUILanguage(this);
             IsShapeSelected = false;
             IsShapeCopyed = false;
+            Settings.WorkbenchOptions.OptionsShow += delegate (object sender, EventArgs e)
+            {
+                Settings.FrmOptions options = (Settings.FrmOptions)sender;
+                canvasOptions = new Settings.CanvasOptionPage(showPrintedPages);
+                options.AddNode(canvasOptions);
+                options.ChangePage(canvasOptions);
+            };
+            Settings.WorkbenchOptions.ApplySettings += delegate { ShowPrintedPages = canvasOptions.ShowPrintedPages; };
+        }
+
+        /// <summary>
+        /// Whether the borders of the printed pages are drawn on the charts' canvases.
+        /// </summary>
+        internal bool ShowPrintedPages
+        {
+            get { return showPrintedPages; }
+            set
+            {
+                showPrintedPages = value;
+                foreach (Doc doc in Documents)
+                {
+                    doc.gEngine.drawPrintedPages = value;
+                    doc.canvas.Invalidate();
+                }
+            }
         }
 
         #region Static
@@ -207,6 +235,7 @@ namespace SFCEditor
             if (cd.Name == string.Empty && cd.FullPath != string.Empty)
                 cd.Name = System.IO.Path.GetFileNameWithoutExtension(cd.FullPath);
             Doc doc = new Doc(cd);
+            doc.gEngine.drawPrintedPages = showPrintedPages;
             doc.Show(dockPanel, DockState.Document);
         }
 

@@ -434,15 +434,14 @@ namespace SFCEditor
         }
 
         /// <summary>
-        /// The first argument that contains none of the option markers is taken as the chart path.
-        /// Any argument with "/s" anywhere in it is skipped too. If no argument qualifies, err is
-        /// set.
+        /// The first argument that is none of the switches is taken as the chart path. If no
+        /// argument qualifies, err is set.
         /// </summary>
         static string getSFCFileName(string[] args)
         {
             foreach(string argument in args)
             {
-                if (!argument.Contains("/nstep=") && !argument.Equals("/mon") && !argument.Contains("/ntr=") &&  !argument.Contains("/mmf=") && !argument.Contains("/fb=") && !argument.Contains(@"/s"))
+                if (!argument.StartsWith("/nstep=") && !argument.Equals("/mon") && !argument.StartsWith("/ntr=") &&  !argument.StartsWith("/mmf=") && !argument.StartsWith("/fb=") && !argument.Equals(@"/s"))
                 {
                     return argument;
                 }
