@@ -427,7 +427,7 @@ namespace SFCEditor
             List<CultureInfo> cultures = new List<CultureInfo>();
             cultures.Add(new CultureInfo("en"));
             foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.AllCultures))
-                if (ci.Name != "" && File.Exists(System.IO.Path.Combine(System.IO.Path.Combine(Application.StartupPath, ci.Name), "SFCEditor.resources.dll")))
+                if (ci.Name != "" && File.Exists(System.IO.Path.Combine(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ci.Name), "SFCEditor.resources.dll")))
                     cultures.Add(ci);
             foreach (CultureInfo ci in cultures)
             {

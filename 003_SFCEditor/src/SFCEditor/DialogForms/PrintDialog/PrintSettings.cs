@@ -15,6 +15,7 @@ namespace SFCEditor.DialogForms.PrintDialog
     {
         private PrinterSettings printerSettings = new PrinterSettings();
         private PageSettings pageSettings;
+        private Margins margins = new Margins(50, 50, 50, 50);
 
         /// <summary>Set once the shapes have been scaled to fit the page.</summary>
         [XmlIgnore]
@@ -23,7 +24,6 @@ namespace SFCEditor.DialogForms.PrintDialog
         public PrintSettings()
         {
             pageSettings = new PageSettings(printerSettings);
-            pageSettings.Margins = new Margins(50, 50, 50, 50);
             HeaderText = string.Empty;
             ScaleFactor = 1;
             DateFont = new Font("Arial", 8);
@@ -38,10 +38,15 @@ namespace SFCEditor.DialogForms.PrintDialog
             set { printerSettings = value; }
         }
 
+        /// <summary>The page, with these settings' margins.</summary>
         [XmlIgnore, Browsable(false)]
         public PageSettings PageSettings
         {
-            get { return pageSettings; }
+            get
+            {
+                pageSettings.Margins = margins;
+                return pageSettings;
+            }
             set { pageSettings = value; }
         }
 
@@ -49,8 +54,8 @@ namespace SFCEditor.DialogForms.PrintDialog
         [TypeConverter(typeof(MarginsConverter))]
         public Margins Margins
         {
-            get { return pageSettings.Margins; }
-            set { pageSettings.Margins = value; }
+            get { return margins; }
+            set { margins = value; }
         }
 
         [Category("Printer"), Description("The printer.")]
