@@ -152,6 +152,8 @@ namespace SFCEditor
                     Step step = (Step)s;
                     double time;
                     bool on = active.TryGetValue(StepNumber(step), out time);
+                    // see-through, so that the step and its time stay readable
+                    step.HighLightColor = Color.FromArgb(120, Color.Red);
                     step.Highlight = on && highlightTSB.Checked;
                     step.TimeSpend = on ? time : 0;
                     if (on && step.MarkedAsBreak == 1)

@@ -37,6 +37,7 @@ namespace SFCEditor.DockPanel
                 for (int i = 0; i < table.TimeOuts.Length; i++)
                     sb.AppendLine(i + "\t" + table.TimeOuts[i].ToString(CultureInfo.InvariantCulture));
             outputTB.Text = sb.ToString();
+            outputTB.Select(0, 0);
         }
 
         private void InitializeComponent()
