@@ -88,7 +88,7 @@ namespace SFCEditor
         public override ValidatingMessage Vaidate()
         {
             // Rules checked here: only the first next item is examined, and it must be a
-            // Transition. Previous items must exist and must not be a Transition, KonvD or DinD.
+            // Transition. Previous items must exist and must not be a Transition, KonvD or DivD.
             // Having fewer previous items than inputs is only a warning. Null means the block is
             // valid.
             Item[] ni = NextItems();
@@ -105,7 +105,7 @@ namespace SFCEditor
                             string fp = n.GetType().Name;
                             // Types are matched by their runtime class name as a string, so
                             // renaming a class changes this rule.
-                            if (fp == "Transition" || fp == "KonvD" || fp == "DinD")
+                            if (fp == "Transition" || fp == "KonvD" || fp == "DivD")
                             { return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err11")); }
                         }
                         if (pi.Length < Inputs.Count) return new ValidatingMessage(this, MessageType.WARNING, MainForm.GetLocalizableString("Block.Err8"));

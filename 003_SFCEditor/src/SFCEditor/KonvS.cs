@@ -85,7 +85,7 @@ namespace SFCEditor
 
         /// <summary>
         /// Rules checked here: the first next item must be a Step. Previous items must exist and
-        /// must not be a Step, KonvS, KonvD, DivS or DinD. Fewer previous items than inputs is a
+        /// must not be a Step, KonvS, KonvD, DivS or DivD. Fewer previous items than inputs is a
         /// warning. Null means the block is valid.
         /// </summary>
         public override ValidatingMessage Vaidate()
@@ -104,7 +104,7 @@ namespace SFCEditor
                             // Previous items are identified by GetClassName, while the next-item
                             // check above uses the runtime type name.
                             string fp = n.GetClassName();
-                            if (fp == "Step" || fp == "KonvS" || fp == "KonvD" || fp == "DivS" || fp == "DinD")
+                            if (fp == "Step" || fp == "KonvS" || fp == "KonvD" || fp == "DivS" || fp == "DivD")
                             { return new ValidatingMessage(this,MessageType.ERROR, MainForm.GetLocalizableString("Block.Err6")); }
                         }
                         if (pi.Length < Inputs.Count) return new ValidatingMessage(this,MessageType.WARNING,MainForm.GetLocalizableString("Block.Err8"));

@@ -215,8 +215,7 @@ namespace SFCEditor
             ChartData cd;
             try
             {
-                using (FileStream s = new FileStream(path, FileMode.Open, FileAccess.Read))
-                    cd = (ChartData)new XmlSerializer(typeof(ChartData)).Deserialize(s);
+                cd = ReadChart(path);
             }
             catch (Exception ex)
             {
@@ -225,9 +224,20 @@ namespace SFCEditor
                         GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
-            cd.FullPath = path;
             addDocument(cd);
             return true;
+        }
+
+        /// <summary>
+        /// Reads a chart file (XML); it throws when the file is not a chart.
+        /// </summary>
+        internal static ChartData ReadChart(string path)
+        {
+            ChartData cd;
+            using (FileStream s = new FileStream(path, FileMode.Open, FileAccess.Read))
+                cd = (ChartData)new XmlSerializer(typeof(ChartData)).Deserialize(s);
+            cd.FullPath = path;
+            return cd;
         }
 
         internal void addDocument(ChartData cd)

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using Rennofen.IO.FileMap;
 using SFCEditor.Enumerators;
 
@@ -98,14 +97,12 @@ namespace SFCEditor
             ChartData cd;
             try
             {
-                using (FileStream s = new FileStream(path, FileMode.Open, FileAccess.Read))
-                    cd = (ChartData)new XmlSerializer(typeof(ChartData)).Deserialize(s);
+                cd = MainForm.ReadChart(path);
             }
             catch (Exception)
             {
                 return false;
             }
-            cd.FullPath = path;
             cd.Name = System.IO.Path.GetFileNameWithoutExtension(path);
             Doc doc = new Doc(cd, mmfName, toolStrip);
             doc.Show(mainForm.dockPanel, WeifenLuo.WinFormsUI.Docking.DockState.Document);

@@ -108,7 +108,7 @@ namespace SFCEditor
                             String name = i.GetClassName();
                             // Types are matched by the name string, so renaming one of these
                             // classes silently drops it from this check.
-                            if (name == "Transition" || name == "KonvD" || name == "DivS" || name == "DinD")
+                            if (name == "Transition" || name == "KonvD" || name == "DivS" || name == "DivD")
                                 return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err16"));
                         }
 
@@ -337,7 +337,7 @@ namespace SFCEditor
             // Exactly one predecessor is required. None or several both give Err2.
             if (pi != null && pi.Length == 1)
             {
-                if (pi[0].GetType().Name == "DinD")
+                if (pi[0].GetType().Name == "DivD")
                     return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err12"));
             }
             else

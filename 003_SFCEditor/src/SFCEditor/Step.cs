@@ -144,7 +144,7 @@ namespace SFCEditor
                 // The match is by simple class name, so a renamed or derived class will not
                 // trigger these errors.
                 var type = next[0].GetType().Name;
-                if (type == "Step" || type == "KonvS" || type == "DinD")
+                if (type == "Step" || type == "KonvS" || type == "DivD")
                     return new ValidatingMessage(this, MessageType.ERROR, MainForm.GetLocalizableString("Block.Err7"));
             }
             if (previous.Length == 1)
