@@ -72,6 +72,18 @@ namespace Tests
         }
 
         [Fact]
+        public void SimulinkContextWritesTheExportToTheFile()
+        {
+            string project = WriteProject();
+            string output = Path.Combine(Path.GetDirectoryName(project), "flcu.txt");
+            MainForm form = Open("/fb=FLCU", "/mmf=" + output, "/s", project);
+            Assert.Equal(RunContext.SIMULINK, MainForm.Context);
+            form.Close();
+            Assert.Equal("10;0;2;1;-1;1;2;2;[0 5 5 10;2 3 4 6];[-1 0 0 1];[50 0 0;20.5 0 0];[1 1 1 100;2 1 2 100]",
+                File.ReadAllText(output));
+        }
+
+        [Fact]
         public void AddingARuleAddsARowAndKeepsTheSurfaceDrawable()
         {
             MainForm form = Open();
