@@ -175,6 +175,30 @@ namespace Tests
         }
 
         [Fact]
+        public void LanguageSwitchTranslatesTheWindowAndMessages()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            MainForm form = Open();
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("cs");
+                MainForm.RefreshUILanguage(form);
+                Assert.Equal("Soubor", Find<MenuStrip>(form, "menuStrip1").Items["fileToolStripMenuItem"].Text);
+                Assert.Equal("Přidat", Find<Button>(form, "addButton").Text);
+                Assert.Equal("Upozornění", MainForm.GetLocalizedString("UserWarning"));
+
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
+                MainForm.RefreshUILanguage(form);
+                Assert.Equal("File", Find<MenuStrip>(form, "menuStrip1").Items["fileToolStripMenuItem"].Text);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
+                form.Dispose();
+            }
+        }
+
+        [Fact]
         public void ScreenshotIsRefusedWithoutRules()
         {
             MainForm form = Open();
