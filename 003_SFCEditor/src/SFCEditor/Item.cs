@@ -465,6 +465,28 @@ namespace SFCEditor
 
         #endregion
 
+		/// <summary>
+		/// A deep copy through an XML round trip, so only what XML serialization writes is
+		/// copied; null when it fails.
+		/// </summary>
+		protected Shape XmlClone()
+		{
+			try
+			{
+				using (MemoryStream stream = new MemoryStream())
+				{
+					XmlSerializer xs = new XmlSerializer(this.GetType());
+					xs.Serialize(stream, this);
+					stream.Position = 0;
+					return (Shape)xs.Deserialize(stream);
+				}
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
 		public Item[] NextItems()
 		{
 			List<Item> nextItems = new List<Item>();

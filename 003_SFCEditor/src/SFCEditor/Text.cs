@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
-using System.IO;
 using System.Security;
 using System.Text;
 using System.Windows.Forms;
@@ -167,23 +166,7 @@ namespace SFCEditor
 
         public override Shape Clone()
         {
-            MemoryStream stream = null;
-            try
-            {
-                stream = new MemoryStream();
-                XmlSerializer xs = new XmlSerializer(this.GetType());
-                xs.Serialize(stream, this);
-                stream.Position = 0;
-                return (Text)xs.Deserialize(stream);
-            }
-            catch (Exception)
-            { }
-            finally
-            {
-                if (stream != null)
-                    stream.Close();
-            }
-            return null;
+            return XmlClone();
         }
 
         public override void Shape2Svg(StringBuilder sb)

@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using SFCEditor.Enumerators;
 
 namespace SFCEditor
@@ -52,23 +50,7 @@ namespace SFCEditor
 
         public override Shape Clone()
         {
-            MemoryStream stream = null;
-            try
-            {
-                stream = new MemoryStream();
-                XmlSerializer xs = new XmlSerializer(this.GetType());
-                xs.Serialize(stream, this);
-                stream.Position = 0;
-                return (Transition)xs.Deserialize(stream);
-            }
-            catch (Exception)
-            { }
-            finally
-            {
-                if (stream != null)
-                    stream.Close();
-            }
-            return null;
+            return XmlClone();
         }
 
         /// <summary>
