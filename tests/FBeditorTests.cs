@@ -12,10 +12,17 @@ namespace Tests
 {
     public class FBeditorTests
     {
+        /// <summary>Points the property service at a configuration folder, read anew as at a start.</summary>
+        private static void UseConfig(string folder)
+        {
+            typeof(PropertyService).GetField("configDirectory", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, folder);
+            typeof(PropertyService).GetField("properties", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        }
+
         /// <summary>The workbench as the FBeditor start makes it, with a fresh configuration folder.</summary>
         internal static Workbench Start(params string[] args)
         {
-            PropertyService.InitializeService(Path.Combine(Path.GetTempPath(), "fbe" + Guid.NewGuid().ToString("N")));
+            UseConfig(Path.Combine(Path.GetTempPath(), "fbe" + Guid.NewGuid().ToString("N")));
             ResourceService.Language = "en";
             Workbench workbench = FBeditor.Program.CreateWorkbench(args);
             workbench.Show();
@@ -81,7 +88,7 @@ namespace Tests
             first.Close();
             Assert.True(File.Exists(Path.Combine(config, "FxEdit.Layout.xml")));
 
-            PropertyService.InitializeService(config);
+            UseConfig(config);
             Workbench second = FBeditor.Program.CreateWorkbench(new[] { "fb=cndr" });
             second.Show();
             Application.DoEvents();

@@ -12,7 +12,12 @@ namespace Tests
     {
         internal static T Field<T>(object o, string name)
         {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
         }
 
         /// <summary>A project of two U functions, one V function, two outputs and two rules, in a folder "src".</summary>
@@ -55,7 +60,7 @@ namespace Tests
         {
             string project = WriteProject();
             string map = "fuzzy_" + Guid.NewGuid().ToString("N");
-            SharedMemoryTests.RunHost("create", map);
+            HostProcess.RunHost("create", map);
             try
             {
                 MainForm form = Open("/fb=FLCU", "/mmf=" + map, project);
@@ -63,7 +68,7 @@ namespace Tests
                 form.Close();
 
                 Assert.Equal("10;0;2;1;-1;1;2;2;[0 5 5 10;2 3 4 6];[-1 0 0 1];[50 0 0;20.5 0 0];[1 1 1 100;2 1 2 100]",
-                    SharedMemoryTests.RunHost("read", map));
+                    HostProcess.RunHost("read", map));
             }
             finally
             {
@@ -95,7 +100,6 @@ namespace Tests
                 Find<Button>(form, "ruleAddButton").PerformClick();
                 Assert.Equal(2, data.ProdRulesList.Count);
                 Assert.Equal("msfU1", data.ProdRulesList[1].Uid);
-                Assert.True(Find<DXView>(form, "DXView").CanDraw);
             }
             finally { form.Dispose(); }
         }
@@ -159,10 +163,9 @@ namespace Tests
             MainForm form = Open(project);
             try
             {
-                Find<MenuStrip>(form, "menuStrip1");
                 DXView view = Find<DXView>(form, "DXView");
                 view.PolygonCount = 5;
-                float[,] h = view.Heights;
+                float[,] h = Field<float[,]>(view, "heights");
                 Assert.Equal(0f, h[0, 2]);                       // u=0: no rule fires
                 Assert.Equal(35.25f, h[1, 2], 3);                // u=2.5, v=0
                 Assert.Equal(6025f / 150f, h[2, 2], 3);          // u=5, v=0

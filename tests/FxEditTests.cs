@@ -21,7 +21,7 @@ namespace Tests
         private static string ExportOnClose(string[] args, params double[] xy)
         {
             string map = "fx_" + Guid.NewGuid().ToString("N");
-            SharedMemoryTests.RunHost("create", map);
+            HostProcess.RunHost("create", map);
             try
             {
                 string[] all = new string[args.Length + 1];
@@ -30,7 +30,7 @@ namespace Tests
                 Workbench workbench = FBeditorTests.Start(all);
                 AddPoints(xy);
                 workbench.Close();
-                return SharedMemoryTests.RunHost("read", map);
+                return HostProcess.RunHost("read", map);
             }
             finally
             {

@@ -23,7 +23,12 @@ namespace Tests
                 "    }",
                 "}" });
 
-            int rc = GardeVel.Program.Main(new[] { input, output });
+            var console = new StringWriter();
+            TextWriter stdout = System.Console.Out;
+            System.Console.SetOut(console);
+            int rc;
+            try { rc = GardeVel.Program.Main(new[] { input, output }); }
+            finally { System.Console.SetOut(stdout); }
 
             Assert.Equal(0, rc);
             Assert.Equal(new[] {
@@ -38,10 +43,7 @@ namespace Tests
                 "      MDLOPEN\t\t      off",
                 "}",
                 "}" }, File.ReadAllLines(output));
-            int lines;
-            using (var r = new StreamReader(input))
-                Assert.Equal(3, GardeVel.MdlConversion.Convert(new GardeVel.ConsoleOut(10), r, StringWriter.Null, false, out lines));
-            Assert.Equal(10, lines);
+            Assert.EndsWith("Lines read: 10, lines changed: 3", console.ToString().TrimEnd());
         }
 
         [Fact]

@@ -103,12 +103,6 @@ namespace FuzzyGen
             get { return panel != null; }
         }
 
-        /// <summary>Sampled output values, [u index, v index].</summary>
-        internal float[,] Heights
-        {
-            get { return heights; }
-        }
-
         public void InitializeDevice()
         {
             if (panel == null)

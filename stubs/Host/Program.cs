@@ -32,7 +32,7 @@ namespace Host
                 switch (args[0])
                 {
                     case "create":
-                        // A file-backed mapping of zero bytes; on Windows the wrapper opens a named
+                        // A file-backed mapping of size bytes; on Windows the wrapper opens a named
                         // mapping object instead, which this stand-in does not create.
                         int size = args.Length > 2 ? int.Parse(args[2]) : 8192;
                         using (FileStream fs = new FileStream(Path.Combine("/dev/shm", name), FileMode.Create))

@@ -86,13 +86,6 @@ namespace ICSharpCode.Core
         private static Dictionary<string, string> properties;
         private static string configDirectory;
 
-        /// <summary>Uses the given folder (created if missing) for the properties file.</summary>
-        public static void InitializeService(string configDirectory)
-        {
-            PropertyService.configDirectory = configDirectory;
-            properties = null;
-        }
-
         public static string ConfigDirectory
         {
             get

@@ -50,17 +50,6 @@ namespace SFCEditor
             timer.Start();
         }
 
-        internal MonitorState State
-        {
-            get { return state; }
-        }
-
-        /// <summary>The states recorded while the trace button is down.</summary>
-        internal List<string> Trace
-        {
-            get { return trace; }
-        }
-
         /// <summary>
         /// The number under which the host reports a step: 0 for the initial step, else the
         /// number its tag gives.

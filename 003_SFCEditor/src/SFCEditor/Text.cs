@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
-using System.Security;
-using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using SFCEditor.Enumerators;
@@ -167,20 +165,6 @@ namespace SFCEditor
         public override Shape Clone()
         {
             return XmlClone();
-        }
-
-        public override void Shape2Svg(StringBuilder sb)
-        {
-            string anchor = alignment == StringAlignment.Center ? "middle" : alignment == StringAlignment.Far ? "end" : "start";
-            float x = alignment == StringAlignment.Center ? XML_Location.X + XML_Size.Width / 2 : alignment == StringAlignment.Far ? XML_Location.X + XML_Size.Width : XML_Location.X;
-            float y = XML_Location.Y + textFont.Size;
-            foreach (string line in labelText.Split('\n'))
-            {
-                sb.AppendFormat("<text x=\"{0}\" y=\"{1}\" font-family=\"{2}\" font-size=\"{3}\" text-anchor=\"{4}\" style=\"fill:rgb({5},{6},{7})\">{8}</text>\n",
-                    x, y, textFont.FontFamily.Name, textFont.Size, anchor, ForeColor.R, ForeColor.G, ForeColor.B, SecurityElement.Escape(line));
-                y += textFont.Size * 1.2f;
-            }
-            base.Shape2Svg(sb);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
 using SFCEditor.Enumerators;
 
@@ -80,15 +79,6 @@ namespace SFCEditor
             {
                 ContextMenuItem.Add(new MenuItem("Edit Action...", new EventHandler(edit_action_MouseClick)));
             }
-        }
-
-        public override void Shape2Svg(StringBuilder sb)
-        {
-            sb.AppendFormat("<line x1=\"{0}\" y1=\"{1}\" x2=\"{0}\" y2=\"{2}\" style=\"stroke-width:{3}; stroke:rgb({4},{5},{6})\"/>\n",
-                XML_Location.X + XML_Size.Width / 2, XML_Location.Y, XML_Location.Y + XML_Size.Height, PenSize, ForeColor.R, ForeColor.G, ForeColor.B);
-            sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"fill:rgb({2},{3},{4})\" x=\"{5}\" y=\"{6}\"/>\n",
-                XML_Size.Width, _bar, ForeColor.R, ForeColor.G, ForeColor.B, XML_Location.X, XML_Location.Y + (XML_Size.Height - _bar) / 2);
-            base.Shape2Svg(sb);
         }
     }
 }

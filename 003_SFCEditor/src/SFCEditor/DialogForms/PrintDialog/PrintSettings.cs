@@ -28,7 +28,6 @@ namespace SFCEditor.DialogForms.PrintDialog
             ScaleFactor = 1;
             DateFont = new Font("Arial", 8);
             DateColor = Color.Black;
-            DateFormat = "g";
         }
 
         [XmlIgnore, Browsable(false)]
@@ -171,12 +170,9 @@ namespace SFCEditor.DialogForms.PrintDialog
         [XmlIgnore, Category("Footer"), Description("Colour of the date and the page number.")]
         public Color DateColor { get; set; }
 
-        [Category("Footer"), Description("Format of the printed date, e.g. g or yyyy-MM-dd HH:mm.")]
-        public string DateFormat { get; set; }
-
         public string FormatDateTime(DateTime dateTime)
         {
-            return dateTime.ToString(DateFormat);
+            return dateTime.ToString("g");
         }
     }
 }
