@@ -58,6 +58,74 @@ namespace Tests
         }
 
         [Fact]
+        public void PsmpcExportKeepsAtMostNMaxSamples()
+        {
+            string text = null;
+            var shown = Dialogs.Close(() => text = ExportOnClose(new[] { "fb=psmpc", "nmax=4", "ts=0.5" }, 0, 0, 1, 0.5, 2, 2));
+            Assert.Equal(new[] { ResourceService.GetString("FxEdit.Warning.AlotOfPoints") }, shown);
+            Assert.StartsWith("0.5;4[", text);
+        }
+
+        private static void Type(DataGridView grid, int column, int row, string text)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            if (!grid.EndEdit())
+                grid.CancelEdit();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void ValueTypedInThePointsPadMovesThePointOnce()
+        {
+            Workbench workbench = FBeditorTests.Start("fb=psmpc", "nmax=100");
+            try
+            {
+                AddPoints(0, 0, 1, 0.5, 2, 2);
+                DataGridView grid = (DataGridView)PointsPad.Instance.Control.Controls[0];
+                int edits = 0;
+                FxData.Instance.DataPoints.EditCuspEvent += delegate { edits++; };
+
+                Type(grid, 1, 1, "1.5");
+                Assert.Equal(1, edits);
+                Assert.Equal(1.5, FxData.Instance.DataPoints.Cusps[1].Y);
+
+                Type(grid, 0, 2, "NaN");
+                Assert.Equal(1, edits);
+                Assert.Equal(2.0, FxData.Instance.DataPoints.Cusps[2].X);
+
+                // psmpc counts X from zero: a negative X is refused and its point dropped
+                var shown = Dialogs.Close(() => Type(grid, 0, 1, "-1"));
+                Assert.Equal(new[] { ResourceService.GetString("FxEdit.CuspOutOfRange") }, shown);
+                Assert.Equal(new[] { 0.0, 2.0 }, FxData.Instance.DataPoints.ArrayXCoor);
+            }
+            finally { workbench.Dispose(); }
+        }
+
+        [Fact]
+        public void FileOpenedInAPlainWorkbenchBecomesTheEditorsData()
+        {
+            string spf = Path.Combine(Path.GetTempPath(), "fx" + Guid.NewGuid().ToString("N") + ".spf");
+            Workbench first = FBeditorTests.Start("fb=psmpc", "nmax=100", spf);
+            AddPoints(1, 2, 3, 4);
+            first.Close();
+
+            Workbench workbench = FBeditorTests.Start();
+            try
+            {
+                new ShowPanel().Run();
+                FxData before = FxData.Instance;
+                Control editor = workbench.ActiveViewContent.Control;
+                editor.GetType().GetMethod("OpenFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { spf });
+                Assert.NotSame(before, FxData.Instance);
+                Assert.IsType<PSMPC.DataPaintPSMPC>(FxData.Instance.DataPaint);
+                Assert.Equal(new[] { 1.0, 3.0 }, FxData.Instance.DataPoints.ArrayXCoor);
+            }
+            finally { workbench.Dispose(); }
+        }
+
+        [Fact]
         public void PointsFileIsWrittenOnCloseAndOpenedAtStart()
         {
             string spf = Path.Combine(Path.GetTempPath(), "fx" + Guid.NewGuid().ToString("N") + ".spf");
@@ -112,9 +180,12 @@ namespace Tests
                     root = root.Parent;
                 GridItem showRaster = Find(root, "ShowRaster");
                 bool before = FxData.Instance.DataPaint.ShowRaster;
-                showRaster.PropertyDescriptor.SetValue(FxData.Instance.DataPaint, !before);
-                Raise(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(showRaster, before));
+                // as a user's edit does: the row is selected, then its entry takes the new value
+                showRaster.Select();
+                object[] args = { !before, null };
+                showRaster.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(showRaster, args);
 
+                Assert.Equal(!before, FxData.Instance.DataPaint.ShowRaster);
                 Assert.Equal(!before, PropertyService.Get("FxEdit.Graph.ShowRaster", before));
             }
             finally { workbench.Dispose(); }

@@ -57,8 +57,10 @@ namespace FBeditor
                 }
             };
             workbench.MainMenuStrip.Items.Add(program);
+            // The dialog ends by hiding (OK) or disposing (Storno) itself, which under Mono does not end a
+            // modal loop nor enable its owner again: it is shown owned, not modal.
             workbench.MainMenuStrip.Items.Add(Menu("MainWindow.Menu.Options",
-                Item("MainWindow.Menu.Language", delegate { new frmLanguage().ShowDialog(Workbench.MainForm); })));
+                Item("MainWindow.Menu.Language", delegate { new frmLanguage().Show(Workbench.MainForm); })));
             ResourceService.LanguageChanged += delegate
             {
                 foreach (KeyValuePair<ToolStripMenuItem, string> t in texts)

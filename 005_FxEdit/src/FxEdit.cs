@@ -362,6 +362,11 @@ namespace FxEdit
                           if(dr == DialogResult.Yes) FxData.Instance.DataPoints.SetList(fxData.DataPoints.Cusps);
                     }
                 }
+                else
+                {
+                    // Without a block from the host the opened data becomes the editor's data.
+                    FxData.Instance = fxData;
+                }
                 // The path is taken even when the user declines, so a later Save writes the
                 // current data to the opened file.
                 this.filePath = filePath;
@@ -583,9 +588,9 @@ namespace FxEdit
 											xCoor = FxData.Instance.DataPoints.Cusps[0].X + i * ts;
 											yCoor = iiMethod.Interpolate(xCoor);
 
-                                            // Points are added while the count is at most NMax, so
-                                            // up to NMax+1 samples are kept. NMax 100 keeps 101.
-                                            if (_curveInterPsmpc.NPts <= FxData.Instance.DataPoints.NMax)
+                                            // Points are added while the count is below NMax, so
+                                            // up to NMax samples are kept. NMax 100 keeps 100.
+                                            if (_curveInterPsmpc.NPts < FxData.Instance.DataPoints.NMax)
 											{
                                                 _curveInterPsmpc.AddPoint(xCoor, yCoor);
 											} else if (!_dragPoint && !_warningReise && ((PSMPC.DataPaintPSMPC) FxData.Instance.DataPaint).ReiseWarning)

@@ -61,6 +61,7 @@ namespace FxEdit
 
             _dgw.Resize += new EventHandler(_dgw_Resize);
             _dgw.CellValueChanged += new DataGridViewCellEventHandler(_dgw_CellValueChanged);
+            _dgw.CellValidating += new DataGridViewCellValidatingEventHandler(_dgw_CellValidating);
             _dgw.RowsRemoved += new DataGridViewRowsRemovedEventHandler(_dgw_RowsRemoved);
             _dgw.SelectionChanged += new EventHandler(_dgw_SelectionChanged);
 
@@ -181,8 +182,19 @@ namespace FxEdit
                     }
                 }
 
-                FxData.Instance.DataPoints.EditCusp(e.RowIndex, (double)_dgw.CurrentRow.Cells[0].Value, (double)_dgw.CurrentRow.Cells[1].Value);
+                // Applied once the grid has ended the edit: a rebinding while Mono's grid commits it
+                // commits it again, into whatever row then stands there, without end.
+                int row = e.RowIndex;
+                double x = (double)_dgw.CurrentRow.Cells[0].Value, y = (double)_dgw.CurrentRow.Cells[1].Value;
+                _dgw.BeginInvoke((MethodInvoker)delegate { FxData.Instance.DataPoints.EditCusp(row, x, y); });
             }
+        }
+
+        private void _dgw_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            // A NaN is refused before the grid writes it into the point.
+            double value;
+            e.Cancel = double.TryParse(Convert.ToString(e.FormattedValue), out value) && double.IsNaN(value);
         }
 
         private void _dgw_Resize(object sender, EventArgs e)

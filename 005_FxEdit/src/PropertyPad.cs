@@ -22,6 +22,8 @@ namespace FxEdit
 
 		Icon _icon = null;
 		bool _inUpdate = false;
+		GridItem _selectedItem;
+		object _selectedValue;
 
 		public static event PropertyValueChangedEventHandler PropertyValueChanged;
 		public static event EventHandler SelectedObjectChanged;
@@ -52,6 +54,8 @@ namespace FxEdit
 			};
 			grid.SelectedGridItemChanged += delegate(object sender, SelectedGridItemChangedEventArgs e)
 			{
+				_selectedItem = e.NewSelection;
+				_selectedValue = e.NewSelection == null ? null : e.NewSelection.Value;
 				if (SelectedGridItemChanged != null)
 				{
 					SelectedGridItemChanged(sender, e);
@@ -215,6 +219,13 @@ namespace FxEdit
 
 		private void PropertyChanged(object sender, PropertyValueChangedEventArgs e)
 		{
+			// Mono's grid passes the new value as the old one: the old value of the edited item is
+			// the one it held when it was selected or last changed.
+			if (e.ChangedItem == _selectedItem)
+			{
+				e = new PropertyValueChangedEventArgs(e.ChangedItem, _selectedValue);
+				_selectedValue = e.ChangedItem.Value;
+			}
 			OnPropertyValueChanged(sender, e);
 		}
 
