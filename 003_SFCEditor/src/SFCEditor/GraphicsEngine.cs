@@ -595,6 +595,25 @@ namespace SFCEditor
 
             }
         }
+        private static bool IsCorner(Vertex v)
+        {
+            return v.VertexType == VertexType.NORMAL && v.VertexPin == null;
+        }
+
+        /// <summary>
+        /// Moves both corners of a dragged segment, each marked as moving meanwhile, so that the
+        /// path neither adds a corner between them nor reads a pin that a corner does not have.
+        /// </summary>
+        private void MoveSegment(Vertex sf1, Vertex sf2, PointF l1, PointF l2)
+        {
+            ShapeState s1 = sf1.ShapeState, s2 = sf2.ShapeState;
+            sf1.ShapeState = sf2.ShapeState = ShapeState.MOVE;
+            sf1.Location = this.SnapToGrid(l1);
+            sf2.Location = this.SnapToGrid(l2);
+            sf1.ShapeState = s1;
+            sf2.ShapeState = s2;
+        }
+
         //pohyb mysi
         private void canvas_MouseMove(object sender, MouseEventArgs e)
         {
@@ -717,12 +736,10 @@ namespace SFCEditor
                         if (p.movingDirection == Sizeable.VERTICAL)
                         {
                             canvas.Cursor = System.Windows.Forms.Cursors.SizeWE;
-                            // A normal vertex at either end of the grabbed segment is moved
-                            // directly; connected ends are not moved.
-                            if (sf1.VertexType == VertexType.NORMAL)
-                                sf1.Location = this.SnapToGrid(new PointF(x, sf1.Location.Y));
-                            else if (sf2.VertexType == VertexType.NORMAL)
-                                sf2.Location = this.SnapToGrid(new PointF(x, sf2.Location.Y));
+                            // The two corners of the grabbed segment move together; a segment
+                            // that ends at a pin is not moved.
+                            if (IsCorner(sf1) && IsCorner(sf2))
+                                MoveSegment(sf1, sf2, new PointF(x, sf1.Location.Y), new PointF(x, sf2.Location.Y));
                             else if (sf2.VertexType == VertexType.DISCONNECT || sf1.VertexType == VertexType.JOIN)
                             {
                                 // When both ends are fixed, a hidden vertex is inserted next to
@@ -775,10 +792,8 @@ namespace SFCEditor
                         else if (p.movingDirection == Sizeable.HORIZONTAL)
                         {
                             canvas.Cursor = System.Windows.Forms.Cursors.SizeNS;
-                            if (sf1.VertexType == VertexType.NORMAL)
-                                sf1.Location = this.SnapToGrid(new PointF(sf1.Location.X, y));
-                            else if (sf2.VertexType == VertexType.NORMAL)
-                                sf2.Location = this.SnapToGrid(new PointF(sf2.Location.X, y));
+                            if (IsCorner(sf1) && IsCorner(sf2))
+                                MoveSegment(sf1, sf2, new PointF(sf1.Location.X, y), new PointF(sf2.Location.X, y));
                             else if (sf2.VertexType == VertexType.DISCONNECT || sf1.VertexType == VertexType.JOIN)
                             {
                                 Vertex v = new Vertex((sf2 as Vertex).XML_Location, (Path)(sf2 as Vertex).Owner);

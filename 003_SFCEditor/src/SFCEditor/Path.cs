@@ -54,8 +54,8 @@ namespace SFCEditor
         internal Vertex[] sfVertexes = new Vertex[2];
         public Path() : base() { }
         /// <summary>
-        /// Starts a path at startPin with two vertices at the same spot: a fixed CONNECT vertex
-        /// tied to the pin and a draggable DISCONNECT vertex that becomes the free end. They are
+        /// Starts a path at startPin with two vertices at the same spot: a NORMAL vertex tied to
+        /// the pin and a draggable DISCONNECT vertex that becomes the free end. They are
         /// linked as Vertical partners, so the first drag is handled as a vertical move.
         /// </summary>
         public Path(Pin startPin)
@@ -67,7 +67,9 @@ namespace SFCEditor
             // output pin, so a pin at (100,50) gives (103,48) for input and (103,55) for output.
             // equalLocation and ConnectPath use the same offsets and must stay in step with this.
             Vertex v = new Vertex(new PointF(startPin.XML_Location.X + 3, (startPin.PinType == PinType.INPUT) ? startPin.XML_Location.Y - 2 : startPin.XML_Location.Y + 5), this);
-            v.VertexType = Enumerators.VertexType.CONNECT;
+            // A vertex tied to a pin is NORMAL: v_AttributeChanged adds corners beside its pin
+            // when it or its partner moves (a CONNECT one would drag the partner off its pin).
+            v.VertexType = Enumerators.VertexType.NORMAL;
             v.ShapeState = ShapeState.DISABLE;
             v.ShapeBorder = ShapeBorder.HIDE;
             v.Invalidate += InvalidateShape;
@@ -121,10 +123,8 @@ namespace SFCEditor
                 (finish.XML_Location.X + 3) * this.scaleFactor,
                 (finish.PinType == Enumerators.PinType.INPUT) ? (finish.XML_Location.Y - 2) * this.scaleFactor : (finish.XML_Location.Y + 5) * this.scaleFactor);
             v.GrabPoint = new PointF(finish.XML_Location.X - v.XML_Location.X, finish.XML_Location.Y - v.XML_Location.Y);
-            // v is set to NORMAL and then straight to CONNECT; both assignments go through the
-            // VertexType setter.
+            // Tied to its pin, v is NORMAL like the start vertex.
             v.VertexType = Enumerators.VertexType.NORMAL;
-            v.VertexType = Enumerators.VertexType.CONNECT;
             v.ShapeState = ShapeState.DISABLE;
             v.ShapeBorder = ShapeBorder.HIDE;
             // Adding the second end switches PathState to CONNECTED, which makes PaintShape draw
@@ -341,7 +341,7 @@ namespace SFCEditor
                     {
                         if (v.VertexType == Enumerators.VertexType.NORMAL)//如果非残体
                         {
-                            if (v.Vertical.VertexType == Enumerators.VertexType.NORMAL)//如果相邻垂直节点非残体
+                            if (v.Vertical.VertexType == Enumerators.VertexType.NORMAL && v.Vertical.VertexPin != null)//如果相邻垂直节点非残体
                             {
                                 // A step of 5 away from the pin side, downward for output and
                                 // upward for input, puts the new horizontal run clear of the
@@ -433,17 +433,17 @@ namespace SFCEditor
                             }
                             else//相邻垂直节点为残体
                             {
-                                // For any other neighbour type, the partner is moved to v's new X.
-                                // This triggers the same handler for the partner.
+                                // A corner (a NORMAL vertex with no pin) or a neighbour of another
+                                // type is moved to v's new X, so the corners beside v follow it.
                                 v.Vertical.MoveShape(new PointF(v.Location.X, v.Vertical.Location.Y));
                             }
                         }
                         else if (v.VertexType == Enumerators.VertexType.DISCONNECT)
                         {
-                            // A free end dragged sideways does not keep its vertical link. One
-                            // corner at (partner X, v.Y) joins it, and v now reaches the path
-                            // horizontally.
-                            if (v.Vertical.VertexType == Enumerators.VertexType.NORMAL)
+                            // A free end dragged sideways from a vertex tied to a pin does not keep
+                            // its vertical link. One corner at (partner X, v.Y) joins it, and v now
+                            // reaches the path horizontally; a corner neighbour follows instead.
+                            if (v.Vertical.VertexType == Enumerators.VertexType.NORMAL && v.Vertical.VertexPin != null)
                             {
                                 Vertex v3 = new Vertex(new PointF((float)v.Vertical.XML_Location.X, v.XML_Location.Y), this);
                                 v3.ShapeBorder = ShapeBorder.HIDE;
@@ -565,7 +565,7 @@ namespace SFCEditor
                     {
                         if (v.VertexType == Enumerators.VertexType.NORMAL)
                         {
-                            if (v.Horizontal.VertexType == Enumerators.VertexType.NORMAL)
+                            if (v.Horizontal.VertexType == Enumerators.VertexType.NORMAL && v.Horizontal.VertexPin != null)
                             {
                                 // When the partner lies on the side the pin faces (below an
                                 // output, above an input), one corner at (v.X, partner Y) is
@@ -695,14 +695,13 @@ namespace SFCEditor
                             }
                             else
                             {
-                                // For other neighbour types the partner moves to v's new Y, and
-                                // its own handler then follows.
+                                // A corner or a neighbour of another type moves to v's new Y.
                                 v.Horizontal.MoveShape(new PointF(v.Horizontal.Location.X, v.Location.Y));
                             }
                         }
                         else if (v.VertexType == Enumerators.VertexType.DISCONNECT)
                         {
-                            if (v.Horizontal.VertexType == Enumerators.VertexType.NORMAL)
+                            if (v.Horizontal.VertexType == Enumerators.VertexType.NORMAL && v.Horizontal.VertexPin != null)
                             {
                                 Vertex v3 = new Vertex(new PointF(v.XML_Location.X, v.Horizontal.XML_Location.Y), this);
                                 v3.ShapeBorder = ShapeBorder.HIDE;
@@ -1069,7 +1068,7 @@ namespace SFCEditor
                     {
                         if (equalLocation(this.pathEnds[0], VertexsPoint[i]))
                         {
-                            v.VertexType = Enumerators.VertexType.CONNECT;
+                            v.VertexType = Enumerators.VertexType.NORMAL;
                             v.ShapeState = ShapeState.DISABLE;
                             v.ShapeBorder = ShapeBorder.HIDE;
                             v.VertexPin = this.pathEnds[0];
@@ -1091,7 +1090,7 @@ namespace SFCEditor
                         // An end that matches no pin is still bound to pathEnds[1].
                         if (equalLocation(this.pathEnds[k], VertexsPoint[i]))
                         {
-                            v.VertexType = Enumerators.VertexType.CONNECT;
+                            v.VertexType = Enumerators.VertexType.NORMAL;
                             v.ShapeState = ShapeState.DISABLE;
                             v.ShapeBorder = ShapeBorder.HIDE;
                             v.VertexPin = pathEnds[k];
@@ -1102,7 +1101,7 @@ namespace SFCEditor
                         }
                         else
                         {
-                            v.VertexType = Enumerators.VertexType.CONNECT;
+                            v.VertexType = Enumerators.VertexType.NORMAL;
                             v.ShapeState = ShapeState.DISABLE;
                             v.ShapeBorder = ShapeBorder.HIDE;
                             v.VertexPin = pathEnds[1];

@@ -375,10 +375,10 @@ namespace SFCEditor
                 }
                 else
                 {
-                    // Clearing the target stores hash 0, not the Int32.MaxValue used before any
-                    // target was set.
+                    // Clearing the target stores Int32.MaxValue, the value used before any target
+                    // was set, so no shape is found for it on load.
                     target = null;
-                    targetHash = 0;
+                    targetHash = Int32.MaxValue;
                 }
             }
         }

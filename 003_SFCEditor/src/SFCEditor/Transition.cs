@@ -12,7 +12,9 @@ namespace SFCEditor
     [Serializable]
     public class Transition : Item
     {
-        private const float _width = 30f;
+        // As wide as a step, so that a transition placed at a step's X (as the Toolbox places
+        // "Step and transition") has its pins under the step's.
+        private const float _width = 50f;
         private const float _height = 10f;
         private const float _bar = 3f;
 
@@ -31,11 +33,14 @@ namespace SFCEditor
             Location = l;
             AddLabel();
 
-            // Like a step, a transition gets its action (the condition) when the target device
-            // has actions.
+            // When the target device has actions, a transition gets its action (the condition),
+            // placed and named as the Action Editor places and names a step's first action.
             if (chartSettingsParser.visibleAction(((Doc)MainForm.mainForm.dockPanel.ActiveDocument).gEngine.data.TargetDevice))
             {
                 ContextMenuItem.Add(new MenuItem("Edit Action...", new EventHandler(edit_action_MouseClick)));
+                Action condition = new Action(new PointF(XML_Location.X + 90, XML_Location.Y), Tag + "_action0");
+                condition.GrabPoint = new PointF(XML_Location.X - condition.XML_Location.X, XML_Location.Y - condition.XML_Location.Y);
+                AddDependentShape(condition);
             }
         }
 
