@@ -103,13 +103,23 @@ namespace Tests
             finally { workbench.Dispose(); }
         }
 
+        /// <summary>Starts FBeditor for a block with a points file, adds (1,2) and (3,4) and closes it, which writes the file.</summary>
+        private static string WritePointsFile(params string[] args)
+        {
+            string spf = Path.Combine(Path.GetTempPath(), "fx" + Guid.NewGuid().ToString("N") + ".spf");
+            string[] all = new string[args.Length + 1];
+            args.CopyTo(all, 0);
+            all[args.Length] = spf;
+            Workbench first = FBeditorTests.Start(all);
+            AddPoints(1, 2, 3, 4);
+            first.Close();
+            return spf;
+        }
+
         [Fact]
         public void FileOpenedInAPlainWorkbenchBecomesTheEditorsData()
         {
-            string spf = Path.Combine(Path.GetTempPath(), "fx" + Guid.NewGuid().ToString("N") + ".spf");
-            Workbench first = FBeditorTests.Start("fb=psmpc", "nmax=100", spf);
-            AddPoints(1, 2, 3, 4);
-            first.Close();
+            string spf = WritePointsFile("fb=psmpc", "nmax=100");
 
             Workbench workbench = FBeditorTests.Start();
             try
@@ -128,10 +138,7 @@ namespace Tests
         [Fact]
         public void PointsFileIsWrittenOnCloseAndOpenedAtStart()
         {
-            string spf = Path.Combine(Path.GetTempPath(), "fx" + Guid.NewGuid().ToString("N") + ".spf");
-            Workbench first = FBeditorTests.Start("fb=cndr", "nmax=10", spf);
-            AddPoints(1, 2, 3, 4);
-            first.Close();
+            string spf = WritePointsFile("fb=cndr", "nmax=10");
             Assert.True(File.Exists(spf));
 
             Workbench second = FBeditorTests.Start("fb=cndr", "nmax=10", spf);
