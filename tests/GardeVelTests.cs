@@ -21,6 +21,16 @@ namespace Tests
                 "    Block {",
                 "      SourceBlock \"execlib/TASK\"",
                 "    }",
+                "    Block {",
+                "      SourceBlock \"reglib/GRADS\"",
+                "      gama\t\"0.5\"",
+                "    }",
+                "    Block {",
+                "      SourceBlock \"reglib/SHLD\"",
+                "    }",
+                "    Block {",
+                "      SourceBlock \"iolib/OCTOUTR\"",
+                "    }",
                 "}" });
 
             var console = new StringWriter();
@@ -42,8 +52,19 @@ namespace Tests
                 "      SourceBlock \"execlib/TASK\"",
                 "      MDLOPEN\t\t      off",
                 "}",
+                "    Block {",
+                "      SourceBlock \"mathlib/GRADS\"",
+                "      gamma\t\"0.5\"",
+                "    }",
+                "    Block {",
+                "      SourceBlock \"reglib/SHLD\"",
+                "        mode \"3: Hold current value\"",
+                "    }",
+                "    Block {",
+                "      SourceBlock \"iolib/OUTROCT\"",
+                "    }",
                 "}" }, File.ReadAllLines(output));
-            Assert.EndsWith("Lines read: 10, lines changed: 3", console.ToString().TrimEnd());
+            Assert.EndsWith("Lines read: 20, lines changed: 7", console.ToString().TrimEnd());
         }
 
         [Fact]

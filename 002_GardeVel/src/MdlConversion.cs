@@ -58,6 +58,8 @@ namespace GardeVel
 				// Block line									
 				if (s.IndexOf("Block {") != -1) 
 				{
+					// The flags that a SourceBlock line sets hold for this block alone.
+					iksi = iycn = igrads = sRepl = false;
 					// for all lines inside the block
 					while ((s = lReader.ReadLine()) != null && s.IndexOf("}") == -1) {
 						// Lines inside a block are counted here, so numbering in the log matches
@@ -246,10 +248,10 @@ namespace GardeVel
 							changeLinenum ++;
 							VypisPuvodniRadek(co, cisloRadku, s);
 
-							// The search includes the trailing space, and "gamma" is five
-							// characters as well, so the line keeps its width.
-							index = s.IndexOf("gama ");
-							s = s.Remove(index, 5);
+							// A space after the name is taken up by the extra letter, so the
+							// line keeps its width; a tab after it stays.
+							index = System.Text.RegularExpressions.Regex.Match(s, @"gama\s").Index;
+							s = s.Remove(index, s[index + 4] == ' ' ? 5 : 4);
 							s = s.Insert(index, "gamma");
 
 							VypisZmenenyRadek(co, cisloRadku, s);
@@ -524,12 +526,13 @@ namespace GardeVel
 			OldNew[19] = new _oldnew("/OCTIN", "/INOCT");
 			OldNew[20] = new _oldnew("/HEXDIN", "/INHEXD");
 			OldNew[21] = new _oldnew("/QUADIN", "/INQUAD");
-			OldNew[22] = new _oldnew("/OCTOUT", "/OUTOCT");
-			OldNew[23] = new _oldnew("/HEXDOUT", "/OUTHEXD");
-			OldNew[24] = new _oldnew("/QUADOUT", "/OUTQUAD");
-			OldNew[25] = new _oldnew("/OCTOUTR", "/OUTROCT");
-			OldNew[26] = new _oldnew("/HEXDOUTR", "/OUTRHEXD");
-			OldNew[27] = new _oldnew("/QUADOUTR", "/OUTRQUAD");
+			// The OUTR names come before the OUT names that are their prefixes.
+			OldNew[22] = new _oldnew("/OCTOUTR", "/OUTROCT");
+			OldNew[23] = new _oldnew("/HEXDOUTR", "/OUTRHEXD");
+			OldNew[24] = new _oldnew("/QUADOUTR", "/OUTRQUAD");
+			OldNew[25] = new _oldnew("/OCTOUT", "/OUTOCT");
+			OldNew[26] = new _oldnew("/HEXDOUT", "/OUTHEXD");
+			OldNew[27] = new _oldnew("/QUADOUT", "/OUTQUAD");
 			OldNew[28] = new _oldnew("/MC_Axis", "/RM_Axis");
 		}
 		
