@@ -39,13 +39,15 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("cndr", "3[0.0000 1.0000 2.0000][0.0000 0.5000 2.0000]")]
-        [InlineData("prgm", "2[0.0000 1.0000 2.0000][0.0000 0.5000 2.0000]")]
-        [InlineData("bis", "1;2[1.0000 2.0000]")]
-        [InlineData("anls", "0.0000;3[1.0000 2.0000][0.5000 2.0000]")]
-        public void BlockExportsItsPointsToTheHost(string block, string expected)
+        [InlineData("cndr", "3[0.0000 1.0000 2.0000][0.0000 0.5000 2.0000]", 0, 0, 1, 0.5, 2, 2)]
+        [InlineData("cndr", "2[0.0000 1000.0000][0.0000 2.0000]", 0, 0, 1000, 2)]
+        [InlineData("prgm", "2[0.0000 1.0000 2.0000][0.0000 0.5000 2.0000]", 0, 0, 1, 0.5, 2, 2)]
+        [InlineData("bis", "1;2[1.0000 2.0000]", 0, 0, 1, 0.5, 2, 2)]
+        [InlineData("anls", "0.0000;3[1.0000 2.0000][0.5000 2.0000]", 0, 0, 1, 0.5, 2, 2)]
+        [InlineData("anls", "5.0000;1[][]", 0, 5)]
+        public void BlockExportsItsPointsToTheHost(string block, string expected, params double[] xy)
         {
-            Assert.Equal(expected, ExportOnClose(new[] { "fb=" + block, "nmax=10" }, 0, 0, 1, 0.5, 2, 2));
+            Assert.Equal(expected, ExportOnClose(new[] { "fb=" + block, "nmax=10" }, xy));
         }
 
         [Fact]
@@ -64,6 +66,17 @@ namespace Tests
             var shown = Dialogs.Close(() => text = ExportOnClose(new[] { "fb=psmpc", "nmax=4", "ts=0.5" }, 0, 0, 1, 0.5, 2, 2));
             Assert.Equal(new[] { ResourceService.GetString("FxEdit.Warning.AlotOfPoints") }, shown);
             Assert.StartsWith("0.5;4[", text);
+        }
+
+        [Fact]
+        public void ClampedSplineEndsWithTheGivenSlopes()
+        {
+            var spline = new FxEdit.Interpolations.Interpolation();
+            spline.MakeCoefCubicSpline(new[] { new Cusp(0, 0), new Cusp(1, 1), new Cusp(3, 0) }, 0.5, 1);
+            double h = 1e-6;
+            Assert.Equal(1, spline.CubicEvaluate(1), 6);
+            Assert.Equal(0.5, (spline.CubicEvaluate(h) - spline.CubicEvaluate(0)) / h, 3);
+            Assert.Equal(1, (spline.CubicEvaluate(3) - spline.CubicEvaluate(3 - h)) / h, 3);
         }
 
         private static void Type(DataGridView grid, int column, int row, string text)
@@ -125,12 +138,15 @@ namespace Tests
             try
             {
                 new ShowPanel().Run();
+                // opened a second time, the editor replaces the first, which no longer answers the commands
+                new ShowPanel().Run();
                 FxData before = FxData.Instance;
                 Control editor = workbench.ActiveViewContent.Control;
                 editor.GetType().GetMethod("OpenFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { spf });
                 Assert.NotSame(before, FxData.Instance);
                 Assert.IsType<PSMPC.DataPaintPSMPC>(FxData.Instance.DataPaint);
                 Assert.Equal(new[] { 1.0, 3.0 }, FxData.Instance.DataPoints.ArrayXCoor);
+                Assert.Single(Dialogs.Close(() => new SaveCommand().Run()));
             }
             finally { workbench.Dispose(); }
         }

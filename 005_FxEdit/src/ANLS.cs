@@ -38,18 +38,17 @@ namespace FxEdit
                     // Format is "Y0;count[X1 ... Xn][Y1 ... Yn]": the first point is written only
                     // by its Y and the remaining points by X and Y lists, e.g. (0,5),(1,6) gives
                     // "5;2[1][6]" at zero places.
-                    temp += _cusps[0].Y.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + ";" + _cusps.Count.ToString(ci);
+                    temp += _cusps[0].Y.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + ";" + _cusps.Count.ToString(ci);
                     string str1 = "[";
                     string str2 = "[";
                     for (int i = 1; i < _cusps.Count; i++)
                     {
-                        str1 += _cusps[i].X.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
-                        str2 += _cusps[i].Y.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+                        str1 += _cusps[i].X.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+                        str2 += _cusps[i].Y.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
                     }
-                    // With only one point the loop adds nothing, the brackets hold no space and
-                    // LastIndexOf returns -1, so Remove throws.
-                    str1 = str1.Remove(str1.LastIndexOf(" ")) + "]";
-                    str2 = str2.Remove(str2.LastIndexOf(" ")) + "]";
+                    // With only one point the loop adds nothing and the brackets stay empty.
+                    str1 = str1.TrimEnd() + "]";
+                    str2 = str2.TrimEnd() + "]";
 
                     temp += str1 + str2;
                 }

@@ -33,7 +33,7 @@ namespace FxEdit
 					bininfo = _cusps[0].Y.ToString(culInf) + ";"+(this._cusps.Count-1)+"[";
 					for (int i = 1; i < _cusps.Count; i++)
 					{
-						bininfo += _cusps[i].X.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, culInf)+" ";
+						bininfo += _cusps[i].X.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, culInf)+" ";
 					}
 					// Drops the trailing space left by the loop so the list closes directly on the
 					// bracket.
@@ -77,6 +77,7 @@ namespace FxEdit
 				}
 				else if (item.X == 0)
 				{
+					if (_cusps.Count == 0) _cusps.Add(item);
 					ChangeStartValue();
 				}
 				else

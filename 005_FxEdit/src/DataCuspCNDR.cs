@@ -27,10 +27,10 @@ namespace FxEdit
 					string ys = "[";
 					for (int i = 0; i < _cusps.Count; i++)
 					{
-						// The "N" format inserts group separators, so 1234.5 with one decimal
-						// place is written as "1,234.5".
-						xs += _cusps[i].X.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
-						ys += _cusps[i].Y.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+						// The "F" format inserts no group separators, so 1234.5 with one decimal
+						// place is written as "1234.5".
+						xs += _cusps[i].X.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+						ys += _cusps[i].Y.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
 					}
 					// Removes the trailing space left by the loop before the closing bracket is
 					// added.

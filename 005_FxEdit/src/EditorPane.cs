@@ -159,6 +159,10 @@ namespace FxEdit
 		{
 			base.Dispose();
 
+			// The events outlive the pane, so its handlers go with it.
+			Workbench.Instance.ActiveContentChanged -= ActiveContentChanged;
+			ResourceService.LanguageChanged -= ActiveContentChanged;
+			PropertyPad.PropertyValueChanged -= PropertyPad_PropertyValueChanged;
 			_editorViewPane.Dispose();
 		}
 

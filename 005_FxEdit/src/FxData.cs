@@ -406,6 +406,7 @@ namespace FxEdit
         public virtual bool DeleteCusp()
         {
             _cusps.RemoveAll(delegate(Cusp item) { return item.isActived; });
+            _selCusps.Clear();
             DeleteCuspEventMethod();
             return true;
         }
@@ -416,6 +417,7 @@ namespace FxEdit
         public virtual bool DeleteAllCusps()
         {
             _cusps.RemoveAll(delegate(Cusp item) { return true; });
+            _selCusps.Clear();
             DeleteCuspEventMethod();
             return true;
         }

@@ -60,6 +60,13 @@ namespace FxEdit
             if (disposing && (components != null)) {
                 components.Dispose();
 			}
+            if (disposing) {
+                // The commands' events outlive the editor; a closed editor must not answer them.
+                ResourceService.LanguageChanged -= this.FxEditSetLanguage;
+                OpenCommand.openFileRequest -= OpenFile;
+                SaveCommand.SaveFileRequest -= Save;
+                SaveAsCommand.SaveAsFileRequest -= SaveAs;
+            }
             base.Dispose(disposing);
 		}
 

@@ -26,8 +26,8 @@ namespace FxEdit
                 // separator between parts. For example, (0, 10) and (5, 20) with 2 decimal places
                 // give "1[0.00 5.00][10.00 20.00]". With no points the result is an empty string.
                 string ret = string.Empty;
-                // en-US fixes '.' as the decimal point regardless of the user's culture. The "N"
-                // format also adds ',' group separators, so 1234.5 with 1 place becomes "1,234.5".
+                // en-US fixes '.' as the decimal point regardless of the user's culture, and the "F"
+                // format adds no group separators, so 1234.5 with 1 place stays "1234.5".
                 CultureInfo cult = new CultureInfo("en-US");
                 if (_cusps.Count > 0)
                 {
@@ -36,8 +36,8 @@ namespace FxEdit
                     string pr = "[";
                     for (int i = 0; i < _cusps.Count; i++)
                     {
-                        si += _cusps[i].X.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, cult) + " ";
-                        pr += _cusps[i].Y.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, cult) + " ";
+                        si += _cusps[i].X.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, cult) + " ";
+                        pr += _cusps[i].Y.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, cult) + " ";
                     }
                     // This drops the trailing space left by the loop.
                     si = si.Remove(si.LastIndexOf(" "));

@@ -142,7 +142,7 @@ namespace FxEdit
                     str += items.Length.ToString(ci) + "[";
 
                     for (int i = 0; i < items.Length; i++)
-                        str += items[i].ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+                        str += items[i].ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
 
                     // Drops the trailing space left after the last value.
                     str = str.Remove(str.LastIndexOf(" "));
@@ -154,8 +154,8 @@ namespace FxEdit
                     // the count is always 2; with one cusp both are the same Y.
                     double ts = ((DataPaintPSMPC)FxData.Instance.DataPaint).TS;
                     str = ts.ToString(ci) + ";2[";
-                    str += _cusps[0].Y.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
-                    str += _cusps[_cusps.Count - 1].Y.ToString("N" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+                    str += _cusps[0].Y.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
+                    str += _cusps[_cusps.Count - 1].Y.ToString("F" + FxData.Instance.DataPaint.DecimalPlaces, ci) + " ";
                     str = str.Remove(str.LastIndexOf(" "));
                     str += "]";
                 }

@@ -194,7 +194,7 @@ namespace FxEdit.Interpolations
 			// The end rows use the given derivatives scaled by the adjacent interval width,
 			// matching the boundary rows of A.
 			s[0, 0] = dx[0, 1] * dx1;
-			s[0, n - 1] = dx[0, n - 2] * dxn;
+			s[0, n - 1] = dx[0, n - 3] * dxn;
 
 			Matrix<double> dia = dx.Clone();
 			dia = dia.Transpose();
