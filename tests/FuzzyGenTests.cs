@@ -77,15 +77,41 @@ namespace Tests
         }
 
         [Fact]
-        public void SimulinkContextWritesTheExportToTheFile()
+        public void HostContextKeepsAProjectFileItCannotRead()
         {
             string project = WriteProject();
+            File.WriteAllText(project, "no project");
+            MainForm form = null;
+            var shown = Dialogs.Close(() => form = Open("/fb=FLCU", "/mmf=fuzzy_none", project));
+            Assert.Equal(new[] { MainForm.GetLocalizedString("DataFromFile") + project + MainForm.GetLocalizedString("IsntToBeNotValid") }, shown);
+            Dialogs.Close(form.Close);
+            Assert.Equal("no project", File.ReadAllText(project));
+        }
+
+        [Fact]
+        public void SimulinkContextWritesTheExportToTheFile()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            string project = WriteProject();
             string output = Path.Combine(Path.GetDirectoryName(project), "flcu.txt");
-            MainForm form = Open("/fb=FLCU", "/mmf=" + output, "/s", project);
-            Assert.Equal(RunContext.SIMULINK, MainForm.Context);
-            form.Close();
-            Assert.Equal("10;0;2;1;-1;1;2;2;[0 5 5 10;2 3 4 6];[-1 0 0 1];[50 0 0;20.5 0 0];[1 1 1 100;2 1 2 100]",
-                File.ReadAllText(output));
+            MainForm form;
+            try
+            {
+                // a decimal comma in the user's culture does not reach the export
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ");
+                form = Open("/fb=FLCU", "/mmf=" + output, "/s", project);
+                Assert.Equal(RunContext.SIMULINK, MainForm.Context);
+                form.Close();
+                Assert.Equal("10;0;2;1;-1;1;2;2;[0 5 5 10;2 3 4 6];[-1 0 0 1];[50 0 0;20.5 0 0];[1 1 1 100;2 1 2 100]",
+                    File.ReadAllText(output));
+                Assert.Equal("cs-CZ", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+
+            // a file that cannot be written is reported
+            form = Open("/fb=FLCU", "/mmf=" + Path.Combine(output, "none", "flcu.txt"), "/s", project);
+            var shown = Dialogs.Close(form.Close);
+            Assert.StartsWith(MainForm.GetLocalizedString("WFMB.sendingTSimulink"), Assert.Single(shown));
         }
 
         [Fact]
@@ -163,6 +189,8 @@ namespace Tests
             MainForm form = Open(project);
             try
             {
+                // a rule whose output is missing adds nothing, to the numerator or the weights
+                Field<FLCUData>(form, "data").ProdRulesList.Add(new ProductionRule("u1", "v1", "y9"));
                 DXView view = Find<DXView>(form, "DXView");
                 view.PolygonCount = 5;
                 float[,] h = Field<float[,]>(view, "heights");

@@ -38,6 +38,9 @@ namespace FuzzyGen
 		public bool writeMMF()
 		{
 			bool flag;
+			// Both exports force a period decimal separator while the text is built, and the saved
+			// culture is restored however they end.
+			CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
 			if (MainForm.Context == MainForm.ContextSimulinkEnum)
 			{
 				TextWriter textWriter = null;
@@ -45,18 +48,20 @@ namespace FuzzyGen
 				{
 					string mMFileName = FLCUData.MMFileName;
 					textWriter = new StreamWriter(mMFileName, false, Encoding.ASCII);
+					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 					textWriter.Write(this.getOutputString());
 					textWriter.Close();
 					flag = true;
 				}
-				catch (FileMapIOException fileMapIOException)
+				catch (Exception exception)
 				{
-					MessageBox.Show(string.Concat(MainForm.GetLocalizedString("WFMB.sendingTSimulink"), "\n\n", fileMapIOException.ToString()), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(string.Concat(MainForm.GetLocalizedString("WFMB.sendingTSimulink"), "\n\n", exception.ToString()), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					flag = false;
 					return flag;
 				}
 				finally
 				{
+					Thread.CurrentThread.CurrentCulture = currentCulture;
 					if (textWriter != null)
 					{
 						textWriter.Close();
@@ -70,15 +75,11 @@ namespace FuzzyGen
 				MemoryMappedFile mFM = Rennofen.IO.FileMap.MemoryMappedFile.Open(MapAccess.FileMapWrite, mMFileName);
 				Stream stream = mFM.MapView(MapAccess.FileMapWrite, 0, 8192);
 				BinaryWriter binaryWriter = new BinaryWriter(stream);
-				CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
-				// Forces a period decimal separator while the text is built; the saved culture is
-				// restored only if no exception is thrown first.
 				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				// BinaryWriter.Write(string) prefixes the text with its length as a 7-bit encoded
 				// integer, so the reader must skip that prefix; text beyond the 8192-byte view
 				// fails and reports the error.
 				binaryWriter.Write(this.getOutputString());
-				Thread.CurrentThread.CurrentCulture = currentCulture;
 				mFM.Close();
 				flag = true;
 			}
@@ -88,14 +89,17 @@ namespace FuzzyGen
 				flag = false;
 				return flag;
 			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = currentCulture;
+			}
 			return flag;
 		}
 
 		private string getOutputString()
 		{
-			// The culture switch in writeMMF applies only to the shared-memory path; the file path
-			// formats numbers with the current culture, so a comma decimal separator would collide
-			// with the space and semicolon delimiters.
+			// Numbers take the current culture, which writeMMF sets to en-US for both exports, so a
+			// comma decimal separator cannot collide with the space and semicolon delimiters.
 			string output = this.Bounds_U.Max.ToString() + ";" + this.Bounds_U.Min.ToString() + ";" + this.MsfList_U.Count.ToString() + ";";
 			output = output + this.Bounds_V.Max.ToString() + ";" + this.Bounds_V.Min.ToString() + ";" + this.MsfList_V.Count.ToString() + ";";
 			output = output + this.MsfList_Y.Count.ToString() + ";" + this.ProdRulesList.Count.ToString() + ";[";

@@ -65,6 +65,7 @@ namespace FuzzyGen
         public static ComponentResourceManager resMgr;
         private bool err;
         private bool exporting;
+        private bool unreadableFile;      // the project file given at the start could not be read
         #endregion
         #region Public Properties
         public bool IsDirty
@@ -1804,7 +1805,7 @@ namespace FuzzyGen
         private void dataGrid_Y_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             IsDirty = true;
-            if (!dataGrid_U.lockEditMode)
+            if (!dataGrid_Y.lockEditMode)
             {
                 populateComboColumn(dataGrid_Y);
                 // Same propagation through Yid. The Id is column 0 of the output grid.
@@ -2007,25 +2008,34 @@ namespace FuzzyGen
                 // The TELRETIA branch always loads from the command-line path. WIN loads it only when a
                 // path was given.
                 createNew();
+                bool loaded = true;
                 if (Context == RunContext.TELRETIA)
                 {
                     exitToolStripMenuItem.Text = GetLocalizedString("ExitAndExport");
                     // loadFromXml reports failure by returning false, not by throwing. A missing
                     // file therefore leaves the fresh project that loadFromXml built with
                     // createNew, and the catch below handles only other exceptions.
-                    loadFromXml(commandLineFilePath);
+                    loaded = loadFromXml(commandLineFilePath);
                 }
                 else
                 {
                     if (commandLineFilePath != "")
                     {
                      
-                        loadFromXml(commandLineFilePath);
+                        loaded = loadFromXml(commandLineFilePath);
                     }
                     else
                     {
                         createNew();
                     }
+                }
+                // A file that exists but cannot be read is reported, and the exit does not
+                // overwrite it with the fresh project unless that project is changed.
+                if (!loaded && File.Exists(commandLineFilePath))
+                {
+                    unreadableFile = true;
+                    IsDirty = false;
+                    MessageBox.Show(GetLocalizedString("DataFromFile") + commandLineFilePath + GetLocalizedString("IsntToBeNotValid"));
                 }
 
             }
@@ -2236,6 +2246,7 @@ namespace FuzzyGen
                 // write MMF definitions							
                 data.writeMMF();
                 
+                if (!unreadableFile || IsDirty)
                 try
                 {
                     // data are saved to xml layout

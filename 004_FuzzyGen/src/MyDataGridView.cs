@@ -309,6 +309,10 @@ namespace FuzzyGen
 							MessageBox.Show(MainForm.GetLocalizedString("MDV.notvalval"), MainForm.GetLocalizedString("MDV.datvalerr"),MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							this[e.ColumnIndex,e.RowIndex].Style=styleError;
 							this[e.ColumnIndex,e.RowIndex].Style.ApplyStyle(styleError);
+							// A value that is no number is not checked against its neighbours.
+							lockEditMode=true;
+							dxView.Visible=false;
+							return;
 						}
 						// The column index doubles as the id that selects the rule in checkPoints.
 						if(checkPoints(e.ColumnIndex,e.RowIndex,e.ColumnIndex))
@@ -331,8 +335,9 @@ namespace FuzzyGen
 				{
 					if(e.ColumnIndex==1)
 					{
-						// Output column 1 must lie within the bounds, inclusive.
-						if(float.Parse(this[e.ColumnIndex,e.RowIndex].Value.ToString())>=bounds.Min && float.Parse(this[1,e.RowIndex].Value.ToString())<=bounds.Max)
+						// Output column 1 must be a number within the bounds, inclusive.
+						float value;
+						if(float.TryParse(this[e.ColumnIndex,e.RowIndex].Value.ToString(), out value) && value>=bounds.Min && value<=bounds.Max)
 						{
 							this[e.ColumnIndex,e.RowIndex].Style=styleDefault;
 							this.CurrentCell=this[e.ColumnIndex,e.RowIndex];
@@ -351,8 +356,9 @@ namespace FuzzyGen
 					}
 					if(e.ColumnIndex>=2 && e.ColumnIndex<=3)
 					{
-						// Columns 2 and 3 must lie within 0..100, inclusive.
-						if(float.Parse(this[e.ColumnIndex,e.RowIndex].Value.ToString())>=0 &&  float.Parse(this[e.ColumnIndex,e.RowIndex].Value.ToString())<=100)
+						// Columns 2 and 3 must be numbers within 0..100, inclusive.
+						float value;
+						if(float.TryParse(this[e.ColumnIndex,e.RowIndex].Value.ToString(), out value) && value>=0 && value<=100)
 						{
 							this[e.ColumnIndex,e.RowIndex].Style=styleDefault;
 							this.CurrentCell=this[e.ColumnIndex,e.RowIndex];

@@ -202,9 +202,18 @@ namespace FuzzyGen
                 }
 
 
-                // Unlike Numerator, the output id is not checked here, so a rule with a missing
-                // output adds weight but no numerator.
-                if ((msf_U == null) || (msf_V == null))
+                OutputFunction output = null;
+                foreach (OutputFunction op in data.MsfList_Y)
+                {
+                    if (outYid == op.Id)
+                    {
+                        output = op;
+                        break;
+                    }
+                }
+
+                // As in Numerator, a rule whose names do not all resolve drops out of the sum.
+                if ((msf_U == null) || (msf_V == null) || (output == null))
                     return 0;
 
                 if (msf_U.TruthValue(u) < msf_V.TruthValue(v))
