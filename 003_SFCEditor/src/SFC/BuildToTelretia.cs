@@ -70,11 +70,12 @@ using System.Text.RegularExpressions;
                     }
                     else if (item.ItemType == SFC.Enumerators.ItemType.STEP)
                     {
-                        if (!reg2.IsMatch(item.Name))
+                        // The number also indexes the timeouts, so it must stay below maxNStep.
+                        if (!reg2.IsMatch(item.Name) || int.Parse(item.Name.Substring(1)) >= maxNStep)
                             errors.Add(new ValidatingMessage(item, SFC.Enumerators.MessageType.ERROR, "Bad block name! (Q*), *... N-{0}."));
                     }
                     else if(item.Name.Length>16)
-                        errors.Add(new ValidatingMessage(item, SFC.Enumerators.MessageType.WARNING, "Block name is quite long."));
+                        warnings.Add(new ValidatingMessage(item, SFC.Enumerators.MessageType.WARNING, "Block name is quite long."));
                     // Проверка уникальности свойства name
                     actualName = item.Name;
                     // actualName is set just before, because the sameName predicate reads it.
@@ -198,9 +199,13 @@ using System.Text.RegularExpressions;
                     // Сохранить сформированные выдержки
                     STTable.TimeOuts = times;
 
-                    // This error is added after Validate, so the table is still sent to the event
-                    // and saved even when the row limit is exceeded.
-                    if (STTable.SSTable.Count > maxNTR) errors.Add(new ValidatingMessage(null, SFC.Enumerators.MessageType.ERROR, "Maximal cout of trantition rules is: " +maxNTR ));
+                    // Too many rows is an error found after Validate; the table is then neither
+                    // sent on nor saved.
+                    if (STTable.SSTable.Count > maxNTR)
+                    {
+                        errors.Add(new ValidatingMessage(null, SFC.Enumerators.MessageType.ERROR, "Maximal cout of trantition rules is: " +maxNTR ));
+                        STTable = null;
+                    }
                 }
             }
             else STTable = null;// иначе вернуть null;

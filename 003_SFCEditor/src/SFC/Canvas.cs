@@ -79,6 +79,7 @@ namespace SFC
             {
                 Stream stream = new FileStream(path, FileMode.Open);
                 IFormatter _formatter = new BinaryFormatter();
+                _formatter.Binder = new ProjectBinder();
                 Data = (AppData)_formatter.Deserialize(stream);
                 stream.Close();
                 isSaved = true;
@@ -607,7 +608,6 @@ namespace SFC
                         return item;
                     }
                 }
-                return null;
             }
             return null;
         }
@@ -714,8 +714,9 @@ namespace SFC
                         {
                             foreach (RectangleF r in (actual as Path).rectangleArea())//végig vesszük az összes dara bját, azon belül kattintóttunk le akkor az talat
                             {
-                                r.Inflate(2, 2);//az egeszből kivonok 2et és így nem pontosan kell rajta legyek hogy mozgjam
-                                if (isInside(r, location))
+                                RectangleF hit = r;
+                                hit.Inflate(2, 2);//az egeszből kivonok 2et és így nem pontosan kell rajta legyek hogy mozgjam
+                                if (isInside(hit, location))
                                 {
                                     foreach (Vertex v in (actual as Path).Vertexs)//ha a vonalon belul kattintottunk lígy  vonalon belül pontosan, akkor a vonalvégek mindenike jelenjen meg
                                     {
@@ -903,6 +904,31 @@ namespace SFC
                 }
             }
             else showProperties(null);
+        }
+
+        /// <summary>
+        /// Lets a project file name only the editor's own types, the generic collections that hold
+        /// them, and primitive and System.Drawing values; any other type ends the opening.
+        /// </summary>
+        private sealed class ProjectBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !Allowed(type))
+                    throw new SerializationException("A project file may not hold the type " + typeName);
+                return type;
+            }
+
+            private static bool Allowed(Type type)
+            {
+                if (type.IsArray)
+                    return Allowed(type.GetElementType());
+                if (type.IsGenericType)
+                    return type.Namespace == "System.Collections.Generic" && type.GetGenericArguments().All(Allowed);
+                return type.Assembly == typeof(Canvas).Assembly || type.IsPrimitive || type.IsEnum
+                    || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type.Namespace == "System.Drawing";
+            }
         }
     }
 }

@@ -103,11 +103,13 @@ namespace SFC
                 //Слелать выбор цвета пользователем.
                 using (ColorDialog colorDialog = new ColorDialog())
                 {
-                    // The dialog starts on the current colour; Cancel leaves both colour and
-                    // selection as they were.
+                    // The dialog starts on the current colour; Cancel keeps the colour and puts
+                    // the selection back on its entry.
                     colorDialog.Color = this.Color;
                     if (colorDialog.ShowDialog() == DialogResult.OK)
                         this.Color = colorDialog.Color;
+                    else
+                        this.Color = currentColor;
                 }
             }
         }
@@ -120,13 +122,14 @@ namespace SFC
             {
                 return currentColor;
             }
-            // Takes the first array entry equal to the value; a colour with no match goes into
+            // Takes the first standard entry equal to the value; a colour with no match goes into
             // slot 0 and is shown as "Custom".
             set
             {
                 int index = -1;
                 currentColor = value;
-                for (int i = 0; i < this.colorArray.Length; i++)
+                // Slot 0 holds the custom colour, so the search starts at the standard entries.
+                for (int i = 1; i < this.colorArray.Length; i++)
                 {
                     // Color equality also compares name and kind, so a known colour made from ARGB
                     // values does not match its named entry and lands in slot 0.
@@ -158,6 +161,9 @@ namespace SFC
         private void DrawItemHandler(object sender, DrawItemEventArgs e)
         {
             e.DrawBackground();
+            // With no item to draw (index -1) only the background is painted.
+            if (e.Index < 0)
+                return;
             // The swatch is a square as wide as the item is high, with one pixel of margin above
             // and below; e.g. a 16 px item gives a 16 by 14 swatch at x = 3.
             Rectangle rectArea = new Rectangle(3, e.Bounds.Top + 1, e.Bounds.Height, e.Bounds.Height - 2);

@@ -19,7 +19,7 @@ namespace SFC
         {
             // Создать имя
             // По умолчанию выбираем имя ов зависимости от выбранного шаблона
-            if (Canvas.Data.TargetDevice == TargetDevice.AT89S2051)
+            if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
                 this.Name = "And_Div" + DifDivItem.instaceCount;
             else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
                 this.Name = "AND_Divegence" + DifDivItem.instaceCount;
@@ -44,15 +44,18 @@ namespace SFC
         {
             // Two one-unit bars at y + 1 and y + 3 draw the double line of a simultaneous
             // divergence.
-            g.FillRectangle(new SolidBrush(this.Pen.Color), new Rectangle(Canvas.Point2Px(new Point(Location.X, Location.Y + 1)), new Size(Canvas.Point2Px(Size.Width) + 1, Canvas.Point2Px(1))));
-            g.FillRectangle(new SolidBrush(this.Pen.Color), new Rectangle(Canvas.Point2Px(new Point(Location.X, Location.Y + 3)), new Size(Canvas.Point2Px(Size.Width) + 1, Canvas.Point2Px(1))));
+            using (SolidBrush brush = new SolidBrush(this.Pen.Color))
+            {
+                g.FillRectangle(brush, new Rectangle(Canvas.Point2Px(new Point(Location.X, Location.Y + 1)), new Size(Canvas.Point2Px(Size.Width) + 1, Canvas.Point2Px(1))));
+                g.FillRectangle(brush, new Rectangle(Canvas.Point2Px(new Point(Location.X, Location.Y + 3)), new Size(Canvas.Point2Px(Size.Width) + 1, Canvas.Point2Px(1))));
+            }
         }
 
         public override ValidatingMessage Vaidate()
         {
             // The input must be bound and lead back to a transition; any other previous block is
             // an error.
-            if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.USABLE_NOBINDED)
+            if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.CONNECT)
             {
                 // Проверить корректность предыдущего блока
                 Item prevItem = this.PreviousItem();
@@ -70,7 +73,7 @@ namespace SFC
                         {
                             if (pin.Path == null)
                                 pinWichHaveNotConnected++;
-                            else if (pin.Path != null && pin.Path.PathStatus == PathStatus.USABLE_NOBINDED)
+                            else if (pin.Path != null && pin.Path.PathStatus == PathStatus.CONNECT)
                             {
                                 nextItem = this.NextItem(pin);
                                 if (nextItem == null)

@@ -231,6 +231,7 @@ namespace SFC
         private Pen pen = new Pen(Color.Black);
         [NonSerialized]
         private SolidBrush backGround = new SolidBrush(Color.White);
+        private static readonly Pen hoverPen = new Pen(Color.Red, 1);
 
         #region Metody
 
@@ -252,11 +253,12 @@ namespace SFC
                     this.DrawClickBounds(g);
                 }
             }
+            // Hover draws the item with a red pen for this paint only; its own pen is put back
+            // below.
+            Pen itemPen = this.pen;
             if (this.ShapeBorders == ShapeBorders.HOVER)
             {
-                // Hover replaces the item's pen, so the red outline remains after the hover ends
-                // until Pen is set again.
-                this.pen = new Pen(Color.Red, 1);
+                this.pen = hoverPen;
             }
             if (this.ShapeBorders == ShapeBorders.DRAG)
             {
@@ -271,6 +273,7 @@ namespace SFC
                            
 
             }
+            this.pen = itemPen;
             foreach (Pin p in this.Outputs)
             {
                 p.Paint(g);
@@ -439,7 +442,7 @@ namespace SFC
                 {
                     // A single pin is centred and snapped to a multiple of 5. For width 24, half
                     // is 12, 12 % 5 = 2, so x = 10.
-                    x = (Size.Width / 2) - (Size.Width / 2 % 5 > 2.5 ? -(Size.Width / 2) % 5 : Size.Width / 2 % 5);
+                    x = (Size.Width / 2) - (Size.Width / 2 % 5 > 2.5 ? Size.Width / 2 % 5 - 5 : Size.Width / 2 % 5);
                 }
                 else if (j < (i - 1) / 2.00)
                 {
@@ -460,7 +463,7 @@ namespace SFC
                 {
                     // The exact middle pin, which exists only for an odd count, is centred the
                     // same way as a lone pin.
-                    x = Size.Width / 2 - (Size.Width / 2 % 5 > 2.5 ? -(Size.Width / 2) % 5 : Size.Width / 2 % 5);
+                    x = Size.Width / 2 - (Size.Width / 2 % 5 > 2.5 ? Size.Width / 2 % 5 - 5 : Size.Width / 2 % 5);
                 }
                 // Input pins sit 2 units above the block's top edge.
                 this.Inputs[j].Location = new Point(x, -2);
@@ -475,7 +478,7 @@ namespace SFC
             {
                 if (i == 1)
                 {
-                    x = (Size.Width / 2) - (Size.Width / 2 % 5 > 2.5 ? -(Size.Width / 2) % 5 : Size.Width / 2 % 5);
+                    x = (Size.Width / 2) - (Size.Width / 2 % 5 > 2.5 ? Size.Width / 2 % 5 - 5 : Size.Width / 2 % 5);
                 }
                 else if (j < (i - 1) / 2.00)
                 {
@@ -488,7 +491,7 @@ namespace SFC
                 }
                 else
                 {
-                    x = Size.Width / 2 - (Size.Width / 2 % 5 > 2.5 ? -(Size.Width / 2) % 5 : Size.Width / 2 % 5);
+                    x = Size.Width / 2 - (Size.Width / 2 % 5 > 2.5 ? Size.Width / 2 % 5 - 5 : Size.Width / 2 % 5);
                 }
                 // Output pins sit on the bottom edge.
                 this.Outputs[j].Location = new Point(x, this.Size.Height);
@@ -524,7 +527,7 @@ namespace SFC
                 item = Outputs[0].Path.finalPin.Owner;
             }
             // A jump is followed through its target. The result is null when the target's link is
-            // missing or not NORMAL, and the jump block itself is returned when no target is set.
+            // missing or not CONNECT, and the jump block itself is returned when no target is set.
             if(item.ItemType == ItemType.JUMP_TO)
             {
                 JumpFromItem jumpFromBlock = ((JumpToItem)item).Target;
@@ -532,7 +535,7 @@ namespace SFC
                 {
                     if (jumpFromBlock.Outputs[0].Path != null)
                     {
-                        if (jumpFromBlock.Outputs[0].Path.PathStatus == PathStatus.NORMAL)
+                        if (jumpFromBlock.Outputs[0].Path.PathStatus == PathStatus.CONNECT)
                         {
                             if (jumpFromBlock.Outputs[0].Path.finalPin.Owner == jumpFromBlock)
                             {
@@ -570,7 +573,7 @@ namespace SFC
                 {
                     if (jumpFromBlock.Outputs[0].Path != null)
                     {
-                        if (jumpFromBlock.Outputs[0].Path.PathStatus == PathStatus.NORMAL)
+                        if (jumpFromBlock.Outputs[0].Path.PathStatus == PathStatus.CONNECT)
                         {
                             if (jumpFromBlock.Outputs[0].Path.finalPin.Owner == jumpFromBlock)
                             {
@@ -608,15 +611,20 @@ namespace SFC
                     if (item.ItemType == ItemType.JUMP_TO)
                     {
                         JumpFromItem jumpFromBlock = ((JumpToItem)item).Target;
-                        // Unlike NextItem, this does not check for a missing target or link, or
-                        // for the link's status.
-                        if (jumpFromBlock.Outputs[0].Path.finalPin.Owner == jumpFromBlock)
+                        // As in NextItem, a jump without a target is kept, and one whose target's
+                        // link is missing or not CONNECT leads nowhere.
+                        if (jumpFromBlock != null)
                         {
-                            item = jumpFromBlock.Outputs[0].Path.startPin.Owner;
-                        }
-                        else
-                        {
-                            item = jumpFromBlock.Outputs[0].Path.finalPin.Owner;
+                            if (jumpFromBlock.Outputs[0].Path == null || jumpFromBlock.Outputs[0].Path.PathStatus != PathStatus.CONNECT)
+                                continue;
+                            if (jumpFromBlock.Outputs[0].Path.finalPin.Owner == jumpFromBlock)
+                            {
+                                item = jumpFromBlock.Outputs[0].Path.startPin.Owner;
+                            }
+                            else
+                            {
+                                item = jumpFromBlock.Outputs[0].Path.finalPin.Owner;
+                            }
                         }
                     }
                     items.Add(item);
@@ -645,7 +653,7 @@ namespace SFC
                 {
                     if (jumpToBlock.Inputs[0].Path != null)
                     {
-                        if (jumpToBlock.Inputs[0].Path.PathStatus == PathStatus.NORMAL)
+                        if (jumpToBlock.Inputs[0].Path.PathStatus == PathStatus.CONNECT)
                         {
                             if (jumpToBlock.Inputs[0].Path.finalPin.Owner == jumpToBlock)
                             {
@@ -682,7 +690,7 @@ namespace SFC
                 {
                     if (jumpToBlock.Inputs[0].Path != null)
                     {
-                        if (jumpToBlock.Inputs[0].Path.PathStatus == PathStatus.NORMAL)
+                        if (jumpToBlock.Inputs[0].Path.PathStatus == PathStatus.CONNECT)
                         {
                             if (jumpToBlock.Inputs[0].Path.finalPin.Owner == jumpToBlock)
                             {
@@ -720,14 +728,20 @@ namespace SFC
                     if (item.ItemType == ItemType.JUMP_FROM)
                     {
                         JumpToItem jumpToBlock = ((JumpFromItem)item).Target;
-                        // Like NextItems, this does not check for a missing target or link.
-                        if (jumpToBlock.Inputs[0].Path.finalPin.Owner == jumpToBlock)
+                        // As in NextItems, a jump without a target is kept, and one whose target's
+                        // link is missing or not CONNECT leads nowhere.
+                        if (jumpToBlock != null)
                         {
-                            item = jumpToBlock.Inputs[0].Path.startPin.Owner;
-                        }
-                        else
-                        {
-                            item = jumpToBlock.Inputs[0].Path.finalPin.Owner;
+                            if (jumpToBlock.Inputs[0].Path == null || jumpToBlock.Inputs[0].Path.PathStatus != PathStatus.CONNECT)
+                                continue;
+                            if (jumpToBlock.Inputs[0].Path.finalPin.Owner == jumpToBlock)
+                            {
+                                item = jumpToBlock.Inputs[0].Path.startPin.Owner;
+                            }
+                            else
+                            {
+                                item = jumpToBlock.Inputs[0].Path.finalPin.Owner;
+                            }
                         }
                     }
                     items.Add(item);

@@ -28,7 +28,7 @@ namespace SFC
             : base(10, 10, l.X, l.Y, SFC.Enumerators.ItemType.JUMP_FROM)
         {
             // По умолчанию выбираем имя ов зависимости от выбранного шаблона
-            if (Canvas.Data.TargetDevice == TargetDevice.AT89S2051)
+            if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
                 this.Name = "JmpF" + JumpFromItem.instaceCount;
             else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
                 this.Name = "JumpFrom" + JumpFromItem.instaceCount;
@@ -84,7 +84,7 @@ namespace SFC
         /// </summary>
         public override ValidatingMessage Vaidate()
         {
-            if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == PathStatus.USABLE_NOBINDED)
+            if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == PathStatus.CONNECT)
             {
                 Item owner;
                 // A path can be stored in either direction, so the block at the other end is

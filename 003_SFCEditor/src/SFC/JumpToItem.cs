@@ -17,7 +17,7 @@ namespace SFC
         {
             // The prefix of the default name depends on the target device; other devices keep the
             // base name "Item".
-            if(Canvas.Data.TargetDevice == TargetDevice.PLC)
+            if(Canvas.Data.TargetDevice == TargetDevice.ATMT)
             {
                 this.Name = "JmpT" + instaceCount;
             }
@@ -86,11 +86,11 @@ namespace SFC
 
         public override ValidatingMessage Vaidate()
         {
-            // Valid only when the input has a NORMAL link, the block before it is not a jump-from
+            // Valid only when the input has a CONNECT link, the block before it is not a jump-from
             // block, and a target is chosen. Any other link status is reported as not connected.
             if (this.Inputs[0].Path != null)
             {
-                if(this.Inputs[0].Path.PathStatus == PathStatus.NORMAL)
+                if(this.Inputs[0].Path.PathStatus == PathStatus.CONNECT)
                 {
                     Item prev;
                     // The link may be stored in either direction, so the end that is not this

@@ -98,14 +98,19 @@ namespace SFC
                 label = t.Text;
                 t.Dispose();
             }
-            // The font size follows the canvas resolution, so the text scales with zoom.
+            // The font size follows the canvas resolution, so the text scales with zoom; a new
+            // font is made only when that size changes.
             float ff = (float)(1 + Canvas._rezolution * 5 * 0.75);
-            Font = new Font("TimesNewRoman", ff);
+            if (Font == null || Font.Size != ff)
+                Font = new Font("TimesNewRoman", ff);
             g.FillRectangle(Background, new Rectangle(Canvas.Point2Px(Location), Canvas.Point2Px(Size)));
             g.DrawRectangle(Pen, new Rectangle(Canvas.Point2Px(Location), Canvas.Point2Px(new Size(Size.Width, Size.Height))));
-            StringFormat format = new StringFormat();
-            format.Alignment = StringAlignment.Near;
-            g.DrawString(Text, Font, new SolidBrush(Color.Black), new RectangleF(Canvas.Point2Px(Location.X), Canvas.Point2Px(Location.Y), Canvas.Point2Px(Size.Width), Canvas.Point2Px(Size.Height) + 1), format);
+            using (StringFormat format = new StringFormat())
+            using (SolidBrush brush = new SolidBrush(Color.Black))
+            {
+                format.Alignment = StringAlignment.Near;
+                g.DrawString(Text, Font, brush, new RectangleF(Canvas.Point2Px(Location.X), Canvas.Point2Px(Location.Y), Canvas.Point2Px(Size.Width), Canvas.Point2Px(Size.Height) + 1), format);
+            }
         }
 
         public override ValidatingMessage Vaidate()

@@ -417,11 +417,13 @@ namespace SFC
 
             if (this.Hover == true)
             {
+                p.Dispose();
                 p = new Pen(Color.Blue, 1);
                 p.DashStyle = DashStyle.Solid;
             }
             Point[] d = this.Vertexs.ConvertAll(new Converter<Vertex, Point>(toPointArray)).ToArray();
             g.DrawLines(p, d);
+            p.Dispose();
             foreach (Vertex v in this.Vertexs)
             {
                 v.Paint(g);
@@ -445,6 +447,8 @@ namespace SFC
         {
             get
             {
+                if (path != null)
+                    path.Dispose();
                 path = new GraphicsPath();
                 path.AddLines(rectanglePath());
                 path.CloseFigure();

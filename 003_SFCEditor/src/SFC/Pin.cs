@@ -17,6 +17,7 @@ namespace SFC
         private Path path;                  //the pin's path to another pin.
 
         private Vertex vertex;              //the pin's associated movement vertex.
+        private static readonly Pen hoverPen = new Pen(Color.Blue, 2f);   //the blue pen of a hovered pin.
 
         private PinType pinType;            //the pin's type.
         private PinBorders pinBorders;      //the pin's border type.
@@ -175,8 +176,8 @@ namespace SFC
             // Hover overrides every border state and draws the open V in blue.
             if (this.Hover)
             {
-                g.DrawLine(new Pen(Color.Blue, 2f), Canvas.Point2Px(new Point(Location.X + Owner.Location.X - 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
-                g.DrawLine(new Pen(Color.Blue, 2f), Canvas.Point2Px(new Point(Location.X + Owner.Location.X + 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
+                g.DrawLine(hoverPen, Canvas.Point2Px(new Point(Location.X + Owner.Location.X - 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
+                g.DrawLine(hoverPen, Canvas.Point2Px(new Point(Location.X + Owner.Location.X + 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
             }
             else
             {
@@ -190,8 +191,8 @@ namespace SFC
                 else
                     if (PinBorders == PinBorders.DISCONNECT_MOVE)
                     {
-                        g.DrawLine(new Pen(Color.Red), Canvas.Point2Px(new Point(Location.X + Owner.Location.X - 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
-                        g.DrawLine(new Pen(Color.Red), Canvas.Point2Px(new Point(Location.X + Owner.Location.X + 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
+                        g.DrawLine(Pens.Red, Canvas.Point2Px(new Point(Location.X + Owner.Location.X - 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
+                        g.DrawLine(Pens.Red, Canvas.Point2Px(new Point(Location.X + Owner.Location.X + 2, Location.Y + Owner.Location.Y)), Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2)));
                     }
                     else
                         if (PinBorders == PinBorders.CONNECT)
@@ -204,7 +205,7 @@ namespace SFC
                                 c[0] = Canvas.Point2Px(new Point(Location.X + Owner.Location.X - 2, Location.Y + Owner.Location.Y));
                                 c[1] = Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2));
                                 c[2] = Canvas.Point2Px(new Point(Location.X + Owner.Location.X + 2, Location.Y + Owner.Location.Y));
-                                g.FillPolygon(new SolidBrush(Color.Black), c);
+                                g.FillPolygon(Brushes.Black, c);
                             }
                         }
                         else
@@ -214,7 +215,7 @@ namespace SFC
                                 c[0] = Canvas.Point2Px(new Point(Location.X + Owner.Location.X - 2, Location.Y + Owner.Location.Y));
                                 c[1] = Canvas.Point2Px(new Point(Location.X + Owner.Location.X, Location.Y + Owner.Location.Y + 2));
                                 c[2] = Canvas.Point2Px(new Point(Location.X + Owner.Location.X + 2, Location.Y + Owner.Location.Y));
-                                g.FillPolygon(new SolidBrush(Color.Red), c);
+                                g.FillPolygon(Brushes.Red, c);
                             }
             }
         }

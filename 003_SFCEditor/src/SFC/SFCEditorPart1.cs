@@ -34,7 +34,7 @@ namespace SFC
             // The name depends on the target device at creation time. For any other target the
             // name set by the base class is kept. The counter is only read here; IncCout must be
             // called separately or every new item gets the same suffix.
-            if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.PIC)
+            if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.ATMT)
             {
                 this.Name = "C" + instaceCount;
             }
@@ -66,7 +66,8 @@ namespace SFC
 	    {
 		    // The horizontal bar sits at grid row Y+2, one grid unit thick, and is one pixel wider
 		    // than 20 units so its right edge meets the next cell.
-		    g.FillRectangle(new SolidBrush(this.Pen.Color), new Rectangle(Canvas.Point2Px(new Point(Location.X, Location.Y + 2)), new Size(Canvas.Point2Px(20) + 1, Canvas.Point2Px(1))));
+		    using (SolidBrush brush = new SolidBrush(this.Pen.Color))
+			    g.FillRectangle(brush, new Rectangle(Canvas.Point2Px(new Point(Location.X, Location.Y + 2)), new Size(Canvas.Point2Px(20) + 1, Canvas.Point2Px(1))));
 		
 		    // The vertical line runs through the horizontal centre (X+10) across the full 5-unit
 		    // height, joining the input and output pins.
@@ -81,7 +82,7 @@ namespace SFC
 	    {
             // Both pin paths must exist and be VALID before neighbours are checked; otherwise the
             // final "not connected" error is returned.
-            if (Inputs[0].Path != null && Outputs[0].Path != null && Inputs[0].Path.PathStatus == Enumerators.PathStatus.VALID && Outputs[0].Path.PathStatus == Enumerators.PathStatus.VALID)
+            if (Inputs[0].Path != null && Outputs[0].Path != null && Inputs[0].Path.PathStatus == Enumerators.PathStatus.CONNECT && Outputs[0].Path.PathStatus == Enumerators.PathStatus.CONNECT)
             {
                 // inItem holds the item reached through NextItem and outItem the one reached
                 // through PreviousItem; each switch below applies to those items as named.
@@ -264,7 +265,7 @@ namespace SFC
 	
 	    public DifKonvItem(Point l) : base(30, 5, l.X, l.Y, Enumerators.ItemType.KONVERGENCE_DIFFICULT)
 	    {
-            if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.PIC)
+            if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.ATMT)
             {
                 this.Name = "And_Konv" + instaceCount;
             }
@@ -300,8 +301,11 @@ namespace SFC
 	    {
 		    // Two full-width bars at rows Y+1 and Y+3 draw the double line of a simultaneous
 		    // convergence. Their width follows Size, since the item can be resized horizontally.
-		    g.FillRectangle(new SolidBrush(this.Pen.Color), new Rectangle(Canvas.Point2Px(new Point(this.Location.X, this.Location.Y + 1)), new Size(Canvas.Point2Px(this.Size.Width) + 1, Canvas.Point2Px(1))));
-		    g.FillRectangle(new SolidBrush(this.Pen.Color), new Rectangle(Canvas.Point2Px(new Point(this.Location.X, this.Location.Y + 3)), new Size(Canvas.Point2Px(this.Size.Width) + 1, Canvas.Point2Px(1))));
+		    using (SolidBrush brush = new SolidBrush(this.Pen.Color))
+		    {
+			    g.FillRectangle(brush, new Rectangle(Canvas.Point2Px(new Point(this.Location.X, this.Location.Y + 1)), new Size(Canvas.Point2Px(this.Size.Width) + 1, Canvas.Point2Px(1))));
+			    g.FillRectangle(brush, new Rectangle(Canvas.Point2Px(new Point(this.Location.X, this.Location.Y + 3)), new Size(Canvas.Point2Px(this.Size.Width) + 1, Canvas.Point2Px(1))));
+		    }
 	    }
 
 	
@@ -311,7 +315,7 @@ namespace SFC
 	    {
             // The single output must have a VALID path, and the next item must be a transition;
             // any other next item is an error.
-            if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == Enumerators.PathStatus.VALID)
+            if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == Enumerators.PathStatus.CONNECT)
             {
                 Item temp = NextItem();
                 if (temp == null)
@@ -332,7 +336,7 @@ namespace SFC
                             {
                                 if (pin.Path != null)
                                 {
-                                    if (pin.Path.PathStatus == Enumerators.PathStatus.VALID)
+                                    if (pin.Path.PathStatus == Enumerators.PathStatus.CONNECT)
                                     {
                                         p = PreviousItem(pin);
                                         if (p == null) return new ValidatingMessage(this, Enumerators.MessageType.ERROR, "Simultaneous convergence is not connected.");

@@ -56,14 +56,17 @@ namespace SFC
         public void Paint(Graphics g)
         {
             Pen pen;
+            Brush brush;
 
             if (hover == false)
             {
-                pen = new Pen(Color.Black, 1);
+                pen = Pens.Black;
+                brush = Brushes.Black;
             }
             else
             {
-                pen = new Pen(Color.Red, 1);
+                pen = Pens.Red;
+                brush = Brushes.Red;
             }
 
             // TOP and BOTTOM draw the same way, and so do LEFT and RIGHT. The type only chooses
@@ -76,16 +79,16 @@ namespace SFC
                         g.DrawLine(pen, 0, location, 300, location);
                         // Triangle points truncate the location to int while the line uses the
                         // float. The arrowheads sit 5 px in from each end and point inward.
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point(5, (int)location), new Point(0, (int)location - 5), new Point(0, (int)location + 5) });
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point(295, (int)location), new Point(300, (int)location - 5), new Point(300, (int)location + 5) });
+                        g.FillPolygon(brush, new Point[] { new Point(5, (int)location), new Point(0, (int)location - 5), new Point(0, (int)location + 5) });
+                        g.FillPolygon(brush, new Point[] { new Point(295, (int)location), new Point(300, (int)location - 5), new Point(300, (int)location + 5) });
                         break;
                     }
 
                 case (SeparatorType.BOTTOM):
                     {
                         g.DrawLine(pen, 0, location, 300, location);
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point(5, (int)location), new Point(0, (int)location - 5), new Point(0, (int)location + 5) });
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point(295, (int)location), new Point(300, (int)location - 5), new Point(300, (int)location + 5) });
+                        g.FillPolygon(brush, new Point[] { new Point(5, (int)location), new Point(0, (int)location - 5), new Point(0, (int)location + 5) });
+                        g.FillPolygon(brush, new Point[] { new Point(295, (int)location), new Point(300, (int)location - 5), new Point(300, (int)location + 5) });
                         break;
                     }
 
@@ -95,15 +98,15 @@ namespace SFC
                         g.DrawLine(pen, location, 0, location, 200);
                         // Arrowheads are shifted 1 px right of the line. Their tips sit at y 5 and
                         // 195 and point inward.
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point((int)location + 1, 5), new Point((int)location + 1 - 5, 0), new Point((int)location + 1 + 5, 0) });
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point((int)location + 1, 195), new Point((int)location + 1 - 5, 200), new Point((int)location + 1 + 5, 200) });
+                        g.FillPolygon(brush, new Point[] { new Point((int)location + 1, 5), new Point((int)location + 1 - 5, 0), new Point((int)location + 1 + 5, 0) });
+                        g.FillPolygon(brush, new Point[] { new Point((int)location + 1, 195), new Point((int)location + 1 - 5, 200), new Point((int)location + 1 + 5, 200) });
                         break;
                     }
                 case (SeparatorType.RIGHT):
                     {
                         g.DrawLine(pen, location, 0, location, 200);
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point((int)location + 1, 5), new Point((int)location - 5 + 1, 0), new Point((int)location + 5 + 1, 0) });
-                        g.FillPolygon(new SolidBrush(pen.Color), new Point[] { new Point((int)location + 1, 195), new Point((int)location - 5 + 1, 200), new Point((int)location + 1 + 5, 200) });
+                        g.FillPolygon(brush, new Point[] { new Point((int)location + 1, 5), new Point((int)location - 5 + 1, 0), new Point((int)location + 5 + 1, 0) });
+                        g.FillPolygon(brush, new Point[] { new Point((int)location + 1, 195), new Point((int)location - 5 + 1, 200), new Point((int)location + 1 + 5, 200) });
                         break;
                     }
             }

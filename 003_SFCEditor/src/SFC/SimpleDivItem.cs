@@ -22,7 +22,7 @@ namespace SFC
         public SimpleDivItem(Point l)
             : base(30, 5, l.X, l.Y, ItemType.DIVERGENCE_SIMPLE)
         {
-            if (Canvas.Data.TargetDevice == TargetDevice.PLC)
+            if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
             {
                 // The number is instaceCount itself, not plus one as in StepItem, so the first
                 // divergence is numbered 0 if the counter starts at zero.
@@ -57,12 +57,13 @@ namespace SFC
 
             // The bar is drawn 2 units below the top and 2 units high inside the 5 unit tall
             // block, one pixel wider than the scaled width.
-            g.FillRectangle(new System.Drawing.SolidBrush(Pen.Color), new System.Drawing.Rectangle(Canvas.Point2Px(new System.Drawing.Point(Location.X, Location.Y + 2)), new System.Drawing.Size(Canvas.Point2Px(Size.Width) +1, Canvas.Point2Px(2))));
+            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(Pen.Color))
+                g.FillRectangle(brush, new System.Drawing.Rectangle(Canvas.Point2Px(new System.Drawing.Point(Location.X, Location.Y + 2)), new System.Drawing.Size(Canvas.Point2Px(Size.Width) +1, Canvas.Point2Px(2))));
         }
 
         public override ValidatingMessage Vaidate()
         {
-            if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.OK)
+            if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.CONNECT)
             {
                 Item previousItem = PreviousItem();
                 if (previousItem == null)
@@ -79,7 +80,7 @@ namespace SFC
                         {
                             if (item.Path != null)
                             {
-                                if (item.Path.PathStatus == PathStatus.OK)
+                                if (item.Path.PathStatus == PathStatus.CONNECT)
                                 {
                                     Item currentOutputItem = NextItem(item);
                                     // A connected output whose item cannot be found is an error

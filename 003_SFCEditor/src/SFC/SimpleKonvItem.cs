@@ -24,7 +24,7 @@ namespace SFC
 
             // The name prefix depends on the target device. Any other device keeps the name given
             // by the base constructor.
-            if (Canvas.Data.TargetDevice == TargetDevice.BASIC)
+            if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
             {
                 Name = "Conv" + instaceCount.ToString();
             }
@@ -73,7 +73,7 @@ namespace SFC
 
             if (Outputs[0].Path != null)
             {
-                if (Outputs[0].Path.PathStatus == PathStatus.VALIDATE)
+                if (Outputs[0].Path.PathStatus == PathStatus.CONNECT)
                 {
                     Item next = this.NextItem();
 
@@ -98,7 +98,7 @@ namespace SFC
                                     {
                                         if (item.Path != null)
                                         {
-                                            if (item.Path.PathStatus == SFC.Enumerators.PathStatus.VALIDATE)
+                                            if (item.Path.PathStatus == SFC.Enumerators.PathStatus.CONNECT)
                                             {
                                                 Item prev = this.PreviousItem(item);
 

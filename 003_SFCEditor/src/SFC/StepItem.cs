@@ -26,9 +26,9 @@ namespace SFC
             this.initial = initial;
             if (initial == false)
             {
-                // A target device other than PLC or FULL leaves the name as set by the base
+                // A target device other than ATMT or FULL leaves the name as set by the base
                 // constructor.
-                if (Canvas.Data.TargetDevice == TargetDevice.PLC)
+                if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
                 {
                     // Names are numbered from instaceCount + 1 but the counter is not changed
                     // here; IncCout must be called separately, otherwise every new step gets the
@@ -85,7 +85,7 @@ namespace SFC
                     this.ItemType = Enumerators.ItemType.STEP;
                     // Switching back to STEP renames from the current counter, which is not
                     // incremented, so the name can repeat an existing step.
-                    if (Canvas.Data.TargetDevice == TargetDevice.PLC)
+                    if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
                     {
                         this.Name = "Q" + (instaceCount + 1);
                     }
@@ -122,7 +122,7 @@ namespace SFC
             {
                 // A missing or not-OK output path skips every check and falls through to the
                 // "START block is not connected" error.
-                if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == PathStatus.OK)
+                if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == PathStatus.CONNECT)
                 {
                     Item nextItem = NextItem();
                     if (nextItem == null)
@@ -143,7 +143,7 @@ namespace SFC
                         default:
                             // Input of a start block is checked only after its output passed; an
                             // unconnected input is a warning, not an error.
-                            if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.OK)
+                            if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.CONNECT)
                             {
                                 Item previousItem = PreviousItem();
                                 if (previousItem == null)
@@ -181,7 +181,7 @@ namespace SFC
             {
                 // For a step an unconnected or not-OK input is an error, while an unconnected
                 // output is only a warning.
-                if ( Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.OK)
+                if ( Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.CONNECT)
                 {
                     Item previousItem = PreviousItem();
                     if (previousItem == null)
@@ -202,7 +202,7 @@ namespace SFC
                             {
                                 // A path that exists but is not OK is treated as valid here and
                                 // falls to the null result.
-                                if (Outputs[0].Path.PathStatus == PathStatus.OK)
+                                if (Outputs[0].Path.PathStatus == PathStatus.CONNECT)
                                 {
                                     Item nextItem = NextItem();
                                     if (nextItem == null)

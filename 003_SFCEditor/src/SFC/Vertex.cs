@@ -13,6 +13,8 @@ namespace SFC
     {
         private Path owner;
         private VertexType vertexType = VertexType.HIDE;
+        private static readonly Brush hoverBrush = new SolidBrush(Color.FromArgb(80, Color.LightBlue.R, Color.LightBlue.G, Color.LightBlue.B));
+        private static readonly Pen hoverPen = new Pen(Color.FromArgb(45, 150, 184));
 
         #region Konstruktor
         public Vertex(int x, int y, Path owner)
@@ -71,26 +73,26 @@ namespace SFC
         public override void PaintItem(Graphics g)
         {
 
-            Brush brush = new SolidBrush(Color.Red);
-            Pen pen = new Pen(Color.Black);
+            Brush brush = Brushes.Red;
+            Pen pen = Pens.Black;
 
             if (vertexType == VertexType.SHOW)
             {
-                brush = new SolidBrush(Color.Yellow);
-                pen = new Pen(Color.Black);
+                brush = Brushes.Yellow;
+                pen = Pens.Black;
             }
             else if (vertexType == VertexType.HIDE)
             {
-                brush = new SolidBrush(Color.Red);
-                pen = new Pen(Color.Black);
+                brush = Brushes.Red;
+                pen = Pens.Black;
             }
 
 
             // Hover colours replace the colours chosen by vertex type.
             if (Hover)
             {
-                brush = new SolidBrush(Color.FromArgb(80,Color.LightBlue.R, Color.LightBlue.G, Color.LightBlue.B));
-                pen = new Pen(Color.FromArgb(45,150,184));
+                brush = hoverBrush;
+                pen = hoverPen;
             }
 
             // HIDE and CONNECT vertices are never drawn, even while hovered.
