@@ -55,7 +55,7 @@ namespace SFCEditor
                     // Tags longer than 16 characters give only a warning, even though they go into
                     // the errors list.
                     if (I.Tag.Length > 16)
-                        errors.Add(new ValidatingMessage(I, Enumerators.MessageType.WARNING, MainForm.GetLocalizableString("Build.Err2")));
+                        warnings.Add(new ValidatingMessage(I, Enumerators.MessageType.WARNING, MainForm.GetLocalizableString("Build.Err2")));
                     actualName = I.Tag;
 
                     // Ordinary steps must have unique tags; the start step is exempt.

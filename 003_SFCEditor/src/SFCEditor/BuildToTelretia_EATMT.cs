@@ -116,7 +116,7 @@ namespace SFCEditor
                             errors.Add(new ValidatingMessage(I, Enumerators.MessageType.ERROR, MainForm.GetLocalizableString("Build.Err1")));
                     }
                     else if (I.Tag.Length > 16)
-                        errors.Add(new ValidatingMessage(I, Enumerators.MessageType.WARNING, MainForm.GetLocalizableString("Build.Err2")));
+                        warnings.Add(new ValidatingMessage(I, Enumerators.MessageType.WARNING, MainForm.GetLocalizableString("Build.Err2")));
 
                     // sameName compares against this field, so it must be set before FindAll runs.
                     actualName = I.Tag;
@@ -153,8 +153,8 @@ namespace SFCEditor
 
             List<Shape> sTr = data.ShapeList.FindAll(isTransitionBlock);
             // Transitions that leave a divergence (DivS) come after all other transitions, ordered
-            // among themselves by the priority of their incoming path pin. Any other pair compares
-            // as equal.
+            // among themselves by the priority of their incoming path pin, equal priorities as equal.
+            // Any other pair compares as equal.
             sTr.Sort(delegate(Shape i, Shape j)
             {
                 Transition ti = (Transition)i;
@@ -172,10 +172,7 @@ namespace SFCEditor
                         Path p1 = (((ti.Inputs[0] as Pin).ConnectedVertex.Owner as Path));
                         Path p2 = (((tj.Inputs[0] as Pin).ConnectedVertex.Owner as Path));
 
-                        if (p1.DestinationPin(ti.Inputs[0] as Pin).Priority <= p2.DestinationPin(tj.Inputs[0] as Pin).Priority)
-                            return -1;
-
-                        return 1;
+                        return p1.DestinationPin(ti.Inputs[0] as Pin).Priority.CompareTo(p2.DestinationPin(tj.Inputs[0] as Pin).Priority);
                     }
                     else
                         return 1;
@@ -299,10 +296,13 @@ namespace SFCEditor
                 } 
                 else
                     currIndex = int.Parse(rg.Match((s as Step).Tag).ToString());
-                maxIndex = Math.Max(currIndex, maxIndex);
-                // An index that lands outside the table is skipped, but it still raises maxIndex.
+                // An index that lands outside the table is skipped, and so does not raise
+                // maxIndex.
                 if (currIndex < timeOut.Length && currIndex >= 0)
+                {
+                    maxIndex = Math.Max(currIndex, maxIndex);
                     timeOut[currIndex] = (s as Step).TimeOut;
+                }
             }
 
             // The table sent on is cut down to maxIndex+1 entries. With no ordinary steps it keeps

@@ -68,7 +68,7 @@ namespace SFCEditor
                     Item I = (Item)s;
                     actualName = I.Tag;
                     if (I.Tag.Length > 16)
-                        errors.Add(new ValidatingMessage(I, Enumerators.MessageType.WARNING, MainForm.GetLocalizableString("Build.Err2")));
+                        warnings.Add(new ValidatingMessage(I, Enumerators.MessageType.WARNING, MainForm.GetLocalizableString("Build.Err2")));
 
                     if (data.ShapeList.FindAll(sameName).Count > 1 && s is Step && !isStartBlock(s))
                         errors.Add(new ValidatingMessage(I, Enumerators.MessageType.ERROR, MainForm.GetLocalizableString("Build.Err3")));
@@ -115,9 +115,9 @@ namespace SFCEditor
                         int indexSTART = code.IndexOf("/*extern define*/");
                         int indexEND = code.IndexOf("/*input/output/parameter declaration*/");
 
-                        // The tag is searched for only in the define section, so each tag gets one
-                        // #define even if it shows up more than once.
-                        if (code.IndexOf(s.Tag.ToString(), indexSTART, indexEND - indexSTART) == -1)
+                        // The tag's own #define is searched for only in the define section, so each
+                        // tag gets one #define even if it shows up more than once.
+                        if (code.IndexOf("#define " + s.Tag + "\t", indexSTART, indexEND - indexSTART) == -1)
                         {
                             if (!isStartBlock(s))
                                 pasteCode("/*extern define*/", "#define " + s.Tag + "\t\t" + db_c++.ToString(), ref code);
@@ -289,7 +289,7 @@ namespace SFCEditor
                     retStr += "               if(tmp_contains(" + ((Step)nexts[i]).Tag + ") == FALSE)\n" +
                         "               {\n";
                     retStr += "                    _state_tmp[_state_i] = " + ((Step)nexts[i]).Tag + ";\n";
-                    retStr += "                    _fci[" + ((Step)nexts[i])?.ToString() + "] = TRUE;\n" +
+                    retStr += "                    _fci[" + ((Step)nexts[i]).Tag + "] = TRUE;\n" +
                         "                    _state_i++;\n";
                     retStr += "                    _simult_c_tmp++;\n" +
                         "               }\n";

@@ -143,8 +143,11 @@ namespace SFCEditor.DialogForms
         {
             Item prevAction = null;
             // The name is the item's Tag plus the current action count, e.g. Tag "S1" with two
-            // actions gives "S1_action2".
-            string bcName = this.Item.Tag + "_action" + this._actions.Count;
+            // actions gives "S1_action2"; a number that an action still holds is passed over.
+            int number = this._actions.Count;
+            while (this._actions.Exists(a => a.Name == this.Item.Tag + "_action" + number))
+                number++;
+            string bcName = this.Item.Tag + "_action" + number;
 
             prevAction = this.Item.DependentShape.FindLast(this.FindAction) as Item;
 
@@ -398,6 +401,7 @@ namespace SFCEditor.DialogForms
             // The chain is relinked as owner → actionItem → action → secAction, so actionItem
             // moves one place toward the step. Location and GrabPoint are swapped so the two
             // shapes trade positions on the canvas.
+            List<Action> moved = this.SelectedActions();
             for (int i = 0; i < actionsLV.SelectedItems.Count; i++)
             {
                 var actionItem = this.actionsLV.SelectedItems[i].Tag as Action;
@@ -446,12 +450,14 @@ namespace SFCEditor.DialogForms
                     action.Location = temp1;
                 }
             }
+            this.RefillAfterMove(moved);
         }
 
         private void moveDownAction_Click(object sender, EventArgs e)
         {
             // Moving down walks the selection from the end, so a lower selected action moves
             // before the one above it and they do not swap with each other.
+            List<Action> moved = this.SelectedActions();
             for (int i = this.actionsLV.SelectedItems.Count - 1; i >= 0; i--)
             {
                 var actionItem = this.actionsLV.SelectedItems[i].Tag as Action;
@@ -503,6 +509,27 @@ namespace SFCEditor.DialogForms
                     firstAction.Location = temp1;
                 }
             }
+            this.RefillAfterMove(moved);
+        }
+
+        private List<Action> SelectedActions()
+        {
+            List<Action> selected = new List<Action>();
+            foreach (ListViewItem item in this.actionsLV.SelectedItems)
+                selected.Add(item.Tag as Action);
+            return selected;
+        }
+
+        /// <summary>
+        /// After a move the list and _actions are filled again in chain order, with the moved
+        /// actions still selected, so the buttons follow their new places.
+        /// </summary>
+        private void RefillAfterMove(List<Action> moved)
+        {
+            this.Item = this.Item;
+            this.DeselectAllActions();
+            foreach (ListViewItem item in this.actionsLV.Items)
+                item.Selected = moved.Contains(item.Tag as Action);
         }
 
         public DialogResult ShowDialog(Item i)

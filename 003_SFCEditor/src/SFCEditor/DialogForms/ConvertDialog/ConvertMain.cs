@@ -45,8 +45,8 @@ namespace SFCEditor.DialogForms.ConvertDialog
             {
                 return;
             }
-            // Shown as success first; only the catch below swaps in the failed image. Other
-            // exception types propagate and skip the page switch.
+            // Shown as success first; the catch below swaps in the failed image when the source
+            // cannot be read or is no chart, or the target cannot be written.
             panel5.BackgroundImage = global::SFCEditor.Properties.Resources.succeeded;
             // The target is the source itself when overriding, otherwise the Save As path.
             fileName = this.textBox1.Text;
@@ -59,7 +59,7 @@ namespace SFCEditor.DialogForms.ConvertDialog
 
             try
             {
-                s = new FileStream(this.textBox1.Text, FileMode.Open);
+                s = new FileStream(this.textBox1.Text, FileMode.Open, FileAccess.Read);
                 XmlSerializer res = new XmlSerializer(typeof(ChartData));
                 ChartData cld = (ChartData)res.Deserialize(s);
 				// Closed before writing, because when overriding, FileMode.Create truncates this
@@ -87,7 +87,7 @@ namespace SFCEditor.DialogForms.ConvertDialog
                 XmlSerializer xmlSer = new XmlSerializer(typeof(ChartData));
                 xmlSer.Serialize(s, cld);
             }
-            catch (FileNotFoundException)
+            catch (Exception)
             {
                 panel5.BackgroundImage = global::SFCEditor.Properties.Resources.failed;
             }
@@ -149,9 +149,9 @@ namespace SFCEditor.DialogForms.ConvertDialog
                 this.loadedFile.Text = "The selected file " + '"' + this.textBox1.Text + '"' + " was successfully loaded. ";
                 if (!overrideCD.Checked)
                 {
-                    // Replace is case-sensitive and hits every ".sfc" in the path. "a.sfc" becomes
-                    // "a_converted.sfc", but "a.SFC" stays the source path.
-                    this.textBox2.Text = this.textBox1.Text.Replace(".sfc", "_converted.sfc");
+                    // "_converted" goes before the extension, whatever its case: "a.sfc" becomes
+                    // "a_converted.sfc" and "a.SFC" becomes "a_converted.SFC".
+                    this.textBox2.Text = System.IO.Path.ChangeExtension(this.textBox1.Text, null) + "_converted" + System.IO.Path.GetExtension(this.textBox1.Text);
                 }
                 loadedSucceeded.Visible = true;
                 loadFailed.Visible = false;
@@ -178,7 +178,7 @@ namespace SFCEditor.DialogForms.ConvertDialog
                 // Filled only when empty, so a path the user typed is kept.
                 if (this.textBox2.Text == "")
                 {
-                    this.textBox2.Text = this.textBox1.Text.Replace(".sfc", "_converted.sfc");
+                    this.textBox2.Text = System.IO.Path.ChangeExtension(this.textBox1.Text, null) + "_converted" + System.IO.Path.GetExtension(this.textBox1.Text);
                 }
             }
         }
