@@ -237,12 +237,12 @@ namespace SFCEditor {
             sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"fill:rgb({3},{4},{5});fill-opacity:{2};stroke-width:{6};stroke-opacity:{7}; stroke:rgb({8},{9},{10})\" x=\"{11}\" y=\"{12}\"/>\n"
                                , XML_Size.Width
                                , XML_Size.Height
-                               , BackColor.A
+                               , BackColor.A / 255f
                                , BackColor.R
                                , BackColor.G
                                , BackColor.B
                                , PenSize
-                               , ForeColor.A
+                               , ForeColor.A / 255f
                                , ForeColor.R
                                , ForeColor.G
                                , ForeColor.B
@@ -313,7 +313,7 @@ namespace SFCEditor {
                                   , 15
                                   , XML_Location.X + 25
                                   , XML_Location.Y + 2
-                                  , Name);
+                                  , System.Security.SecurityElement.Escape(Name));
 
                     sb.AppendFormat("<flowRoot font-size=\"{0}\" font-family=\"{1}\" font-style=\"{2}\">\n"
                                   + "  <flowRegion>\n"
@@ -336,7 +336,7 @@ namespace SFCEditor {
                                       , ForeColor.R
                                       , ForeColor.G
                                       , ForeColor.B
-                                      , str);
+                                      , System.Security.SecurityElement.Escape(str));
                     }
 
                     sb.Append("</flowRoot>\n");
@@ -361,7 +361,7 @@ namespace SFCEditor {
                                       , ForeColor.R
                                       , ForeColor.G
                                       , ForeColor.B
-                                      , str);
+                                      , System.Security.SecurityElement.Escape(str));
                     }
 
                     sb.Append("</flowRoot>\n");

@@ -270,8 +270,8 @@ namespace SFCEditor
                     return;
 
             }
-            // An unknown text payload leaves s null, so nothing is added and the engine state is
-            // unchanged.
+            // An unknown text payload leaves s null, so nothing is added, the engine state is
+            // unchanged and the drop is refused.
             if (s != null)
             {
                 this.data.ShapeList.Add(s);
@@ -290,6 +290,8 @@ namespace SFCEditor
 
                 es = EngineState.MOVEING;
             }
+            else
+                e.Effect = DragDropEffects.None;
         
         }
         //drag overa behem toho co se nese
@@ -1720,8 +1722,10 @@ namespace SFCEditor
                                 if (s.Owner != null)
                                     (s.Owner as Item).HideLabel = true;
                                 // Deleting a label only hides it on its owner item; the label
-                                // stays in the chart.
+                                // stays in the chart. The loop steps back so the shape after it
+                                // is not skipped.
                                 aShape.Remove(s);
+                                i--;
                             }
                             else
                             {
@@ -1750,11 +1754,14 @@ namespace SFCEditor
                             // A pin is deleted only while its item keeps at least its minimum pin
                             // count; the minimum width is then 10 per pin gap of the wider side,
                             // at least 10.
-                            if (p.PinType == PinType.INPUT && (p.Owner as Item).Inputs.Count > (p.Owner as Item).MinInputs)
+                            if (p.PinType == PinType.INPUT)
                             {
-                                (p.Owner as Item).Inputs.Remove(p);
-                                (p.Owner as Item).MinSize = new SizeF(Math.Max((Math.Max((p.Owner as Item).Inputs.Count, (p.Owner as Item).Outputs.Count) - 1) * 10, 10), 5);
-                                p.Remove();
+                                if ((p.Owner as Item).Inputs.Count > (p.Owner as Item).MinInputs)
+                                {
+                                    (p.Owner as Item).Inputs.Remove(p);
+                                    (p.Owner as Item).MinSize = new SizeF(Math.Max((Math.Max((p.Owner as Item).Inputs.Count, (p.Owner as Item).Outputs.Count) - 1) * 10, 10), 5);
+                                    p.Remove();
+                                }
                             }
                             else
                             {

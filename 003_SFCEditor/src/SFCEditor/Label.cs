@@ -142,8 +142,9 @@ namespace SFCEditor
         {
             base.RefreshRefence(cd);
             // The handler is attached after the base refresh, so Owner refers to the restored
-            // owner.
-            Owner.AttributeChanged += Owner_AttributeChanged;        
+            // owner; a free label has none.
+            if (Owner != null)
+                Owner.AttributeChanged += Owner_AttributeChanged;        
         }
 
         public override void Shape2Svg(StringBuilder sb)
@@ -164,7 +165,7 @@ namespace SFCEditor
             if (!FixTextSize)
             using (Font f = new Font("Tahoma", 10,FontStyle.Bold))
             {
-                sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" x=\"{2}\" y=\"{3}\" style=\"fill:rgb({4},{5},{6});{7}\"/>\n",
+                sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" x=\"{2}\" y=\"{3}\" style=\"fill:rgb({4},{5},{6});fill-opacity:{8};{7}\"/>\n",
                     (XML_Size.Width).ToString() ?? "",
                     (XML_Size.Height).ToString() ?? "",
                     (XML_Location.X).ToString() ?? "",
@@ -172,7 +173,8 @@ namespace SFCEditor
                     BackColor.R.ToString() ?? "",
                     BackColor.G.ToString() ?? "",
                     BackColor.B.ToString() ?? "",
-                    (BorderVisible ? "stroke:rgb(" + ForeColor.R.ToString() + "," + ForeColor.G.ToString() + "," + ForeColor.B.ToString() + ")" : ""));
+                    (BorderVisible ? "stroke:rgb(" + ForeColor.R.ToString() + "," + ForeColor.G.ToString() + "," + ForeColor.B.ToString() + ")" : ""),
+                    BackColor.A / 255f);
                 sb.AppendFormat("<flowRoot font-size=\"{0}\" font-family=\"{1}\" font-style=\"{2}\">\n  <flowRegion>\n    <rect width=\"{3}\" height=\"{4}\" x=\"{5}\" y=\"{6}\"/>\n  </flowRegion>\n",
                     f.Size.ToString()??"",
                     f.FontFamily?.ToString()??"",

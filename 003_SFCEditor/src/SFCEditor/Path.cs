@@ -85,7 +85,9 @@ namespace SFCEditor
             startPin.ConnectedVertex = v;
             startPin.PinState = PinState.CONNECTED;
 
-            Vertex v1 = new Vertex(v.Location, this);
+            // The free end starts where the anchor is, in unscaled units, as ScaleShape below
+            // brings it to the zoom.
+            Vertex v1 = new Vertex(v.XML_Location, this);
             v1.Invalidate += InvalidateShape;
             v1.AttributeChanged += ShapeAttributeChanged;
             // Free ends and inserted corners all use GrabPoint (1,1), as they are not tied to any
@@ -1087,7 +1089,8 @@ namespace SFCEditor
                     {
                         // With two pins, k advances each time a pin matches, so the first end is
                         // checked against pathEnds[0] and the last against the pin not yet used.
-                        // An end that matches no pin is still bound to pathEnds[1].
+                        // A first end that matches no pin is bound to pathEnds[1], and a last end
+                        // to the pin the first left over.
                         if (equalLocation(this.pathEnds[k], VertexsPoint[i]))
                         {
                             v.VertexType = Enumerators.VertexType.NORMAL;
@@ -1101,13 +1104,14 @@ namespace SFCEditor
                         }
                         else
                         {
+                            Pin end = pathEnds[i == 0 ? 1 : k];
                             v.VertexType = Enumerators.VertexType.NORMAL;
                             v.ShapeState = ShapeState.DISABLE;
                             v.ShapeBorder = ShapeBorder.HIDE;
-                            v.VertexPin = pathEnds[1];
-                            pathEnds[1].ConnectedVertex = v;
-                            pathEnds[1].PinState = PinState.CONNECTED;
-                            v.GrabPoint = new PointF(pathEnds[1].XML_Location.X - v.Location.X, pathEnds[1].XML_Location.Y - v.Location.Y);
+                            v.VertexPin = end;
+                            end.ConnectedVertex = v;
+                            end.PinState = PinState.CONNECTED;
+                            v.GrabPoint = new PointF(end.XML_Location.X - v.Location.X, end.XML_Location.Y - v.Location.Y);
 
                         }
                     }

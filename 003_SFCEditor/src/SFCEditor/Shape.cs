@@ -177,9 +177,10 @@ namespace SFCEditor {
         [Description("Position of the item in canvas.")]
         public Point XML_Location {
             // Dividing by scaleFactor turns the canvas offset back into unscaled units, so the
-            // saved and shown position does not depend on the current zoom.
+            // saved and shown position does not depend on the current zoom; the setter scales
+            // it back.
             get => new Point((int)Math.Round(ShapeTransform.OffsetX / scaleFactor, 0), (int)Math.Round(ShapeTransform.OffsetY / scaleFactor, 0));
-            set => this.Location = value;
+            set => this.Location = new PointF(value.X * scaleFactor, value.Y * scaleFactor);
         }
 
         //Az alakzat méretét a Jelenlegi Scale alapján határozza meg
@@ -222,10 +223,10 @@ namespace SFCEditor {
         [DisplayName("Size")]
         [Description("Size of the item.")]
         public SizeF XML_Size {
-            // Like XML_Location, this reports the size at zoom 1; the setter passes the value to
-            // Size, which treats it as being in current canvas units.
+            // Like XML_Location, this reports the size at zoom 1, and the setter scales the value
+            // to the current zoom before it goes to Size.
             get => new SizeF((float)Math.Round(this.ShapeProfile.GetBounds().Width / scaleFactor, 0), (float)Math.Round(this.ShapeProfile.GetBounds().Height / scaleFactor, 0));
-            set => this.Size = value;
+            set => this.Size = new SizeF(value.Width * scaleFactor, value.Height * scaleFactor);
         }
 
         internal RectangleF ShapeArea {
@@ -516,11 +517,19 @@ namespace SFCEditor {
 
         /// <summary>
         /// The SVG output puts each parent before its dependents, the same order as painting.
+        /// Its numbers take a decimal point, whatever the user's culture.
         /// </summary>
         public void ToSvg(StringBuilder sb) {
-            this.Shape2Svg(sb);
-            foreach (Shape s in this.dependentShape) {
-                s.ToSvg(sb);
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try {
+                this.Shape2Svg(sb);
+                foreach (Shape s in this.dependentShape) {
+                    s.ToSvg(sb);
+                }
+            }
+            finally {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

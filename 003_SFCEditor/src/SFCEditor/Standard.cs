@@ -136,14 +136,14 @@ namespace SFCEditor
         public override void Shape2Svg(StringBuilder sb)
         {
             sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"fill:rgb({3},{4},{5});fill-opacity:{2};stroke-width:{6};stroke-opacity:{7}; stroke:rgb({8},{9},{10})\" x=\"{11}\" y=\"{12}\"/>\n",
-            XML_Size.Width.ToString(), (5-3.5F).ToString(), ForeColor.A.ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(),
-                PenSize.ToString(), ForeColor.A.ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(), XML_Location.X.ToString(),
+            XML_Size.Width.ToString(), (5-3.5F).ToString(), (ForeColor.A / 255f).ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(),
+                PenSize.ToString(), (ForeColor.A / 255f).ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(), XML_Location.X.ToString(),
                 ((XML_Location.Y)).ToString());
 
             // This second bar is offset by 3.5 to match the lower rectangle of ShapeProfile.
             sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"fill:rgb({3},{4},{5});fill-opacity:{2};stroke-width:{6};stroke-opacity:{7}; stroke:rgb({8},{9},{10})\" x=\"{11}\" y=\"{12}\"/>\n",
-            XML_Size.Width.ToString(), (5-3.5F).ToString(), ForeColor.A.ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(),
-                PenSize.ToString(), ForeColor.A.ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(), XML_Location.X.ToString(),
+            XML_Size.Width.ToString(), (5-3.5F).ToString(), (ForeColor.A / 255f).ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(),
+                PenSize.ToString(), (ForeColor.A / 255f).ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(), XML_Location.X.ToString(),
                 ((XML_Location.Y + 3.5)).ToString());
             // The base call appends after the bars so its output draws on top of them.
             base.Shape2Svg(sb);
@@ -258,8 +258,8 @@ namespace SFCEditor
         public override void Shape2Svg(StringBuilder sb)
         {
             sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"fill:rgb({3},{4},{5});fill-opacity:{2};stroke-width:{6};stroke-opacity:{7}; stroke:rgb({8},{9},{10})\" x=\"{11}\" y=\"{12}\"/>\n",
-            XML_Size.Width.ToString(), XML_Size.Height.ToString(), ForeColor.A.ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(),
-                PenSize.ToString(), ForeColor.A.ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(), XML_Location.X.ToString(),
+            XML_Size.Width.ToString(), XML_Size.Height.ToString(), (ForeColor.A / 255f).ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(),
+                PenSize.ToString(), (ForeColor.A / 255f).ToString(), ForeColor.R.ToString(), ForeColor.G.ToString(), ForeColor.B.ToString(), XML_Location.X.ToString(),
                 XML_Location.Y.ToString());
             base.Shape2Svg(sb);
         }
@@ -453,7 +453,7 @@ namespace SFCEditor
                 // the arrow tip.
                 sb.AppendFormat("<flowRoot font-size=\"{0}\" font-family=\"{1}\">\n  <flowRegion>\n    <rect width=\"{2}\" height=\"{3}\" x=\"{4}\" y=\"{5}\"/>\n  </flowRegion>\n  <flowPara text-align=\"center\">\n" +
                     "    {6}\n  </flowPara>\n</flowRoot>\n", f.Size.ToString(),
-                    f.FontFamily.ToString(), (XML_Size.Width - 7F).ToString(), (XML_Size.Height).ToString(), XML_Location.X.ToString(), (XML_Location.Y + 1).ToString(), Target != null ? Target.ToString() : "<None>");
+                    f.FontFamily.ToString(), (XML_Size.Width - 7F).ToString(), (XML_Size.Height).ToString(), XML_Location.X.ToString(), (XML_Location.Y + 1).ToString(), System.Security.SecurityElement.Escape(Target != null ? Target.ToString() : "<None>"));
             }
             base.Shape2Svg(sb);
         }

@@ -259,14 +259,14 @@ namespace SFCEditor
                 "fill:rgb({3},{4},{5});fill-opacity:{2};" +
                 "stroke-width:{6};stroke-opacity:{7}; stroke:rgb({8},{9},{10})" +
                 "\" x=\"{11}\" y=\"{12}\"/>\n",
-                XML_Size.Width, XML_Size.Height, BackColor.A, BackColor.R, BackColor.G, BackColor.B, PenSize, ForeColor.A, ForeColor.R, ForeColor.G, ForeColor.B, XML_Location.X, XML_Location.Y);
+                XML_Size.Width, XML_Size.Height, BackColor.A / 255f, BackColor.R, BackColor.G, BackColor.B, PenSize, ForeColor.A / 255f, ForeColor.R, ForeColor.G, ForeColor.B, XML_Location.X, XML_Location.Y);
             if (initialBlock)
             {
                 sb.AppendFormat("<rect width=\"{0}\" height=\"{1}\" style=\"" +
                 "fill:rgb({3},{4},{5});fill-opacity:{2};" +
                 "stroke-width:{6};stroke-opacity:{7}; stroke:rgb({8},{9},{10})" +
                 "\" x=\"{11}\" y=\"{12}\"/>\n",
-                XML_Size.Width - 6, XML_Size.Height - 6, BackColor.A, BackColor.R, BackColor.G, BackColor.B, PenSize, ForeColor.A, ForeColor.R, ForeColor.G, ForeColor.B, XML_Location.X + 3, XML_Location.Y + 3);
+                XML_Size.Width - 6, XML_Size.Height - 6, BackColor.A / 255f, BackColor.R, BackColor.G, BackColor.B, PenSize, ForeColor.A / 255f, ForeColor.R, ForeColor.G, ForeColor.B, XML_Location.X + 3, XML_Location.Y + 3);
                 // SVG is exported at a fixed 10-pixel font with no scale factor, since XML_Size
                 // and XML_Location are already in export units.
                 using (System.Drawing.Font font = new Font("Tahoma", 10, FontStyle.Regular, GraphicsUnit.Pixel))

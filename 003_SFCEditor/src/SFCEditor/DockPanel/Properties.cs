@@ -28,11 +28,12 @@ namespace SFCEditor.DockPanel
             set
             {
                 ResourceManager rm = new ResourceManager("SFCEditor.MainForm", Assembly.GetExecutingAssembly());
+                // Only the shape shown is watched for its deletion.
+                if (this.propertyGrid1.SelectedObject is Shape previous)
+                    previous.Deleted -= this.Properties_Deleted;
                 this.propertyGrid1.SelectedObject = value;
                 if (value != null)
                 {
-                    // A handler is added on each selection and never removed, so reselecting the
-                    // same shape adds another subscription.
                     this.TabText = rm.GetString("Properties.TabText") + " - " + value.ToString();
                     (value as Shape).Deleted += new DeleteShapeHandler(this.Properties_Deleted);
                 }
@@ -49,14 +50,14 @@ namespace SFCEditor.DockPanel
         /// </summary>
         internal void Properties_Deleted(Shape sender)
         {
-            this.propertyGrid1.SelectedObject = null;
+            this.SetGridObject = null;
         }
 
         internal override void ActiveDocumentChanged(Doc activeDoc)
         {
             if (this.propertyGrid1.SelectedObject != null)
             {
-                this.propertyGrid1.SelectedObject = null;
+                this.SetGridObject = null;
             }
         }
 

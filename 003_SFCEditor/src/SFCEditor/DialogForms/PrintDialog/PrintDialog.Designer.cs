@@ -180,6 +180,8 @@ namespace SFCEditor.DialogForms.PrintDialog
                         MessageBoxIcon.Hand,
                         MessageBoxDefaultButton.Button1,
                         0);
+                    // No preview is made, so its tool strip stays off.
+                    this.previewTSM.Enabled = false;
                     return;
                 }
             }
@@ -221,6 +223,8 @@ namespace SFCEditor.DialogForms.PrintDialog
                     MessageBoxIcon.Hand,
                     MessageBoxDefaultButton.Button1,
                     0);
+                // No preview is made, so its tool strip stays off.
+                this.previewTSM.Enabled = false;
                 return;
             }
 
@@ -338,6 +342,9 @@ namespace SFCEditor.DialogForms.PrintDialog
         /// <param name="e">The <see cref="System.Windows.Forms.PropertyValueChangedEventArgs" /> instance containing the event data.</param>
         private void printPG_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
+            // Without a printer there is no preview to update.
+            if (this._printPreviewControl == null)
+                return;
             this.SetPreviewToolStrip();
             this._printPreviewControl.InvalidatePreview();
         }
@@ -562,6 +569,9 @@ namespace SFCEditor.DialogForms.PrintDialog
 
         private void PrintDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Without the spooler no settings or document were made, and the chart keeps its own.
+            if (this._printDocument == null)
+                return;
             this._chartToPrint.PrintSetting = this._printSettings;
             this._printDocument.printClose();
         }
