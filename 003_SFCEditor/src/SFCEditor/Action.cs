@@ -414,13 +414,13 @@ namespace SFCEditor {
             set {
                 // Without an owner, Side keeps its last value and only the position changes.
                 if (Owner != null) {
-                    float x1 = Location.X - Owner.Location.X - Owner.Size.Width / 2 + Size.Width / 2;
-                    float x2 = Owner.Location.Y - Location.Y - Size.Height / 2;
+                    float x1 = value.X - Owner.Location.X - Owner.Size.Width / 2 + Size.Width / 2;
+                    float x2 = Owner.Location.Y - value.Y - Size.Height / 2;
                     float a = Owner.Size.Width / 4;
                     float b = Owner.Size.Height / 4;
 
                     // Chooses the side to connect on from where the action sits relative to its
-                    // owner. It uses the current Location, before the new value is stored. x1 is
+                    // owner. It uses the new location, before that is stored. x1 is
                     // the horizontal offset between the two centres. x2 is the distance from the
                     // action's vertical centre up to the owner's top edge, and it is positive when
                     // the action is above. The term |x1/2 - a| + |x1/2 + a| - 2a reduces to

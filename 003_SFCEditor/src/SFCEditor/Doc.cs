@@ -322,6 +322,8 @@ namespace SFCEditor
             {
                 components.Dispose();
             }
+            if (disposing)
+                ToolTipDescription.Dispose();
             base.Dispose(disposing);
         }
 

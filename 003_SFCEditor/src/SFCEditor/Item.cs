@@ -406,8 +406,9 @@ namespace SFCEditor
 				p.RefreshRefence(cd);
 				p.Owner = this;
 				// Handlers and Owner are not serialized, so they are re-attached to each pin after
-				// the chart reference is refreshed.
+				// the chart reference is refreshed, as a new pin gets them.
 				p.Invalidate += new PaintHandler(InvalidateShape);
+				p.AttributeChanged += ShapeAttributeChanged;
 			}
 
 			foreach (Pin p in Outputs)
@@ -415,6 +416,7 @@ namespace SFCEditor
 				p.RefreshRefence(cd);
 				p.Owner = this;
 				p.Invalidate += new PaintHandler(InvalidateShape);
+				p.AttributeChanged += ShapeAttributeChanged;
 			}
 		}
 

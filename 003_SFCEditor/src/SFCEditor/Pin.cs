@@ -20,6 +20,7 @@ namespace SFCEditor
     public class Pin : Shape
     {
 
+        private static readonly Pen disconnectedPen = new Pen(Color.Red, 2);
         public PinType PinType;
         [System.ComponentModel.DefaultValue(false)]
         public Boolean Floating;
@@ -145,7 +146,7 @@ namespace SFCEditor
             {
                 // Hover shows a red outline while disconnected and a solid red fill once
                 // connected.
-                if (PinState == PinState.DISCONNECTED) g.DrawPath(new Pen(Color.Red, 2), ShapeProfile);
+                if (PinState == PinState.DISCONNECTED) g.DrawPath(disconnectedPen, ShapeProfile);
                 else
                 {
                     g.FillPath(R, ShapeProfile);

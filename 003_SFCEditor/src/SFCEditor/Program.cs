@@ -117,7 +117,7 @@ namespace SFCEditor
                                     catch (Exception e)
                                     {
 
-                                        MessageBox.Show(MainForm.GetLocalizableString("WFMB.chartWith") + " \"" + f_name + "\"" + MainForm.GetLocalizableString("WFMB.chartWith") + " \n\n" + e.ToString(), MainForm.GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        MessageBox.Show(MainForm.GetLocalizableString("WFMB.chartWith") + " \"" + f_name + "\"\n\n" + e.ToString(), MainForm.GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         // Returning false here makes Main show the command-line
                                         // usage message after this error box.
                                         return false;
@@ -178,7 +178,7 @@ namespace SFCEditor
                                     catch (Exception e)
                                     {
 
-                                        MessageBox.Show(MainForm.GetLocalizableString("WFMB.chartWith") + " \"" + f_name + "\"" + MainForm.GetLocalizableString("WFMB.chartWith") + " \n\n" + e.ToString(), MainForm.GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        MessageBox.Show(MainForm.GetLocalizableString("WFMB.chartWith") + " \"" + f_name + "\"\n\n" + e.ToString(), MainForm.GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         return false;
                                     }
                                     finally
@@ -224,7 +224,7 @@ namespace SFCEditor
                                     catch (Exception e)
                                     {
 
-                                        MessageBox.Show(MainForm.GetLocalizableString("WFMB.chartWith") + " \"" + f_name + "\"" + MainForm.GetLocalizableString("WFMB.chartWith") + " \n\n" + e.ToString(), MainForm.GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        MessageBox.Show(MainForm.GetLocalizableString("WFMB.chartWith") + " \"" + f_name + "\"\n\n" + e.ToString(), MainForm.GetLocalizableString("WFMB.Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         return false;
                                     }
                                     finally

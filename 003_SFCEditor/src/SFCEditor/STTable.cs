@@ -69,22 +69,21 @@ namespace SFCEditor
 
             count = Table.Count;
 
-            // The format is count[row;row;...][t0 t1 ...]. Trailing separators are removed, so an
-            // empty table or empty timeout list makes Remove throw.
+            // The format is count[row;row;...][t0 t1 ...]. Trailing separators are removed, and an
+            // empty table or timeout list leaves its brackets empty.
             text = count.ToString() + "[";
 
             foreach (STTableRow row in SSTable)
                 text += row.ToString() + ";";
 
-            int idx = text.LastIndexOf(';');
-            text = text.Remove(idx, 1);
+            text = text.TrimEnd(';');
 
             text += "][";
 
             for (int i = 0; i < TimeOuts.Length; i++)
                 text += TimeOuts[i].ToString(CultureInfo.InvariantCulture) + " ";
 
-            text = text.Remove(text.LastIndexOf(' '), 1);
+            text = text.TrimEnd(' ');
             text += "]";
 
             if (MainForm.mainForm.RunContext == Enumerators.RunContext.MATLAB)
@@ -100,7 +99,7 @@ namespace SFCEditor
                     tw.Close();
                     return true;
                 }
-                catch (FileMapIOException ex)
+                catch (Exception ex)
                 {
                     MessageBox.Show(MainForm.GetLocalizableString("WFMB.sendingTSimulink") + "\n\n" + ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return false;

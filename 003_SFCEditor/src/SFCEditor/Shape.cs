@@ -353,10 +353,12 @@ namespace SFCEditor {
                 path.AddArc(new RectangleF(PointF.Add(ShapeArea.Location, new SizeF(ShapeArea.Width - 3 - 2, ShapeArea.Height - 3 - 2)), new SizeF(4, 4)), 0, 90);
                 path.AddArc(new RectangleF(PointF.Add(ShapeArea.Location, new SizeF(0, ShapeArea.Height - 3 - 2)), new SizeF(4, 4)), 90, 90);
                 path.CloseFigure();
-                g.FillPath(new SolidBrush(HighLightColor), path);
+                using (SolidBrush brush = new SolidBrush(HighLightColor))
+                    g.FillPath(brush, path);
                 // The outline uses the highlight colour's RGB with full alpha, so it stays opaque
                 // even when HighLightColor is see-through.
-                g.DrawPath(new Pen(Color.FromArgb(HighLightColor.R, HighLightColor.G, HighLightColor.B), 1), path);
+                using (Pen pen = new Pen(Color.FromArgb(HighLightColor.R, HighLightColor.G, HighLightColor.B), 1))
+                    g.DrawPath(pen, path);
             }
             g.SmoothingMode = SmoothingMode.Default;
         }

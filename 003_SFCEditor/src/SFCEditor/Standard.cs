@@ -360,6 +360,12 @@ namespace SFCEditor
             }
             set
             {
+                // Only the current target is watched, so the old one's handlers go.
+                if (target != null)
+                {
+                    target.Deleted -= target_Deleted;
+                    target.AttributeChanged -= target_AttributeChanged;
+                }
                 if (value != null)
                 {
                     // The change is logged before target is reassigned, so the log entry holds the
@@ -367,8 +373,7 @@ namespace SFCEditor
                     ShapeAttributeChanged(new LogItem(this, AttributeType.TARGET, target, value));
                     target = (Shape)value;
                     targetHash = target.Hash;
-                    // Handlers are attached every time a non-null target is set. A deleted target
-                    // clears this reference through target_Deleted.
+                    // A deleted target clears this reference through target_Deleted.
                     target.Deleted += new DeleteShapeHandler(target_Deleted);
                     target.AttributeChanged += new ChngedHandler(target_AttributeChanged);
                     InvalidateShape(ShapeArea);

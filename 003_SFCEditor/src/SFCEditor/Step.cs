@@ -98,7 +98,8 @@ namespace SFCEditor
             if (TimeSpend > 0)
             {
                 using (System.Drawing.Font font = new Font("Tahoma", 7 * scaleFactor, FontStyle.Bold))
-                    g.DrawString(Math.Round(TimeSpend, 2).ToString(), font, new SolidBrush(HighLightColor), ShapeArea.Location);
+                using (SolidBrush brush = new SolidBrush(HighLightColor))
+                    g.DrawString(Math.Round(TimeSpend, 2).ToString(), font, brush, ShapeArea.Location);
             }
         }
 

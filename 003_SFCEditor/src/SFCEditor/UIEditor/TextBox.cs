@@ -101,7 +101,10 @@ namespace SFCEditor.UIEditor
             {
                 // A null value throws here, before any field changes.
                 _ffamily = value.FontFamily.Name;
-                _fsize = value.Size;
+                // The size is kept in pixels, as the getter builds the font; a font in points or
+                // another unit is converted at the screen's resolution.
+                using (Graphics g = textRTB.CreateGraphics())
+                    _fsize = value.Unit == GraphicsUnit.Pixel ? value.Size : value.SizeInPoints * g.DpiY / 72;
                 _fstyle = value.Style;
 
                 sizeCB.Text = _fsize.ToString();
@@ -112,9 +115,9 @@ namespace SFCEditor.UIEditor
                 textRTB.SelectionFont = value;
                 textRTB.DeselectAll();
 
-                if ((_fstyle & FontStyle.Bold) == FontStyle.Bold) { boldBT.Checked = true; }
-                if ((_fstyle & FontStyle.Italic) == FontStyle.Italic) { italicBT.Checked = true; }
-                if ((_fstyle & FontStyle.Underline) == FontStyle.Underline) { underlineBT.Checked = true; }
+                boldBT.Checked = (_fstyle & FontStyle.Bold) == FontStyle.Bold;
+                italicBT.Checked = (_fstyle & FontStyle.Italic) == FontStyle.Italic;
+                underlineBT.Checked = (_fstyle & FontStyle.Underline) == FontStyle.Underline;
 
                 // The size handler re-reads the size combo and reapplies the rebuilt font to the
                 // whole text.

@@ -60,16 +60,14 @@ namespace SFCEditor.UIEditor
             // The panel is reused across edits, so old text is cleared first.
             _textBox.Clear();
             Text stateObject = (Text)context.Instance;
-            // When LabelText is null, only the text is cleared. Formatting left over from the
-            // previous edit stays in the panel.
+            // When LabelText is null the text stays cleared; the formatting is always this
+            // instance's own, so none is left over from the previous edit.
             if (stateObject.LabelText != null)
-            {
                 _textBox.Text = stateObject.LabelText;
-                _textBox.Alignment = stateObject.Alignment;
-                _textBox.Backcolor = stateObject.BackColor;
-                _textBox.Textcolor = stateObject.ForeColor;
-                _textBox.Font = stateObject.TextFont;
-            }
+            _textBox.Alignment = stateObject.Alignment;
+            _textBox.Backcolor = stateObject.BackColor;
+            _textBox.Textcolor = stateObject.ForeColor;
+            _textBox.Font = stateObject.TextFont;
 
             // This matches the panel's designed size of 457 by 276.
             _textBox.Size = new System.Drawing.Size(457, 276);

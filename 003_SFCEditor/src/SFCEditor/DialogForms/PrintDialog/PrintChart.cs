@@ -136,6 +136,7 @@ namespace SFCEditor.DialogForms.PrintDialog
 			// printable area.
 			float y = e.PageBounds.Height - _printSettings.Margins.Bottom - 20;
 			graph.DrawString(drawString, drawFont, drawBrush, x, y);
+			drawBrush.Dispose();
 
 			Graphics graph2 = e.Graphics;
 
@@ -146,6 +147,7 @@ namespace SFCEditor.DialogForms.PrintDialog
 			float x2 = e.PageBounds.Width - _printSettings.Margins.Left - 20;
 			float y2 = e.PageBounds.Height - _printSettings.Margins.Bottom - 20;
 			graph2.DrawString(drawString2, drawFont2, drawBrush2, x2, y2);
+			drawBrush2.Dispose();
 
 			if (_printSettings.StretchToFit)
 			{
@@ -190,11 +192,11 @@ namespace SFCEditor.DialogForms.PrintDialog
             {
 				using (Font legendFont = new Font("Arial", 10, FontStyle.Regular))
 				{
-					e.Graphics.DrawString("Type", legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 30, _printSettings.Margins.Top + 10));
-					e.Graphics.DrawString("Tag", legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 110, _printSettings.Margins.Top + 10));
-					e.Graphics.DrawString("Name", legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 180, _printSettings.Margins.Top + 10));
-					e.Graphics.DrawString("Description", legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 280, _printSettings.Margins.Top + 10));
-					e.Graphics.DrawLine(new Pen(Color.Black), _printSettings.Margins.Left + 30, _printSettings.Margins.Top + 30,
+					e.Graphics.DrawString("Type", legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 30, _printSettings.Margins.Top + 10));
+					e.Graphics.DrawString("Tag", legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 110, _printSettings.Margins.Top + 10));
+					e.Graphics.DrawString("Name", legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 180, _printSettings.Margins.Top + 10));
+					e.Graphics.DrawString("Description", legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 280, _printSettings.Margins.Top + 10));
+					e.Graphics.DrawLine(Pens.Black, _printSettings.Margins.Left + 30, _printSettings.Margins.Top + 30,
 						e.PageBounds.Width - 2 * _printSettings.Margins.Left, _printSettings.Margins.Top + 30);
 					
 					int i = 0;
@@ -207,10 +209,10 @@ namespace SFCEditor.DialogForms.PrintDialog
 							// no overflow handling.
 							if (!(shape as Item).Description.Equals("") || !(shape as Item).Name.Equals(""))
 							{
-								e.Graphics.DrawString(shape.GetType().Name.ToString(), legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 30, _printSettings.Margins.Top + 35 + 20 * i));
-								e.Graphics.DrawString(shape.Tag.ToString(), legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 110, _printSettings.Margins.Top + 35 + 20 * i));
-								e.Graphics.DrawString((shape as Item).Name.ToString(), legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 180, _printSettings.Margins.Top + 35 + 20 * i));
-								e.Graphics.DrawString((shape as Item).Description.ToString(), legendFont, new SolidBrush(Color.Black), new Point(_printSettings.Margins.Left + 280, _printSettings.Margins.Top + 35 + 20 * i));
+								e.Graphics.DrawString(shape.GetType().Name.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 30, _printSettings.Margins.Top + 35 + 20 * i));
+								e.Graphics.DrawString(shape.Tag.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 110, _printSettings.Margins.Top + 35 + 20 * i));
+								e.Graphics.DrawString((shape as Item).Name.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 180, _printSettings.Margins.Top + 35 + 20 * i));
+								e.Graphics.DrawString((shape as Item).Description.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 280, _printSettings.Margins.Top + 35 + 20 * i));
 								i++;
 							}
 						}
@@ -283,9 +285,9 @@ namespace SFCEditor.DialogForms.PrintDialog
 				if (!_printSettings.StretchToFit)
 				{
 					_printedwidth += e.MarginBounds.Width;
-					// The check is >= 0, so a chart that ends exactly on a page edge still gets
-					// one more column.
-					if (_width + _origChartLocX - _printedwidth >= 0)
+					// As for the rows, a chart that ends exactly on a page edge gets no more
+					// columns.
+					if (_width + _origChartLocX - _printedwidth > 0)
 					{
 						e.HasMorePages = true;
 						_pageCounter++;
