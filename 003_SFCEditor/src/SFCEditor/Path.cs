@@ -85,9 +85,7 @@ namespace SFCEditor
             startPin.ConnectedVertex = v;
             startPin.PinState = PinState.CONNECTED;
 
-            // The free end starts where the anchor is, in unscaled units, as ScaleShape below
-            // brings it to the zoom.
-            Vertex v1 = new Vertex(v.XML_Location, this);
+            Vertex v1 = new Vertex(v.Location, this);
             v1.Invalidate += InvalidateShape;
             v1.AttributeChanged += ShapeAttributeChanged;
             // Free ends and inserted corners all use GrabPoint (1,1), as they are not tied to any
