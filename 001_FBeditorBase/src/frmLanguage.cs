@@ -30,7 +30,7 @@ namespace FBeditor.Base
 				lstvLng.Items.Add(new ListViewItem(new string[] {l.Name, l.Code}, l.ImageIndex));
 			}
 			
-			lblLng.Text = ResourceService.GetString("Global.ActualLng") + " " + ResourceService.Language.ToString();
+			lblLng.Text = ResourceService.GetString("Global.ActualLng") + " " + ResourceService.Language;
 			lblHelp.Text = ResourceService.GetString("LngForm.Help");
 		}
 
