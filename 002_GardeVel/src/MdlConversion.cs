@@ -180,7 +180,7 @@ namespace GardeVel
 						// A quoted continuation line right after the SourceType line moves the
 						// marker forward, so a chain of continuation lines is followed line by
 						// line.
-						if (ZacinaUvozovkou(s) && (cisloRadku - SourceTypeLine) == 1 && (cisloRadku - SourceTypeLine) == 1) {
+						if (ZacinaUvozovkou(s) && (cisloRadku - SourceTypeLine) == 1) {
 							SourceTypeLine = cisloRadku;
 						}
 
