@@ -174,7 +174,7 @@ namespace FxEdit
                 _cusps.RemoveAll(delegate(Cusp item)
                 {
                     // Removes the selected points except the origin at X = 0.
-                    return (item.isActived && item.X != 0);
+                    return (item.isSelected && item.X != 0);
                 });
                 DeleteCuspEventMethod();
                 return true;

@@ -84,10 +84,10 @@ namespace FxEdit
 				{
 					_cusps.Add(item);
 				}
-				// Sorting must come before ResfreshValues, because the alternation follows list
+				// Sorting must come before RefreshValues, because the alternation follows list
 				// order.
 				_cusps.Sort(DataPoints.CompareCuspsByX);
-				ResfreshValues();
+				RefreshValues();
 				AddCuspEventMethod();
 				return true;
 			}
@@ -137,7 +137,7 @@ namespace FxEdit
 			{
 				if (_cusps.Count > 0) _cusps[0].Y = ((DataPaintBis)FxData.Instance.DataPaint).StartValue;
 			}
-			public void ResfreshValues()
+			public void RefreshValues()
 			{
 				for (int i = 1; i < _cusps.Count; i++)
 				{
@@ -149,9 +149,9 @@ namespace FxEdit
 			}
 			public override bool EditCusp(double xOld, double yOld, double xNew, double yNew)
 			{
-				// Edit changes only X; Y is always recomputed afterwards by ResfreshValues.
+				// Edit changes only X; Y is always recomputed afterwards by RefreshValues.
 				bool ret = this.Edit(xOld, yOld, xNew, yNew);
-				ResfreshValues();
+				RefreshValues();
 				this.EditCuspEventMethod();
 				return ret;
 			}
@@ -187,7 +187,7 @@ namespace FxEdit
 						Edit(i.X, i.Y, i.X + xNew - xOld, i.Y + yNew - yOld);
 				}
 				_cusps.Sort(DataPoints.CompareCuspsByX);
-				ResfreshValues();
+				RefreshValues();
 				this.EditCuspEventMethod();
 				return ret;
 			}
@@ -205,7 +205,7 @@ namespace FxEdit
 				);
 				if (cusp == null) return false;
 				_cusps.Remove(cusp);
-				ResfreshValues();
+				RefreshValues();
 				this.DeleteCuspEventMethod();
 				return true;
 			}
@@ -216,11 +216,11 @@ namespace FxEdit
 				(
 					delegate(Cusp item)
 					{
-						if (item.isActived && item.X != 0) return true;
+						if (item.isSelected && item.X != 0) return true;
 						return false;
 					}
 				);
-				ResfreshValues();
+				RefreshValues();
 				this.DeleteCuspEventMethod();
 				return true;
 			}
@@ -299,7 +299,7 @@ namespace FxEdit
 					else
 						_binStart = BinStartValue.StartOne;
 					((DataPointsBis)FxData.Instance.DataPoints).ChangeStartValue();
-					((DataPointsBis)FxData.Instance.DataPoints).ResfreshValues();
+					((DataPointsBis)FxData.Instance.DataPoints).RefreshValues();
 					FxData.Instance.DataPoints.EditCuspEventMethod();
 				}
 			}

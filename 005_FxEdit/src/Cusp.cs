@@ -53,12 +53,12 @@ namespace FxEdit
         /// This is the per-point selection flag. DataPoints rebuilds SelectedCusps from it and
         /// clears it through that list.
         /// </summary>
-        bool isActivd = false;
+        bool selected = false;
         //Свойство хранит состояние точки
-        internal bool isActived
+        internal bool isSelected
         {
-            get { return isActivd; }
-            set { isActivd = value; }
+            get { return selected; }
+            set { selected = value; }
         }
 
 
@@ -99,7 +99,7 @@ namespace FxEdit
         {
             coorX = x;
             coorY = y;
-            isActived = selected;
+            isSelected = selected;
         }
         #endregion
 
@@ -111,7 +111,7 @@ namespace FxEdit
         public Cusp Clone()
         {
             // The copy keeps the selection flag, so a clone of a selected point is also selected.
-            return (new Cusp(this.X,this.Y,this.isActived));
+            return (new Cusp(this.X,this.Y,this.isSelected));
         }
 
 

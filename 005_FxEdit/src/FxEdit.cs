@@ -32,11 +32,11 @@ namespace FxEdit
 
         private bool startWithArg = false;
         private bool _dragPoint = false;
-        private bool _warningReise = false;
-        private string funcBlo, file, filePath = "points1.spf", pathFromArg = String.Empty;
+        private bool _warningRaised = false;
+        private string blockType, mmfName, filePath = "points1.spf", pathFromArg = String.Empty;
         private int dragIndex;
 
-        private MasterPane _mstrPnBode;
+        private MasterPane _masterPane;
 		private LineItem _lniPoints;
         private LineItem _curveInter;
         private LineItem _curveInterPsmpc;
@@ -133,7 +133,7 @@ namespace FxEdit
             InitializeComponent();
             // zdgWorkspace je generovano designerem
             SetWorkspaceZedGraph();
-            // ReadArgument fills funcBlo, ts, _nMax, file and pathFromArg. With no arguments they
+            // ReadArgument fills blockType, ts, _nMax, mmfName and pathFromArg. With no arguments they
             // keep their defaults and LoadSettings returns early.
             if (Workbench.Arguments.Length != 0) ReadArgument(Workbench.Arguments);
             LoadSettings(); //naplni data        
@@ -153,7 +153,7 @@ namespace FxEdit
             OpenCommand.openFileRequest += OpenFile;
             SaveCommand.SaveFileRequest += Save;
 			SaveAsCommand.SaveAsFileRequest += SaveAs;
-            // On close, results go back through pathFromArg and file.
+            // On close, results go back through pathFromArg and mmfName.
             Workbench.Instance.OnClose += Instance_OnClose;
         }
 
@@ -165,8 +165,8 @@ namespace FxEdit
 		/// </summary>
         public void ShowHideRaster()
         {
-			((MinorGrid) _mstrPnBode.PaneList[0].XAxis.MajorGrid).IsVisible = FxData.Instance.DataPaint.ShowRaster;
-			((MinorGrid) _mstrPnBode.PaneList[0].YAxis.MajorGrid).IsVisible = FxData.Instance.DataPaint.ShowRaster;
+			((MinorGrid) _masterPane.PaneList[0].XAxis.MajorGrid).IsVisible = FxData.Instance.DataPaint.ShowRaster;
+			((MinorGrid) _masterPane.PaneList[0].YAxis.MajorGrid).IsVisible = FxData.Instance.DataPaint.ShowRaster;
             zdgWorkspace.Invalidate();
         }
 
@@ -213,7 +213,7 @@ namespace FxEdit
         {
             // Values come from the fb= argument, which is lowercased. A missing or unknown value
             // returns without setting startWithArg or rebuilding the lines.
-            switch (funcBlo) {
+            switch (blockType) {
                 case "cndr":
                     FxData.Instance.MakeFxData(new CNDR.DataCuspCNDR(), new CNDR.DataPaintCNDR());
                     break;
@@ -272,13 +272,13 @@ namespace FxEdit
             gpWorkspace.YAxis.Scale.MaxAuto = true;
             gpWorkspace.YAxis.Scale.MinAuto = true;
 
-            _mstrPnBode = zdgWorkspace.MasterPane;
+            _masterPane = zdgWorkspace.MasterPane;
             // The designer's default pane is dropped, so PaneList[0] is always the pane built
             // here.
-            _mstrPnBode.PaneList.Clear();
-            _mstrPnBode.Title.IsVisible = false;
-            _mstrPnBode.Title.FontSpec.Size = 12.0f;
-            _mstrPnBode.Margin.All = 5.0f;
+            _masterPane.PaneList.Clear();
+            _masterPane.Title.IsVisible = false;
+            _masterPane.Title.FontSpec.Size = 12.0f;
+            _masterPane.Margin.All = 5.0f;
             // Point curves are added before the two interpolation curves, and this fixes their
             // places in the curve list.
             MakeLines(gpWorkspace);
@@ -293,11 +293,11 @@ namespace FxEdit
             _curveInterPsmpc.Line.IsOptimizedDraw = true;            
             // Fonts keep their size when the pane is resized.
             gpWorkspace.IsFontsScaled = false;
-            _mstrPnBode.Add(gpWorkspace);
+            _masterPane.Add(gpWorkspace);
             zdgWorkspace.AxisChange();
             // SetLayout needs a Graphics. The using block disposes it once the layout is set.
             using(Graphics g = CreateGraphics())
-                _mstrPnBode.SetLayout(g, PaneLayout.ExplicitCol12);
+                _masterPane.SetLayout(g, PaneLayout.ExplicitCol12);
 
         }
 
@@ -474,10 +474,10 @@ namespace FxEdit
                 ci = new CultureInfo("en-US"); //z duvodu desetinne tecky v double.Parse misto desetinne carky
             try {
                 // Keys match case-insensitively anywhere in the argument. The value is everything
-                // after the first match. For example, "fb=PSMPC" gives funcBlo "psmpc".
+                // after the first match. For example, "fb=PSMPC" gives blockType "psmpc".
                 if (arg.ToLower().IndexOf("fb=") != -1)
                 {
-                    funcBlo = arg.Substring(arg.ToLower().IndexOf("fb=") + 3).ToLower();
+                    blockType = arg.Substring(arg.ToLower().IndexOf("fb=") + 3).ToLower();
                 } 
                 else if (arg.ToLower().IndexOf("nmax=") != -1)
                 {
@@ -487,7 +487,7 @@ namespace FxEdit
                 } 
                 else if (arg.ToLower().IndexOf("mmf=") != -1)
                 {
-                    file = arg.Substring(arg.ToLower().IndexOf("mmf=") + 4);
+                    mmfName = arg.Substring(arg.ToLower().IndexOf("mmf=") + 4);
                 } 
                 else if (arg.ToLower().IndexOf("ts=") != -1)
                 {
@@ -600,12 +600,12 @@ namespace FxEdit
                                             if (_curveInterPsmpc.NPts < FxData.Instance.DataPoints.NMax)
 											{
                                                 _curveInterPsmpc.AddPoint(xCoor, yCoor);
-											} else if (!_dragPoint && !_warningReise && ((PSMPC.DataPaintPSMPC) FxData.Instance.DataPaint).ReiseWarning)
+											} else if (!_dragPoint && !_warningRaised && ((PSMPC.DataPaintPSMPC) FxData.Instance.DataPaint).ReiseWarning)
 											{
 											    // This flag is cleared when a point is added by
 											    // double click and when a drag starts, so the
 											    // warning can appear again after those edits.
-											    _warningReise = true;
+											    _warningRaised = true;
 											    MessageBox.Show(Workbench.MainForm, ResourceService.GetString("FxEdit.Warning.AlotOfPoints"),
 											        ResourceService.GetString("Global.WarningText"),
 											        MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -728,7 +728,7 @@ namespace FxEdit
                 pane.ReverseTransform(mousePt, out x, out y);
                 // A new point may push the sample count past NMax again, so the warning is
                 // re-armed.
-                _warningReise = false;
+                _warningRaised = false;
                 FxData.Instance.DataPoints.AddCusp(new Cusp(x, y));
             }
         }
@@ -790,7 +790,7 @@ namespace FxEdit
                     Cusp.StatusPoint = PointStatus.MouseDownFindMove;
                     if (pane != null) {
                         _dragPoint = true;
-                        _warningReise = false;
+                        _warningRaised = false;
                         double x, y;
                         pane.ReverseTransform(mousePt, out x, out y);
                         // This flags the drag so MakeInterpolation skips work unless online
@@ -955,7 +955,7 @@ namespace FxEdit
                 // without asking.
                 OperationsIO.SafeObjects(types, objekty, pathFromArg);
             }
-		    if (file != null)
+		    if (mmfName != null)
 		    {
 		        double[] psmpc = null;
                 // The samples come from the last MakeInterpolation. With interpolation hidden or
@@ -967,9 +967,9 @@ namespace FxEdit
                     for (int i = 0; i < _curveInterPsmpc.NPts; i++) psmpc[i] = _curveInterPsmpc[i].Y;
                 }
 		        if(FxData.Instance.DataPoints is PSMPC.DataCuspPSMPC)
-                    OperationsIO.SafeToMMF(file, FxData.Instance.DataPoints.ExportToString(psmpc));
+                    OperationsIO.SafeToMMF(mmfName, FxData.Instance.DataPoints.ExportToString(psmpc));
 				else
-					OperationsIO.SafeToMMF(file, FxData.Instance.DataPoints.ExportToString());
+					OperationsIO.SafeToMMF(mmfName, FxData.Instance.DataPoints.ExportToString());
 		    }
 		}
 		#endregion

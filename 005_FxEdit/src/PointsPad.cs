@@ -26,10 +26,10 @@ namespace FxEdit
         private DataGridView _dgw;
         private Icon _icon;
         /// <summary>
-        /// _reis marks a delete started from the grid, so the following delete event does not
+        /// _deletedInGrid marks a delete started from the grid, so the following delete event does not
         /// rebind it; _isInside blocks selection feedback loops between grid and data.
         /// </summary>
-        private bool _reis = false, _isInside = false;
+        private bool _deletedInGrid = false, _isInside = false;
 
         public PointsPad(string name)
         {
@@ -165,7 +165,7 @@ namespace FxEdit
         {
             // Set before raising the delete event so DeletePoints skips rebinding the grid that
             // already removed the row.
-            _reis = true;
+            _deletedInGrid = true;
             FxData.Instance.DataPoints.DeleteCuspEventMethod();
         }
 
@@ -253,13 +253,13 @@ namespace FxEdit
         private void DeletePoints(object sender, EventArgs e)
         {
             // A delete from the data side rebinds; one from the grid only clears the flag.
-            if (!_reis)
+            if (!_deletedInGrid)
             {
                 _bSource.ResetBindings(false);
                 _dgw.Invalidate();
                 return;
             }
-            _reis = false;
+            _deletedInGrid = false;
 
         }
 
