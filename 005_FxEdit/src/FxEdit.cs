@@ -165,8 +165,8 @@ namespace FxEdit
 		/// </summary>
         public void ShowHideRaster()
         {
-			((MinorGrid) _masterPane.PaneList[0].XAxis.MajorGrid).IsVisible = FxData.Instance.DataPaint.ShowRaster;
-			((MinorGrid) _masterPane.PaneList[0].YAxis.MajorGrid).IsVisible = FxData.Instance.DataPaint.ShowRaster;
+			_masterPane.PaneList[0].XAxis.MajorGrid.IsVisible = FxData.Instance.DataPaint.ShowRaster;
+			_masterPane.PaneList[0].YAxis.MajorGrid.IsVisible = FxData.Instance.DataPaint.ShowRaster;
             zdgWorkspace.Invalidate();
         }
 
@@ -339,7 +339,6 @@ namespace FxEdit
         #region OpenSaveMenu
         void zdgWorkspace_ZoomEvent(ZedGraphControl sender, ZoomState oldState, ZoomState newState)
         {
-            string zoom = zdgWorkspace.GraphPane.CalcScaleFactor().ToString();
         }
 
 		private void OpenFile(string filePath)
@@ -455,10 +454,7 @@ namespace FxEdit
         /// 
         private void ReadArgument(string[] args)
         {
-            string argument = string.Empty;
             foreach (string arg in args) {
-                arg.ToLower();
-                argument = argument + arg.ToLower() + " ";
                 // Each argument is handled on its own, so a later argument with the same key
                 // overrides an earlier one.
                 ArgumentRecognition(arg);
@@ -583,8 +579,6 @@ namespace FxEdit
 										// This local is the block's own TS, not the startup field
 										// of the same name.
 										double ts = ((PSMPC.DataPaintPSMPC)FxData.Instance.DataPaint).TS;
-										double xLast = FxData.Instance.DataPoints.Cusps[FxData.Instance.DataPoints.Cusps.Count - 1].X;
-										double xStart = FxData.Instance.DataPoints.Cusps[0].X;
 										double xCoor = 0;
 										double yCoor = 0;
 										// Samples run from the first point's X to the last, both
