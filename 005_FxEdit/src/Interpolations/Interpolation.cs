@@ -22,7 +22,7 @@ namespace FxEdit.Interpolations
 		/// <summary>
 		/// Количество отрезков на интервал между узлами
 		/// </summary>
-		public double Precidion
+		public double Precision
 		{
 			get
 			{
