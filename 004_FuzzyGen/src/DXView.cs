@@ -166,7 +166,7 @@ namespace FuzzyGen
                         foreach (ProductionRule rule in data.ProdRulesList)
                         {
                             num += rule.Numerator(u, v, data);
-                            den += rule.DeNumerator(u, v, data);
+                            den += rule.Denominator(u, v, data);
                         }
                         float y = den == 0 ? 0 : num / den;
                         heights[i, j] = y;

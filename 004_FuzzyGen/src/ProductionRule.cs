@@ -19,7 +19,7 @@ namespace FuzzyGen
             msfVid = null;
             outYid = null;
 
-            // Default weight of 100 scales both Numerator and DeNumerator equally, so it cancels
+            // Default weight of 100 scales both Numerator and Denominator equally, so it cancels
             // when only one rule fires.
             weight = 100;
         }
@@ -86,7 +86,7 @@ namespace FuzzyGen
 
         /// <summary>
         /// Contribution of this rule to the weighted-average sum; divide the total over all rules
-        /// by the total of DeNumerator. Example: truths 0.4 and 0.7 give min 0.4; with weight 100,
+        /// by the total of Denominator. Example: truths 0.4 and 0.7 give min 0.4; with weight 100,
         /// Y 2, A 0, B 0 the result is 80.
         /// </summary>
         public float Numerator(float u, float v, FLCUData data)//the production rule
@@ -164,7 +164,7 @@ namespace FuzzyGen
         /// Weight sum term, tnorm * weight, paired with Numerator; it must use the same lookup and
         /// t-norm, or the average drifts.
         /// </summary>
-        public Single DeNumerator(Single u, Single v, FLCUData data)
+        public Single Denominator(Single u, Single v, FLCUData data)
         {
             MembershipFunction msf_U, msf_V;
             Single tnorm;
