@@ -37,11 +37,11 @@ namespace FuzzyGen
         /// <summary>
         /// Used as the selection radius while a point is dragged.
         /// </summary>
-        private const int formWidth = 800;
+        private const int dragSelectionRadius = 800;
         /// <summary>
         /// Default that getMaxRules returns.
         /// </summary>
-        private const int formHeight = 100;
+        private const int defaultMaxRules = 100;
         #endregion
         #region Private Fields
         private bool _isDirty;
@@ -124,7 +124,7 @@ namespace FuzzyGen
             
                 // Flag images are looked up as "<culture name>-flag"; if none is found, the item
                 // has no image.
-                Image img = rm.GetObject(ci.Name.ToString() + "-flag") as Image;
+                Image img = rm.GetObject(ci.Name + "-flag") as Image;
                 ToolStripMenuItem tsi = new ToolStripMenuItem(ci.DisplayName,
                   img,
                   new EventHandler(languageToolStripMenuItem_Click));
@@ -365,10 +365,10 @@ namespace FuzzyGen
 
                 // The y label stops at the top of the baseline strip so it stays above the x
                 // label.
-                if (mouseY < GDIView.Height - 25 - oneOffset)
+                if (mouseY < GDIView.Height - axisOffset - oneOffset)
                     graphics.DrawString(YpixToCoord(mouseY, GDIView).ToString(), font, brush, new RectangleF(GDIView.Width - textWidth, mouseY, textWidth, 10), stringFormat);
                 else
-                    graphics.DrawString(YpixToCoord(mouseY, GDIView).ToString(), font, brush, new RectangleF(GDIView.Width - textWidth, GDIView.Height - 25 - oneOffset, textWidth, 10), stringFormat);
+                    graphics.DrawString(YpixToCoord(mouseY, GDIView).ToString(), font, brush, new RectangleF(GDIView.Width - textWidth, GDIView.Height - axisOffset - oneOffset, textWidth, 10), stringFormat);
                 p.Dispose();
             }
             catch (Exception exc) { };
@@ -722,9 +722,9 @@ namespace FuzzyGen
                 movingPoint = true;
                 IsDirty = true;
                 drawCross = false;
-                // The zone is widened to formWidth (800 px) for the drag and set back to 10 on
+                // The zone is widened to dragSelectionRadius (800 px) for the drag and set back to 10 on
                 // MouseUp.
-                selectionZoneRadius = formWidth;
+                selectionZoneRadius = dragSelectionRadius;
                 setCurrentCell();
             }
         }
@@ -1010,11 +1010,11 @@ namespace FuzzyGen
                 {
                     try
                     {
-                        DXView.takeScreenshot(sfd.FileName.ToString());
+                        DXView.takeScreenshot(sfd.FileName);
                     }
                     catch
                     {
-                        MessageBox.Show(GetLocalizedString("CannotTakeScreenshotToFile") + sfd.FileName.ToString());
+                        MessageBox.Show(GetLocalizedString("CannotTakeScreenshotToFile") + sfd.FileName);
                     }
                 }
             }
@@ -1432,33 +1432,31 @@ namespace FuzzyGen
                 txt_Id.DataPropertyName = "id";
                 txt_Id.Name = "Id";
                 txt_Id.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
-                // The minimum width reuses highPolygonCount (40), so changing that constant also
-                // resizes these columns.
-                txt_Id.MinimumWidth = highPolygonCount;
+                txt_Id.MinimumWidth = 40;
                 myDG.Columns.Add(txt_Id);
 
                 txt_Id = new DataGridViewTextBoxColumn();
                 txt_Id.DataPropertyName = "x1";
                 txt_Id.Name = "x1";
-                txt_Id.MinimumWidth = highPolygonCount;
+                txt_Id.MinimumWidth = 40;
                 myDG.Columns.Add(txt_Id);
 
                 txt_Id = new DataGridViewTextBoxColumn();
                 txt_Id.DataPropertyName = "x2";
                 txt_Id.Name = "x2";
-                txt_Id.MinimumWidth = highPolygonCount;
+                txt_Id.MinimumWidth = 40;
                 myDG.Columns.Add(txt_Id);
 
                 txt_Id = new DataGridViewTextBoxColumn();
                 txt_Id.DataPropertyName = "x3";
                 txt_Id.Name = "x3";
-                txt_Id.MinimumWidth = highPolygonCount;
+                txt_Id.MinimumWidth = 40;
                 myDG.Columns.Add(txt_Id);
 
                 txt_Id = new DataGridViewTextBoxColumn();
                 txt_Id.DataPropertyName = "x4";
                 txt_Id.Name = "x4";
-                txt_Id.MinimumWidth = highPolygonCount;
+                txt_Id.MinimumWidth = 40;
                 myDG.Columns.Add(txt_Id);
             }
             catch (Exception exc) { }
@@ -2488,7 +2486,7 @@ namespace FuzzyGen
         }
 
         /// <summary>
-        /// Falls back to formHeight (100) when /nmax= is absent. A non-integer value sets err.
+        /// Falls back to defaultMaxRules (100) when /nmax= is absent. A non-integer value sets err.
         /// </summary>
         private int getMaxRules(string[] args)
         {
@@ -2508,7 +2506,7 @@ namespace FuzzyGen
                     }
                 }
             }
-            return formHeight;
+            return defaultMaxRules;
         }
 
         /// <summary>

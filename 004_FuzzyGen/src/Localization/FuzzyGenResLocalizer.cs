@@ -47,7 +47,7 @@ namespace FuzzyGen.Localization
             if (ActiveChanged != null)
             {
                 // The sender is the current Active localizer, not the caller.
-                ActiveChanged((object)Active, EventArgs.Empty);
+                ActiveChanged(Active, EventArgs.Empty);
             }
         }
 
