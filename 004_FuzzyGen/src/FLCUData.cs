@@ -46,8 +46,7 @@ namespace FuzzyGen
 				TextWriter textWriter = null;
 				try
 				{
-					string mMFileName = FLCUData.MMFileName;
-					textWriter = new StreamWriter(mMFileName, false, Encoding.ASCII);
+					textWriter = new StreamWriter(FLCUData.MMFileName, false, Encoding.ASCII);
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 					textWriter.Write(this.getOutputString());
 					textWriter.Close();
@@ -71,16 +70,15 @@ namespace FuzzyGen
 			}
 			try
 			{
-				string mMFileName = FLCUData.MMFileName;
-				MemoryMappedFile mFM = Rennofen.IO.FileMap.MemoryMappedFile.Open(MapAccess.FileMapWrite, mMFileName);
-				Stream stream = mFM.MapView(MapAccess.FileMapWrite, 0, 8192);
+				MemoryMappedFile mappedFile = Rennofen.IO.FileMap.MemoryMappedFile.Open(MapAccess.FileMapWrite, FLCUData.MMFileName);
+				Stream stream = mappedFile.MapView(MapAccess.FileMapWrite, 0, 8192);
 				BinaryWriter binaryWriter = new BinaryWriter(stream);
 				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 				// BinaryWriter.Write(string) prefixes the text with its length as a 7-bit encoded
 				// integer, so the reader must skip that prefix; text beyond the 8192-byte view
 				// fails and reports the error.
 				binaryWriter.Write(this.getOutputString());
-				mFM.Close();
+				mappedFile.Close();
 				flag = true;
 			}
 			catch
