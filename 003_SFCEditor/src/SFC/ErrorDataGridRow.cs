@@ -9,17 +9,17 @@ namespace SFC
     /// A grid row for one validation message. Selecting the row highlights the shape that produced
     /// the message.
     /// </summary>
-    public class ErorrDataGridRow : DataGridViewRow
+    public class ErrorDataGridRow : DataGridViewRow
     {
         ValidatingMessage vM;
         DataGridView DGV;
 
-        public ErorrDataGridRow()
+        public ErrorDataGridRow()
         {
 
 		}
 
-        public ErorrDataGridRow(ValidatingMessage vM, DataGridView DGV)
+        public ErrorDataGridRow(ValidatingMessage vM, DataGridView DGV)
         {
             this.vM = vM;
             this.DGV = DGV;
@@ -42,8 +42,8 @@ namespace SFC
             {
 
                 // The first selected row is cast to this type, so every selected row is expected
-                // to be an ErorrDataGridRow.
-                if ((DGV.SelectedRows[0] as ErorrDataGridRow).Equals(this))
+                // to be an ErrorDataGridRow.
+                if ((DGV.SelectedRows[0] as ErrorDataGridRow).Equals(this))
                 {
                     vM.Sender.ShapeBorders = ShapeBorders.CLICK;
                 }
