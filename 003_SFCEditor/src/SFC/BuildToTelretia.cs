@@ -36,7 +36,7 @@ using System.Text.RegularExpressions;
                 {
                     // Item-level checks come first; a message with any other type than ERROR
                     // counts as a warning.
-                    message = (Canvas.Data.AllShapes[i] as Item).Vaidate();
+                    message = (Canvas.Data.AllShapes[i] as Item).Validate();
                     if (message != null)
                     {
                         if (message.MessageType == SFC.Enumerators.MessageType.ERROR) errors.Add(message);

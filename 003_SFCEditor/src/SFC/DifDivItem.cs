@@ -51,7 +51,7 @@ namespace SFC
             }
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             // The input must be bound and lead back to a transition; any other previous block is
             // an error.

@@ -76,7 +76,7 @@ namespace SFC
 	
 		
 	    // Overrides Validating methd
-	    public override ValidatingMessage Vaidate()
+	    public override ValidatingMessage Validate()
 	    {
             // The single output must have a VALID path, and the next item must be a transition;
             // any other next item is an error.

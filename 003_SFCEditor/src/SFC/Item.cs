@@ -750,7 +750,7 @@ namespace SFC
             return items.ToArray();
         }
         public abstract void PaintItem(Graphics g);
-        public abstract ValidatingMessage Vaidate();
+        public abstract ValidatingMessage Validate();
         #endregion
     }
 }

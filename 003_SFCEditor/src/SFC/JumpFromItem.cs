@@ -82,7 +82,7 @@ namespace SFC
         /// A missing or unbound output path is reported as "not connected" before the target is
         /// checked.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             if (Outputs[0].Path != null && Outputs[0].Path.PathStatus == PathStatus.CONNECT)
             {

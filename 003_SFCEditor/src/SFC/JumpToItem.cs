@@ -84,7 +84,7 @@ namespace SFC
                 });
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             // Valid only when the input has a CONNECT link, the block before it is not a jump-from
             // block, and a target is chosen. Any other link status is reported as not connected.

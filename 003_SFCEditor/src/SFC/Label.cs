@@ -113,7 +113,7 @@ namespace SFC
             }
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             return null;
         }

@@ -36,7 +36,7 @@ namespace SFC
 
             ItemSizeable = ItemSizeable.HORIZONTAL;
             
-            // Two outputs and one input; Vaidate loops over all outputs, so the count set here
+            // Two outputs and one input; Validate loops over all outputs, so the count set here
             // decides how many branches are checked.
             FlowPins = true;
             PinCout(PinType.OUTPUT, 2);
@@ -61,7 +61,7 @@ namespace SFC
                 g.FillRectangle(brush, new System.Drawing.Rectangle(Canvas.Point2Px(new System.Drawing.Point(Location.X, Location.Y + 2)), new System.Drawing.Size(Canvas.Point2Px(Size.Width) +1, Canvas.Point2Px(2))));
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             if (Inputs[0].Path != null && Inputs[0].Path.PathStatus == PathStatus.CONNECT)
             {

@@ -68,7 +68,7 @@ namespace SFC
         /// The output is checked first and the inputs after it. The first bad input returns at
         /// once, so later inputs are not reported.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
 
             if (Outputs[0].Path != null)

@@ -21,7 +21,7 @@ namespace SFC
         public StepItem(System.Drawing.Point l, bool initial)
             : base(20, 20, l.X, l.Y, initial ? ItemType.START : ItemType.STEP)
         {
-            // The flag is stored before the branch so PaintItem and Vaidate see the same role the
+            // The flag is stored before the branch so PaintItem and Validate see the same role the
             // base type was given.
             this.initial = initial;
             if (initial == false)
@@ -48,7 +48,7 @@ namespace SFC
                 this.Name = "Start";
                 ItemSizeable = Enumerators.ItemSizeable.NONE;
             }
-            // Every step and start block has exactly one output and one input pin, so Vaidate can
+            // Every step and start block has exactly one output and one input pin, so Validate can
             // index Outputs[0] and Inputs[0] without a count check.
             PinCout(PinType.OUTPUT, 1);
             PinCout(PinType.INPUT, 1);
@@ -116,7 +116,7 @@ namespace SFC
         /// Checks the output side first for a start block and the input side first for a step
         /// block; the first rule broken returns one message, null means valid.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             if (Initial == true)
             {

@@ -78,7 +78,7 @@ namespace SFC
 				    Canvas.Point2Px(this.Location.Y + 5));
 	    }
 
-	    public override ValidatingMessage Vaidate()
+	    public override ValidatingMessage Validate()
 	    {
             // Both pin paths must exist and be VALID before neighbours are checked; otherwise the
             // final "not connected" error is returned.

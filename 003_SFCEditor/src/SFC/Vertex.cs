@@ -108,7 +108,7 @@ namespace SFC
         /// <summary>
         /// Vertices never produce validation messages.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             return null;
         }

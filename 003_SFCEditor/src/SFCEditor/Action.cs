@@ -159,7 +159,7 @@ namespace SFCEditor {
         /// <summary>
         /// An action has nothing of its own to check, so null means no message.
         /// </summary>
-        public override ValidatingMessage Vaidate() {
+        public override ValidatingMessage Validate() {
             return null;
         }
 

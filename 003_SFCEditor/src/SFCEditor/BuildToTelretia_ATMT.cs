@@ -30,7 +30,7 @@ namespace SFCEditor
             foreach (Shape s in data.ShapeList)
                 if (s is Item)
                 {
-                    ValidatingMessage msg = (s as Item).Vaidate();
+                    ValidatingMessage msg = (s as Item).Validate();
                     if (msg != null)
                         if (msg.MessageType == Enumerators.MessageType.ERROR)
                             errors.Add(msg);

@@ -35,7 +35,7 @@ namespace SFCEditor
             for (int i = 0; i < data.ShapeList.Count; i++)
                 if (data.ShapeList[i] is Item)
                 {
-                    ValidatingMessage msg = (data.ShapeList[i] as Item).Vaidate();
+                    ValidatingMessage msg = (data.ShapeList[i] as Item).Validate();
                     if (msg != null)
                         if (msg.MessageType == Enumerators.MessageType.ERROR)
                             errors.Add(msg);

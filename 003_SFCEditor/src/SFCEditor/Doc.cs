@@ -284,7 +284,7 @@ namespace SFCEditor
                 this.KeyDown(this, new KeyEventArgs(keyData));
         }
 
-        internal void ShowShapeInPropertiGrid(Shape toShow)
+        internal void ShowShapeInPropertyGrid(Shape toShow)
         {
             MainForm.mainForm.d_properties.SetGridObject = toShow;
         }

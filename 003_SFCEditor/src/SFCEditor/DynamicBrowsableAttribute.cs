@@ -28,12 +28,12 @@ namespace SFCEditor
     class DynamicBrowsable : System.Attribute
     {
         // Private fields.
-        private string[] _calsses;
+        private string[] _classes;
 
         public string[] Classes
         {
-            get { return _calsses; }
-            set { _calsses = value; }
+            get { return _classes; }
+            set { _classes = value; }
         }
 
         public DynamicBrowsable(params string[] classes)

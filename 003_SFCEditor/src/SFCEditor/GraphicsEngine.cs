@@ -31,7 +31,7 @@ namespace SFCEditor
         private PointF selectedRecStart = PointF.Empty;
         private float oldScaleFactor = 0.0f;
 
-        private bool moveing = false;
+        private bool moving = false;
         private ContextMenu mainCM;
 
         internal List<Shape> shapeToClone = new List<Shape>();
@@ -80,9 +80,9 @@ namespace SFCEditor
             {
                 foreach (Shape s in cd.ShapeList)
                 {
-                    s.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    s.AttributeChanged += new ChangedHandler(this.AttributeChanged);
                     s.Invalidate += new PaintHandler(InvalidateCanvas);
-                    s.RefreshRefence(cd);
+                    s.RefreshReference(cd);
                 }
             }
             // A zero-delta wheel event with no modifiers goes to the vertical scroll branch with
@@ -211,11 +211,11 @@ namespace SFCEditor
                     tran.ShapeState = ShapeState.MOVE;
 
                     s.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                    s.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    s.AttributeChanged += new ChangedHandler(this.AttributeChanged);
                     tran.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                    tran.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    tran.AttributeChanged += new ChangedHandler(this.AttributeChanged);
                     p.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                    p.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    p.AttributeChanged += new ChangedHandler(this.AttributeChanged);
 
                     s.ScaleShape(scaleFactor);
                     tran.ScaleShape(scaleFactor);
@@ -256,11 +256,11 @@ namespace SFCEditor
                     step.ShapeState = ShapeState.MOVE;
 
                     s.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                    s.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    s.AttributeChanged += new ChangedHandler(this.AttributeChanged);
                     step.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                    step.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    step.AttributeChanged += new ChangedHandler(this.AttributeChanged);
                     pp.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                    pp.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                    pp.AttributeChanged += new ChangedHandler(this.AttributeChanged);
 
                     s.ScaleShape(scaleFactor);
                     step.ScaleShape(scaleFactor);
@@ -284,7 +284,7 @@ namespace SFCEditor
                 s.ShapeState = ShapeState.MOVE;
 
                 s.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                s.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                s.AttributeChanged += new ChangedHandler(this.AttributeChanged);
 
                 s.ScaleShape(scaleFactor);
 
@@ -299,7 +299,7 @@ namespace SFCEditor
         {
             if (es == EngineState.MOVEING)
             {
-                moveing = true;
+                moving = true;
                 foreach (Shape s in aShape)
                 {
                     // Each selected shape keeps its own grab offset, so a group keeps its layout
@@ -319,9 +319,9 @@ namespace SFCEditor
             }
             // Assumes the drag created at least one shape; aShape[0] is what the property grid
             // shows.
-            owner.ShowShapeInPropertiGrid(this.aShape[0]);
+            owner.ShowShapeInPropertyGrid(this.aShape[0]);
             owner.Focus();
-            this.moveing = false;
+            this.moving = false;
             InvalidateCanvas(RectangleF.Empty);
             MainForm.mainForm.IsShapeSelected = true;
         }
@@ -336,7 +336,7 @@ namespace SFCEditor
                 }
             DeselectAllShapes();
             this.es = EngineState.FINDING;
-            this.moveing = false;
+            this.moving = false;
             InvalidateCanvas(RectangleF.Empty);
         }
         #endregion
@@ -684,7 +684,7 @@ namespace SFCEditor
                 else if (es == EngineState.MOVEING)
                 {
                     /*nejaka polozka se taha*/
-                    moveing = true;
+                    moving = true;
                     if (aShape[0] is Pin)
                     {
                         // Dragging a free pin off its own row onto another grid row starts a new
@@ -699,7 +699,7 @@ namespace SFCEditor
                             aShape[0].ShapeState = ShapeState.MOVE;
 
                             p.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                            p.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                            p.AttributeChanged += new ChangedHandler(this.AttributeChanged);
 
                             p.ScaleShape(scaleFactor);
 
@@ -751,7 +751,7 @@ namespace SFCEditor
                                 Vertex v = new Vertex(sf2.XML_Location, (Path)sf2.Owner);
                                 v.ShapeBorder = ShapeBorder.HIDE;
                                 v.Invalidate += new PaintHandler(sf2.InvalidateShape);
-                                v.AttributeChanged += new ChngedHandler(sf2.ShapeAttributeChanged);
+                                v.AttributeChanged += new ChangedHandler(sf2.ShapeAttributeChanged);
                                 v.GrabPoint = new PointF(1, 1);
 
                                 int sIndex = p.Vertexes.IndexOf(sf2) + Math.Max(0, p.Vertexes.IndexOf(sf2.Vertical) - p.Vertexes.IndexOf(sf2));
@@ -775,7 +775,7 @@ namespace SFCEditor
                                 Vertex v = new Vertex(sf1.XML_Location, (Path)sf1.Owner);
                                 v.ShapeBorder = ShapeBorder.HIDE;
                                 v.Invalidate += new PaintHandler(sf1.InvalidateShape);
-                                v.AttributeChanged += new ChngedHandler(sf1.ShapeAttributeChanged);
+                                v.AttributeChanged += new ChangedHandler(sf1.ShapeAttributeChanged);
                                 v.GrabPoint = new PointF(1, 1);
 
                                 int sIndex = p.Vertexes.IndexOf(sf1) + Math.Max(0, p.Vertexes.IndexOf(sf1.Vertical) - p.Vertexes.IndexOf(sf1));
@@ -802,7 +802,7 @@ namespace SFCEditor
                                 v.ShapeBorder = ShapeBorder.HIDE;
 
                                 v.Invalidate += new PaintHandler(sf2.InvalidateShape);
-                                v.AttributeChanged += new ChngedHandler(sf2.ShapeAttributeChanged);
+                                v.AttributeChanged += new ChangedHandler(sf2.ShapeAttributeChanged);
                                 v.GrabPoint = new PointF(1, 1);
 
                                 int sIndex = p.Vertexes.IndexOf(sf2) + Math.Max(0, p.Vertexes.IndexOf(sf2.Vertical) - p.Vertexes.IndexOf(sf2));
@@ -822,7 +822,7 @@ namespace SFCEditor
                                 v.ShapeBorder = ShapeBorder.HIDE;
 
                                 v.Invalidate += new PaintHandler(sf1.InvalidateShape);
-                                v.AttributeChanged += new ChngedHandler(sf1.ShapeAttributeChanged);
+                                v.AttributeChanged += new ChangedHandler(sf1.ShapeAttributeChanged);
                                 v.GrabPoint = new PointF(1, 1);
 
                                 int sIndex = p.Vertexes.IndexOf(sf1) + Math.Max(0, p.Vertexes.IndexOf(sf1.Vertical) - p.Vertexes.IndexOf(sf1));
@@ -1396,7 +1396,7 @@ namespace SFCEditor
 
                  }
 
-                moveing = false;
+                moving = false;
             }
             InvalidateCanvas(Rectangle.Empty);
             es = EngineState.FINDING;
@@ -1420,7 +1420,7 @@ namespace SFCEditor
             if (uShape == null)
                 return;
 
-            owner.ShowShapeInPropertiGrid(uShape);
+            owner.ShowShapeInPropertyGrid(uShape);
             uShape.ShapeBorder = ShapeBorder.CLICK;
             uShape.ShapeState = ShapeState.CLICK;
             aShape.Add(uShape);
@@ -1441,7 +1441,7 @@ namespace SFCEditor
         {
             if(e.Button == MouseButtons.Left)
             {
-                owner.ShowShapeInPropertiGrid(uShape);
+                owner.ShowShapeInPropertyGrid(uShape);
 
                 if (uShape is Action)
                 {
@@ -1712,7 +1712,7 @@ namespace SFCEditor
                         case Keys.Return:
                             Shape item;
                             item = aShape[0];
-                            owner.ShowShapeInPropertiGrid(item);
+                            owner.ShowShapeInPropertyGrid(item);
                             owner.ShowDock("Properties");
 
                             break;
@@ -1774,7 +1774,7 @@ namespace SFCEditor
                             }
                             break;
                         case Keys.Return:
-                            owner.ShowShapeInPropertiGrid(p);
+                            owner.ShowShapeInPropertyGrid(p);
                             owner.ShowDock("Properties");
                             break;
                     }
@@ -1788,7 +1788,7 @@ namespace SFCEditor
                     }
                     else if(e.KeyData == Keys.Return)
                     {
-                        owner.ShowShapeInPropertiGrid(s);
+                        owner.ShowShapeInPropertyGrid(s);
                         owner.ShowDock("Properties");
                     }
                 }
@@ -1806,7 +1806,7 @@ namespace SFCEditor
             // The copy buffer holds references to the live shapes, not copies; cloning happens at
             // paste.
             shapeToClone.Clear();
-            MainForm.mainForm.IsShapeCopyed = false;
+            MainForm.mainForm.IsShapeCopied = false;
             
             //clone selected shapes, without vertexes, labels, pins and actions
             foreach (Shape s in this.aShape)
@@ -1816,7 +1816,7 @@ namespace SFCEditor
                 if (s is Vertex || s is Pin || s is Label || s is Action)
                     continue;
                 this.shapeToClone.Add(s);
-                MainForm.mainForm.IsShapeCopyed = true;
+                MainForm.mainForm.IsShapeCopied = true;
             }
 
             
@@ -1885,9 +1885,9 @@ namespace SFCEditor
                     {
                         if (sh is Path)
                         {
-                            for (int vpi = 0; vpi < (sh as Path).VertexsPoint.Length; vpi++)
+                            for (int vpi = 0; vpi < (sh as Path).VertexPoints.Length; vpi++)
                             {
-                                (sh as Path).VertexsPoint[vpi] = new PointF((sh as Path).VertexsPoint[vpi].X - diffX, (sh as Path).VertexsPoint[vpi].Y - diffY);
+                                (sh as Path).VertexPoints[vpi] = new PointF((sh as Path).VertexPoints[vpi].X - diffX, (sh as Path).VertexPoints[vpi].Y - diffY);
                             }
 
                         }
@@ -1928,7 +1928,7 @@ namespace SFCEditor
                         }
 
                         sh.Invalidate += new PaintHandler(this.InvalidateCanvas);
-                        sh.AttributeChanged += new ChngedHandler(this.AttributeChanged);
+                        sh.AttributeChanged += new ChangedHandler(this.AttributeChanged);
 
                         sh.ScaleShape(scaleFactor);
 
@@ -1971,7 +1971,7 @@ namespace SFCEditor
                     }
                 }
 
-                // Path end ids are remapped before RefreshRefence so the pasted paths connect to
+                // Path end ids are remapped before RefreshReference so the pasted paths connect to
                 // the pasted pins, not the original ones.
                 foreach (Shape ish in aShape)
                 {
@@ -1986,7 +1986,7 @@ namespace SFCEditor
                         }
                     }
                 }
-                ish.RefreshRefence(this.data);
+                ish.RefreshReference(this.data);
                 if (ish is Goto)
                 {
                     if ((ish as Goto).Target != null)
@@ -2032,12 +2032,12 @@ namespace SFCEditor
 
             if (onMouse)
             {
-                moveing = false;
+                moving = false;
                 es = EngineState.FINDING;
             }
             if (aShape.Count > 0)
             {
-                owner.ShowShapeInPropertiGrid(aShape[0]);
+                owner.ShowShapeInPropertyGrid(aShape[0]);
                 owner.Focus();
 
                 InvalidateCanvas(Rectangle.Empty);
@@ -2075,7 +2075,7 @@ namespace SFCEditor
 
             // Alignment guides are drawn only while an item is the first selected shape and is
             // being moved or resized.
-            if ((this.moveing || es == EngineState.SIZEING) && aShape.Count > 0 && aShape[0] is Item)
+            if ((this.moving || es == EngineState.SIZEING) && aShape.Count > 0 && aShape[0] is Item)
             {
                 using (Pen p = new Pen(Color.FromArgb(70, Color.LightBlue), 2))
                 {

@@ -42,7 +42,7 @@ namespace SFCEditor
 
 		public abstract void PaintItem(Graphics g);
 
-		public abstract ValidatingMessage Vaidate();
+		public abstract ValidatingMessage Validate();
 
 		#region Members         
 
@@ -88,7 +88,7 @@ namespace SFCEditor
 			label.GrabPoint = new PointF(Location.X - label.Location.X, Location.Y - label.Location.Y);
 			AddDependentShape(label);
 			// The label listens for owner attribute changes so it can update its own text.
-			AttributeChanged += new ChngedHandler(label.Owner_AttributeChanged);
+			AttributeChanged += new ChangedHandler(label.Owner_AttributeChanged);
 		}
 
 		internal void AddLabel(Point p_rel)
@@ -96,7 +96,7 @@ namespace SFCEditor
 			Label label = new Label(Tag, new PointF(Location.X + p_rel.X, Location.Y + p_rel.Y));
 			label.GrabPoint = new PointF(Location.X - label.Location.X, Location.Y - label.Location.Y);
 			AddDependentShape(label);
-			AttributeChanged += new ChngedHandler(label.Owner_AttributeChanged);
+			AttributeChanged += new ChangedHandler(label.Owner_AttributeChanged);
 		}
 
 		internal void RemoveDependentShape(Shape s)
@@ -108,7 +108,7 @@ namespace SFCEditor
 			// Unsubscribes the handlers wired in AddDependentShape and clears the owner, so the
 			// removed shape no longer repaints this item.
 			s.Invalidate -= new PaintHandler(InvalidateShape);
-			s.AttributeChanged -= new ChngedHandler(ShapeAttributeChanged);
+			s.AttributeChanged -= new ChangedHandler(ShapeAttributeChanged);
 			s.Owner = null;
 		}
 
@@ -118,7 +118,7 @@ namespace SFCEditor
 			
 			DependentShape.Add(s);
 			s.Invalidate += new PaintHandler(InvalidateShape);
-			s.AttributeChanged += new ChngedHandler(ShapeAttributeChanged);
+			s.AttributeChanged += new ChangedHandler(ShapeAttributeChanged);
 			s.Owner = this;           
 		}
 
@@ -397,13 +397,13 @@ namespace SFCEditor
 			return Tag;
 		}
 
-		public override void RefreshRefence(ChartData cd)
+		public override void RefreshReference(ChartData cd)
 		{
-			base.RefreshRefence(cd);
+			base.RefreshReference(cd);
 
 			foreach (Pin p in Inputs)
 			{
-				p.RefreshRefence(cd);
+				p.RefreshReference(cd);
 				p.Owner = this;
 				// Handlers and Owner are not serialized, so they are re-attached to each pin after
 				// the chart reference is refreshed, as a new pin gets them.
@@ -413,7 +413,7 @@ namespace SFCEditor
 
 			foreach (Pin p in Outputs)
 			{
-				p.RefreshRefence(cd);
+				p.RefreshReference(cd);
 				p.Owner = this;
 				p.Invalidate += new PaintHandler(InvalidateShape);
 				p.AttributeChanged += ShapeAttributeChanged;

@@ -85,7 +85,7 @@ namespace SFCEditor
             return null;
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             // Rules checked here: only the first next item is examined, and it must be a
             // Transition. Previous items must exist and must not be a Transition, KonvD or DivD.

@@ -88,7 +88,7 @@ namespace SFCEditor
         /// must not be a Step, KonvS, KonvD, DivS or DivD. Fewer previous items than inputs is a
         /// warning. Null means the block is valid.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             Item[] ni = NextItems();
             if (ni.Length!=0)

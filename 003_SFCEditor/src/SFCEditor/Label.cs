@@ -138,9 +138,9 @@ namespace SFCEditor
         #endregion
 
 
-        public override void RefreshRefence(ChartData cd)
+        public override void RefreshReference(ChartData cd)
         {
-            base.RefreshRefence(cd);
+            base.RefreshReference(cd);
             // The handler is attached after the base refresh, so Owner refers to the restored
             // owner; a free label has none.
             if (Owner != null)

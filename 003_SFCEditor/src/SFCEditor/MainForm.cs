@@ -53,7 +53,7 @@ namespace SFCEditor
             InitializeComponent();
             RefreshUILanguage(this);
             IsShapeSelected = false;
-            IsShapeCopyed = false;
+            IsShapeCopied = false;
             Settings.WorkbenchOptions.OptionsShow += delegate (object sender, EventArgs e)
             {
                 Settings.FrmOptions options = (Settings.FrmOptions)sender;
@@ -192,7 +192,7 @@ namespace SFCEditor
             }
         }
 
-        internal bool IsShapeCopyed
+        internal bool IsShapeCopied
         {
             set { pasteTSMI.Enabled = pasteTSB.Enabled = value; }
         }

@@ -21,10 +21,10 @@ namespace SFCEditor
     public class Path : Shape
     {
         /// <summary>
-        /// Raw corner points as read from saved data through XML_Vertexes; RefreshRefence turns
+        /// Raw corner points as read from saved data through XML_Vertexes; RefreshReference turns
         /// them into Vertex objects, so this must be set before that call.
         /// </summary>
-        internal PointF[] VertexsPoint;
+        internal PointF[] VertexPoints;
         [NonSerialized]
         internal Sizeable movingDirection;
         /// <summary>
@@ -276,7 +276,7 @@ namespace SFCEditor
                 }
                 return p;
             }
-            set { VertexsPoint = value; }
+            set { VertexPoints = value; }
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace SFCEditor
         /// A neighbour counts as moving if it is being dragged itself or its pin's block is moving.
         /// Those neighbours are left alone so the two sides do not push each other.
         /// </summary>
-        private bool isMoveing(Vertex v)
+        private bool isMoving(Vertex v)
         {
             if (v.ShapeState == ShapeState.MOVE)
             {
@@ -337,7 +337,7 @@ namespace SFCEditor
                 {
                     // A change in X breaks the vertical link, since v and its Vertical partner
                     // must share X.
-                    if (v.Vertical != null && !isMoveing(v.Vertical))
+                    if (v.Vertical != null && !isMoving(v.Vertical))
                     {
                         if (v.VertexType == Enumerators.VertexType.NORMAL)//如果非残体
                         {
@@ -561,7 +561,7 @@ namespace SFCEditor
                 {
                     // A change in Y breaks the horizontal link, since v and its Horizontal partner
                     // must share Y.
-                    if (v.Horizontal != null && !isMoveing(v.Horizontal))
+                    if (v.Horizontal != null && !isMoving(v.Horizontal))
                     {
                         if (v.VertexType == Enumerators.VertexType.NORMAL)
                         {
@@ -832,7 +832,7 @@ namespace SFCEditor
                 }
                 // Straight-run cleanup only runs when a link survived to a neighbour that is not
                 // moving itself.
-                if ((v.Horizontal != null && !isMoveing(v.Horizontal)) || (v.Vertical != null && !isMoveing(v.Vertical)))
+                if ((v.Horizontal != null && !isMoving(v.Horizontal)) || (v.Vertical != null && !isMoving(v.Vertical)))
                 {
                     RemoveRedundantVertex(v);
                 }
@@ -1029,16 +1029,16 @@ namespace SFCEditor
         }
         /// <summary>
         /// Rebuilds runtime state after loading: resolves the pin hashes, creates one vertex per
-        /// saved point, and relinks neighbours. VertexsPoint must have been set, or the loop throws
+        /// saved point, and relinks neighbours. VertexPoints must have been set, or the loop throws
         /// on null. Hashes that resolve to no pin are dropped, which can leave the path with fewer
         /// ends.
         /// </summary>
-        public override void RefreshRefence(ChartData cd)
+        public override void RefreshReference(ChartData cd)
         {
             List<Shape> shapeList = cd.ShapeList;
             int k = 0;
             Sizeable = Sizeable.NONE;
-            base.RefreshRefence(cd);
+            base.RefreshReference(cd);
             foreach (int index in this.pathEndsHash)
             {
                 Pin p = (Pin)GraphicsEngine.GetShapePin(index, shapeList);
@@ -1053,10 +1053,10 @@ namespace SFCEditor
             }
             // Only the first and last points can attach to a pin. All points between them become
             // NORMAL interior corners.
-            for (int i = 0; i < VertexsPoint.Length; i++)
+            for (int i = 0; i < VertexPoints.Length; i++)
             {
-                Vertex v = new Vertex(VertexsPoint[i], this);
-                if ((i == 0) || (i == VertexsPoint.Length - 1))
+                Vertex v = new Vertex(VertexPoints[i], this);
+                if ((i == 0) || (i == VertexPoints.Length - 1))
                 {
                     if (pathEnds.Count == 0)
                     {
@@ -1066,7 +1066,7 @@ namespace SFCEditor
                     }
                     else if (pathEnds.Count == 1)
                     {
-                        if (equalLocation(this.pathEnds[0], VertexsPoint[i]))
+                        if (equalLocation(this.pathEnds[0], VertexPoints[i]))
                         {
                             v.VertexType = Enumerators.VertexType.NORMAL;
                             v.ShapeState = ShapeState.DISABLE;
@@ -1089,7 +1089,7 @@ namespace SFCEditor
                         // checked against pathEnds[0] and the last against the pin not yet used.
                         // A first end that matches no pin is bound to pathEnds[1], and a last end
                         // to the pin the first left over.
-                        if (equalLocation(this.pathEnds[k], VertexsPoint[i]))
+                        if (equalLocation(this.pathEnds[k], VertexPoints[i]))
                         {
                             v.VertexType = Enumerators.VertexType.NORMAL;
                             v.ShapeState = ShapeState.DISABLE;
@@ -1131,9 +1131,9 @@ namespace SFCEditor
             // Links are inferred from the saved geometry: consecutive points with equal X are
             // vertical partners, all others horizontal. This assumes the saved path was
             // axis-aligned.
-            for (int i = 0; i < VertexsPoint.Length - 1; i++)
+            for (int i = 0; i < VertexPoints.Length - 1; i++)
             {
-                if (VertexsPoint[i].X == VertexsPoint[i + 1].X)
+                if (VertexPoints[i].X == VertexPoints[i + 1].X)
                 {
                     (Vertexes[i] as Vertex).Vertical = (Vertex)Vertexes[i + 1];
                     (Vertexes[i + 1] as Vertex).Vertical = (Vertex)Vertexes[i];
@@ -1148,7 +1148,7 @@ namespace SFCEditor
         }
         /// <summary>
         /// Deep copy made by an XML round trip, so only serialized members carry over. The copy has
-        /// no vertices until RefreshRefence runs on it. Any serialization failure is swallowed and
+        /// no vertices until RefreshReference runs on it. Any serialization failure is swallowed and
         /// null is returned.
         /// </summary>
         public override Shape Clone()

@@ -49,7 +49,7 @@ namespace SFCEditor {
 
 
         public event DeleteShapeHandler Deleted;
-        public event ChngedHandler AttributeChanged;
+        public event ChangedHandler AttributeChanged;
         public event PaintHandler Invalidate;
 
         //----------------------Constructor--------------------------
@@ -58,7 +58,7 @@ namespace SFCEditor {
 
         public Shape(PointF l, string tag) {
             this.Tag = tag;
-            // The default constructor used during deserialization skips this, so RefreshRefence
+            // The default constructor used during deserialization skips this, so RefreshReference
             // sets the dash style again.
             this.borderDashPen.DashStyle = DashStyle.Dash;
             // Each shape built with this constructor gets the next number from the static counter
@@ -380,15 +380,15 @@ namespace SFCEditor {
         }
 
         //Referenciák újraépítése, mindegy, hogy még mi kell hozzá
-        public virtual void RefreshRefence(ChartData cd) {
+        public virtual void RefreshReference(ChartData cd) {
             this.borderDashPen.DashStyle = DashStyle.Dash;
             foreach (Shape s in DependentShape) {
                 s.Owner = this;
-                s.RefreshRefence(cd);
+                s.RefreshReference(cd);
                 // Children forward repaint requests and undo entries through the parent's
                 // handlers, so whoever listens on the parent also gets their events.
                 s.Invalidate += new PaintHandler(this.InvalidateShape);
-                s.AttributeChanged += new ChngedHandler(this.ShapeAttributeChanged);
+                s.AttributeChanged += new ChangedHandler(this.ShapeAttributeChanged);
             }
         }
 

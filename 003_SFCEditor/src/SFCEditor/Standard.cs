@@ -91,7 +91,7 @@ namespace SFCEditor
             return null;
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             // Only the first previous item is checked. The block is accepted only when that item's
             // type name is exactly "Transition".
@@ -216,7 +216,7 @@ namespace SFCEditor
             return null;
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             Item[] pi = PreviousItems();
             if (pi != null && pi.Length > 0)
@@ -279,7 +279,7 @@ namespace SFCEditor
         private StringFormat sf = new StringFormat();
 
         /// <summary>
-        /// The Target object is not written to XML. Only this hash is stored, and RefreshRefence
+        /// The Target object is not written to XML. Only this hash is stored, and RefreshReference
         /// turns it back into a Shape.
         /// </summary>
         private Int32 targetHash = Int32.MaxValue;
@@ -324,14 +324,14 @@ namespace SFCEditor
         /// Call this after loading or cloning. The target is found again by its stored hash in the
         /// chart's shape list.
         /// </summary>
-        public override void RefreshRefence(ChartData cd)
+        public override void RefreshReference(ChartData cd)
         {
-            base.RefreshRefence(cd);
+            base.RefreshReference(cd);
             DestinationShape = cd.ShapeList;            
             Target = GraphicsEngine.GetShape(targetHash, cd.ShapeList);         
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             Item[] pi = PreviousItems();
             // Exactly one predecessor is required. None or several both give Err2.
@@ -375,7 +375,7 @@ namespace SFCEditor
                     targetHash = target.Hash;
                     // A deleted target clears this reference through target_Deleted.
                     target.Deleted += new DeleteShapeHandler(target_Deleted);
-                    target.AttributeChanged += new ChngedHandler(target_AttributeChanged);
+                    target.AttributeChanged += new ChangedHandler(target_AttributeChanged);
                     InvalidateShape(ShapeArea);
                 }
                 else
@@ -417,7 +417,7 @@ namespace SFCEditor
 
         /// <summary>
         /// The target reference is not serialized. The copy keeps only the hash and has no Target
-        /// until RefreshRefence runs.
+        /// until RefreshReference runs.
         /// </summary>
         public override Shape Clone()
         {

@@ -134,7 +134,7 @@ namespace SFCEditor
         /// come first, then the isolated-block error, then the missing-link warnings, and the
         /// action check last. Only the first finding is reported.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             Item[] next = NextItems();
             Item[] previous = PreviousItems();
@@ -181,9 +181,9 @@ namespace SFCEditor
             return null;
         }
 
-        public override void RefreshRefence(ChartData cd)
+        public override void RefreshReference(ChartData cd)
         {
-            base.RefreshRefence(cd);
+            base.RefreshReference(cd);
             // Called after loading or reattaching to chart data, so the action menu follows the
             // target device of that chart. Each call adds another entry, so a repeated refresh can
             // list the item more than once.

@@ -157,7 +157,7 @@ namespace SFCEditor
             }
         }
 
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             return null;
         }

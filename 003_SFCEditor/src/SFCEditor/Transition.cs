@@ -62,7 +62,7 @@ namespace SFCEditor
         /// convergence) and a step (or a selection convergence, or a simultaneous divergence).
         /// For a REXLANG chart it needs its condition.
         /// </summary>
-        public override ValidatingMessage Vaidate()
+        public override ValidatingMessage Validate()
         {
             Item[] next = NextItems();
             Item[] previous = PreviousItems();
@@ -77,9 +77,9 @@ namespace SFCEditor
             return null;
         }
 
-        public override void RefreshRefence(ChartData cd)
+        public override void RefreshReference(ChartData cd)
         {
-            base.RefreshRefence(cd);
+            base.RefreshReference(cd);
             if (chartSettingsParser.visibleAction(cd.TargetDevice))
             {
                 ContextMenuItem.Add(new MenuItem("Edit Action...", new EventHandler(edit_action_MouseClick)));

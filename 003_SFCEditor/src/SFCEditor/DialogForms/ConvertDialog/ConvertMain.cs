@@ -67,7 +67,7 @@ namespace SFCEditor.DialogForms.ConvertDialog
 				s.Close();
 			    foreach (Shape sh in cld.ShapeList)
 				{
-					sh.RefreshRefence(cld);
+					sh.RefreshReference(cld);
 				}
 				
                 // Only ATMT charts are changed, to 256 steps and 256 transitions. Other charts are

@@ -4,5 +4,5 @@ namespace SFCEditor
     /// Represents the method used when changing the real check box of some log item.
     /// </summary>
     /// <param name="li">Sender of the event.</param>
-    public delegate void ChngedHandler(LogItem li);
+    public delegate void ChangedHandler(LogItem li);
 }
