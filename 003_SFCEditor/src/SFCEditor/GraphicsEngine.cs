@@ -21,11 +21,11 @@ namespace SFCEditor
         private DoubleBufferPanel canvas;
         internal ChartData data;
         private Size cDefSize;
-        internal Graphics gc;
-        private EngineState es = EngineState.FINDING;
-        private Shape uShape;
-        private List<Shape> hShape = new List<Shape>();
-        internal List<Shape> aShape = new List<Shape>();
+        internal Graphics graphics;
+        private EngineState engineState = EngineState.FINDING;
+        private Shape shapeUnderCursor;
+        private List<Shape> hoveredShapes = new List<Shape>();
+        internal List<Shape> selectedShapes = new List<Shape>();
         private int sizingRec = 0;
         private RectangleF selectedRec = RectangleF.Empty;
         private PointF selectedRecStart = PointF.Empty;
@@ -200,9 +200,9 @@ namespace SFCEditor
 
                     // Inserting at index 0 in reverse order leaves the path first in the
                     // selection, then the step, then the transition.
-                    this.aShape.Insert(0, tran);
-                    this.aShape.Insert(0, s);
-                    this.aShape.Insert(0, p);
+                    this.selectedShapes.Insert(0, tran);
+                    this.selectedShapes.Insert(0, s);
+                    this.selectedShapes.Insert(0, p);
 
                     s.ShapeBorder = ShapeBorder.MOVE;
                     s.ShapeState = ShapeState.MOVE;
@@ -223,7 +223,7 @@ namespace SFCEditor
 
                     // Returning here skips the common single-shape block below, which would
                     // otherwise add the step a second time.
-                    es = EngineState.MOVEING;
+                    engineState = EngineState.MOVEING;
                     return;
 
                 case "TRANSSTEP":
@@ -245,9 +245,9 @@ namespace SFCEditor
 
                     DeselectAllShapes();
 
-                    this.aShape.Insert(0, step);
-                    this.aShape.Insert(0, s);
-                    this.aShape.Insert(0, pp);
+                    this.selectedShapes.Insert(0, step);
+                    this.selectedShapes.Insert(0, s);
+                    this.selectedShapes.Insert(0, pp);
 
                     s.ShapeBorder = ShapeBorder.MOVE;
                     s.ShapeState = ShapeState.MOVE;
@@ -266,7 +266,7 @@ namespace SFCEditor
                     step.ScaleShape(scaleFactor);
                     pp.ScaleShape(scaleFactor);
 
-                    es = EngineState.MOVEING;
+                    engineState = EngineState.MOVEING;
                     return;
 
             }
@@ -278,7 +278,7 @@ namespace SFCEditor
                 
                 DeselectAllShapes();
 
-                this.aShape.Insert(0, s);
+                this.selectedShapes.Insert(0, s);
 
                 s.ShapeBorder = ShapeBorder.MOVE;
                 s.ShapeState = ShapeState.MOVE;
@@ -288,7 +288,7 @@ namespace SFCEditor
 
                 s.ScaleShape(scaleFactor);
 
-                es = EngineState.MOVEING;
+                engineState = EngineState.MOVEING;
             }
             else
                 e.Effect = DragDropEffects.None;
@@ -297,10 +297,10 @@ namespace SFCEditor
         //drag overa behem toho co se nese
         private void canvas_DragOver(object sender, DragEventArgs e)
         {
-            if (es == EngineState.MOVEING)
+            if (engineState == EngineState.MOVEING)
             {
                 moving = true;
-                foreach (Shape s in aShape)
+                foreach (Shape s in selectedShapes)
                 {
                     // Each selected shape keeps its own grab offset, so a group keeps its layout
                     // while dragged. Snapping twice gives the same result as snapping once.
@@ -311,15 +311,15 @@ namespace SFCEditor
         //puseni tazeneho itemu
         private void canvas_DragDrop(object sender, DragEventArgs e)
         {
-            es = EngineState.FINDING;
-            foreach (Shape s in this.aShape)
+            engineState = EngineState.FINDING;
+            foreach (Shape s in this.selectedShapes)
             {
                 s.ShapeState = ShapeState.CLICK;
                 s.ShapeBorder = ShapeBorder.CLICK;
             }
-            // Assumes the drag created at least one shape; aShape[0] is what the property grid
+            // Assumes the drag created at least one shape; selectedShapes[0] is what the property grid
             // shows.
-            owner.ShowShapeInPropertyGrid(this.aShape[0]);
+            owner.ShowShapeInPropertyGrid(this.selectedShapes[0]);
             owner.Focus();
             this.moving = false;
             InvalidateCanvas(RectangleF.Empty);
@@ -329,13 +329,13 @@ namespace SFCEditor
         private void canvas_DragLeave(object sender, EventArgs e)
         {
             //remove all shapes
-                foreach (Shape s in this.aShape)
+                foreach (Shape s in this.selectedShapes)
                 {
                     // Leaving the canvas removes every shape created by this drag from the chart.
                     this.data.ShapeList.Remove(s);
                 }
             DeselectAllShapes();
-            this.es = EngineState.FINDING;
+            this.engineState = EngineState.FINDING;
             this.moving = false;
             InvalidateCanvas(RectangleF.Empty);
         }
@@ -345,9 +345,9 @@ namespace SFCEditor
         //stisknuty mys
         private void canvas_MouseDown(object sender, MouseEventArgs e)
         {
-            // uShape is the shape found under the cursor by the last mouse move while in FINDING
+            // shapeUnderCursor is the shape found under the cursor by the last mouse move while in FINDING
             // state.
-            Shape s = uShape;
+            Shape s = shapeUnderCursor;
 
             (MainForm.mainForm.dockPanel.ActiveDocument as Doc).ToolTipDescription.Hide((MainForm.mainForm.dockPanel.ActiveDocument as Doc).canvas);
 
@@ -357,7 +357,7 @@ namespace SFCEditor
             if (s == null)
             {
                 selectedRecStart = new PointF(x, y);
-                es = EngineState.SELECTING;
+                engineState = EngineState.SELECTING;
                 DeselectAllShapes();
                 return;
             }
@@ -376,7 +376,7 @@ namespace SFCEditor
 
                    
 
-                    if (aShape.Count > 1)
+                    if (selectedShapes.Count > 1)
                     {
                         // sizingRec is set by the hit test when the cursor is on a resize handle;
                         // a value above zero starts resizing of only the shape under the cursor.
@@ -384,23 +384,23 @@ namespace SFCEditor
                         {
                             DeselectAllShapes();
 
-                            aShape.Add(uShape);
-                            uShape.ShapeBorder = ShapeBorder.CLICK;
-                            uShape.ShapeState = ShapeState.SIZE;
+                            selectedShapes.Add(shapeUnderCursor);
+                            shapeUnderCursor.ShapeBorder = ShapeBorder.CLICK;
+                            shapeUnderCursor.ShapeState = ShapeState.SIZE;
 
-                            es = EngineState.SIZEING;
+                            engineState = EngineState.SIZEING;
                         }
                         else
                         {
                             // Clicking an item that is already part of a multi-selection drags the
                             // whole group, each shape keeping its offset from the cursor.
-                            if (aShape.Contains(s))
+                            if (selectedShapes.Contains(s))
                             {
-                                foreach (Shape shape in aShape)
+                                foreach (Shape shape in selectedShapes)
                                 {
                                     shape.GrabPoint = new PointF(x - shape.Location.X, y - shape.Location.Y);
                                     shape.ShapeState = ShapeState.MOVE;
-                                    es = EngineState.MOVEING;
+                                    engineState = EngineState.MOVEING;
                                 }
                             }
                             else
@@ -408,51 +408,51 @@ namespace SFCEditor
                                 DeselectAllShapes();
 
                                 l.GrabPoint = new PointF(x - l.Location.X, y - l.Location.Y);
-                                es = EngineState.MOVEING;
+                                engineState = EngineState.MOVEING;
 
                                 l.ShapeBorder = ShapeBorder.CLICK;
                                 l.ShapeState = ShapeState.MOVE;
                                 
-                                aShape.Add(l);
+                                selectedShapes.Add(l);
                                 return;
                             }
                         }
                     }
-                    else if (aShape.Count == 1)
+                    else if (selectedShapes.Count == 1)
                     {
-                        // With a single selection, resizing works on uShape, which the hit test
+                        // With a single selection, resizing works on shapeUnderCursor, which the hit test
                         // only returns with a handle when it was already selected.
                         if (sizingRec > 0)
                         {
-                            uShape.ShapeState = ShapeState.SIZE;
+                            shapeUnderCursor.ShapeState = ShapeState.SIZE;
 
-                            es = EngineState.SIZEING;
+                            engineState = EngineState.SIZEING;
                         }
                         else
                         {
-                            if (!aShape[0].Equals(s))
+                            if (!selectedShapes[0].Equals(s))
                             {
                                 DeselectAllShapes();
                                 l.ShapeBorder = ShapeBorder.CLICK;
-                                aShape.Add(l);
+                                selectedShapes.Add(l);
                             }
 
                             l.GrabPoint = new PointF(x - l.Location.X, y - l.Location.Y);
                             l.ShapeState = ShapeState.MOVE;
 
-                            es = EngineState.MOVEING;
+                            engineState = EngineState.MOVEING;
                         }
                     }
                     else
                     {
                         l.GrabPoint = new PointF(x - l.Location.X, y - l.Location.Y);
-                        es = EngineState.MOVEING;
+                        engineState = EngineState.MOVEING;
 
                         l.ShapeBorder = ShapeBorder.CLICK;
                         l.ShapeState = ShapeState.MOVE;
 
 
-                        aShape.Add(l);
+                        selectedShapes.Add(l);
                         return;
                     }
                     return;
@@ -468,16 +468,16 @@ namespace SFCEditor
                     // a path.
                     if ((s as Pin).Floating)
                     {
-                        es = EngineState.MOVEING;
+                        engineState = EngineState.MOVEING;
                         s.ShapeState = ShapeState.MOVE;
                     }
                     else
                     {
-                        es = EngineState.MOVEING;
+                        engineState = EngineState.MOVEING;
                         s.ShapeState = ShapeState.CLICK;
                     }
 
-                    aShape.Add(s);
+                    selectedShapes.Add(s);
                     return;
                 }
                 else if (s is Label)
@@ -486,39 +486,39 @@ namespace SFCEditor
                     {
                         DeselectAllShapes();
 
-                        aShape.Add(uShape);
-                        uShape.ShapeBorder = ShapeBorder.CLICK;
-                        uShape.ShapeState = ShapeState.SIZE;
+                        selectedShapes.Add(shapeUnderCursor);
+                        shapeUnderCursor.ShapeBorder = ShapeBorder.CLICK;
+                        shapeUnderCursor.ShapeState = ShapeState.SIZE;
 
-                        es = EngineState.SIZEING;
+                        engineState = EngineState.SIZEING;
                     }
                     else
                     {
                         DeselectAllShapes();
 
                         s.GrabPoint = new PointF(x - s.Location.X, y - s.Location.Y);
-                        es = EngineState.MOVEING;
+                        engineState = EngineState.MOVEING;
 
                         s.ShapeBorder = ShapeBorder.CLICK;
                         s.ShapeState = ShapeState.MOVE;
                         
 
-                        aShape.Add(s);
+                        selectedShapes.Add(s);
                     }
                     return;
 
                 }
                 else if (s is Vertex)
                 {
-                    if (aShape.Count > 1)
+                    if (selectedShapes.Count > 1)
                     {
-                        if (aShape.Contains(s))
+                        if (selectedShapes.Contains(s))
                         {
-                            foreach (Shape shape in aShape)
+                            foreach (Shape shape in selectedShapes)
                             {
                                 shape.GrabPoint = new PointF(x - shape.Location.X, y - shape.Location.Y);
                                 shape.ShapeState = ShapeState.MOVE;
-                                es = EngineState.MOVEING;
+                                engineState = EngineState.MOVEING;
                             }
                         }
                         else
@@ -526,12 +526,12 @@ namespace SFCEditor
                             DeselectAllShapes();
 
                             s.GrabPoint = new PointF(x - s.Location.X, y - s.Location.Y);
-                            es = EngineState.MOVEING;
+                            engineState = EngineState.MOVEING;
 
                             s.ShapeBorder = ShapeBorder.CLICK;
                             s.ShapeState = ShapeState.MOVE;
                             
-                            aShape.Add(s);
+                            selectedShapes.Add(s);
                             return;
                         }
                     }
@@ -541,12 +541,12 @@ namespace SFCEditor
                         DeselectAllShapes();
 
                         s.GrabPoint = new PointF(x - s.Location.X, y - s.Location.Y);
-                        es = EngineState.MOVEING;
+                        engineState = EngineState.MOVEING;
 
                         s.ShapeBorder = ShapeBorder.CLICK;
                         s.ShapeState = ShapeState.MOVE;
 
-                        aShape.Add(s);
+                        selectedShapes.Add(s);
 
                         return;
                     }
@@ -554,9 +554,9 @@ namespace SFCEditor
                 }else if (s is Path)
                 {
                     DeselectAllShapes();
-                    aShape.Add(s as Path);
+                    selectedShapes.Add(s as Path);
 
-                    es = EngineState.MOVEING;
+                    engineState = EngineState.MOVEING;
                     Vertex sf1 = null, sf2 = null;
                     Path p = s as Path;
                     // Walks each segment of the path and keeps the last one within 3 scaled pixels
@@ -624,7 +624,7 @@ namespace SFCEditor
             /*tisknuty pravy tlacitko mysi*/
             if (e.Button == MouseButtons.Right)
             {
-                if(es == EngineState.MOVEING)
+                if(engineState == EngineState.MOVEING)
                 {
                     // The second condition already covers the whole right-button branch, so the
                     // first drag move with the right button always duplicates the selection and
@@ -636,19 +636,19 @@ namespace SFCEditor
                         // the new copies replace the selection and are then dragged.
                         PasteShapes(false);
 
-                        foreach (Shape s in aShape)
+                        foreach (Shape s in selectedShapes)
                         {
                             dragCopyInMove = true;
                             s.GrabPoint = new PointF(x - s.Location.X, y - s.Location.Y);
                             s.ShapeState = ShapeState.MOVE;
-                            es = EngineState.MOVEING;
+                            engineState = EngineState.MOVEING;
                         }
                     }
 
                     if (dragCopyInMove)
                         canvas.Cursor = Cursors.Help;
 
-                    foreach (Shape s in aShape)
+                    foreach (Shape s in selectedShapes)
                     {
                         if (s is Path)
                             continue;
@@ -662,7 +662,7 @@ namespace SFCEditor
 
                         s.Location = this.SnapToGrid(new PointF(x - s.GrabPoint.X, y - s.GrabPoint.Y));
                     }
-                }else if(es == EngineState.SELECTING)
+                }else if(engineState == EngineState.SELECTING)
                 {
                     float left = selectedRecStart.X, top = selectedRecStart.Y;
                     // Right-drag on empty canvas pans: the scroll position is set so the start
@@ -675,64 +675,64 @@ namespace SFCEditor
             }
             else
             {/*nepustene tlacitko od mysi*/
-                if (es == EngineState.FINDING)
+                if (engineState == EngineState.FINDING)
                 {/*volny chodzeni po platne*/
                     HoverItem(new PointF(x, y), this.data.ShapeList);
-                    uShape = ShapeInLocation(new PointF(x, y), this.data.ShapeList);
+                    shapeUnderCursor = ShapeInLocation(new PointF(x, y), this.data.ShapeList);
                     return;
                 }
-                else if (es == EngineState.MOVEING)
+                else if (engineState == EngineState.MOVEING)
                 {
                     /*nejaka polozka se taha*/
                     moving = true;
-                    if (aShape[0] is Pin)
+                    if (selectedShapes[0] is Pin)
                     {
                         // Dragging a free pin off its own row onto another grid row starts a new
                         // path from that pin, with the path's second vertex following the cursor.
-                        if (SnapToGrid(aShape[0].Location.Y, scaleFactor) != SnapToGrid(y, scaleFactor) && (aShape[0] as Pin).PinState == PinState.DISCONNECTED)
+                        if (SnapToGrid(selectedShapes[0].Location.Y, scaleFactor) != SnapToGrid(y, scaleFactor) && (selectedShapes[0] as Pin).PinState == PinState.DISCONNECTED)
                         {
-                            Path p = new Path(aShape[0] as Pin);
+                            Path p = new Path(selectedShapes[0] as Pin);
                             this.data.ShapeList.Add(p);
                             DeselectAllShapes();
 
-                            aShape.Add(p.Vertexes[1]);
-                            aShape[0].ShapeState = ShapeState.MOVE;
+                            selectedShapes.Add(p.Vertexes[1]);
+                            selectedShapes[0].ShapeState = ShapeState.MOVE;
 
                             p.Invalidate += new PaintHandler(this.InvalidateCanvas);
                             p.AttributeChanged += new ChangedHandler(this.AttributeChanged);
 
                             p.ScaleShape(scaleFactor);
 
-                            es = EngineState.CONNECTING;
+                            engineState = EngineState.CONNECTING;
                         }
-                        else if (aShape[0].ShapeState == ShapeState.MOVE)
+                        else if (selectedShapes[0].ShapeState == ShapeState.MOVE)
                         {
-                            (aShape[0] as Pin).RLocation = new PointF(SnapToGrid(x, scaleFactor) - 3 * scaleFactor, aShape[0].Location.Y);
+                            (selectedShapes[0] as Pin).RLocation = new PointF(SnapToGrid(x, scaleFactor) - 3 * scaleFactor, selectedShapes[0].Location.Y);
 
                         }
                         return;
                     }
-                    else if (aShape[0] is Vertex)
+                    else if (selectedShapes[0] is Vertex)
                     {
-                        setCur(connecting);
+                        setCursor(connecting);
 
                         // Dragging a free path end splits off a sub-path from that vertex, and the
                         // new vertex becomes the one being connected.
-                        if ((aShape[0] as Vertex).VertexType == VertexType.DISCONNECT && aShape.Count == 1)
+                        if ((selectedShapes[0] as Vertex).VertexType == VertexType.DISCONNECT && selectedShapes.Count == 1)
                         {
-                            Vertex sp = (aShape[0].Owner as Path).CreateSubPath(aShape[0] as Vertex);
-                            aShape.Remove(aShape[0]);
-                            aShape.Add(sp);
+                            Vertex sp = (selectedShapes[0].Owner as Path).CreateSubPath(selectedShapes[0] as Vertex);
+                            selectedShapes.Remove(selectedShapes[0]);
+                            selectedShapes.Add(sp);
 
                             sp.ShapeState = ShapeState.MOVE;
 
-                            es = EngineState.CONNECTING;
+                            engineState = EngineState.CONNECTING;
                             return;
                         }
                     }
-                    else if (aShape[0] is Path)
+                    else if (selectedShapes[0] is Path)
                     {
-                        Path p = (Path)aShape[0];
+                        Path p = (Path)selectedShapes[0];
                         Vertex sf1 = p.sfVertexes[0];
                         Vertex sf2 = p.sfVertexes[1];
                         if (p.movingDirection == Sizeable.VERTICAL)
@@ -842,7 +842,7 @@ namespace SFCEditor
                     }
 
                     canvas.Cursor = System.Windows.Forms.Cursors.SizeAll;
-                    foreach (Shape s in aShape)
+                    foreach (Shape s in selectedShapes)
                     {
                         if (s is Path)
                             continue;
@@ -856,7 +856,7 @@ namespace SFCEditor
                         s.Location = this.SnapToGrid(new PointF(x - s.GrabPoint.X, y - s.GrabPoint.Y));
                     }
                 }
-                else if(es == EngineState.SELECTING)
+                else if(engineState == EngineState.SELECTING)
                 {
                     {
                         InvalidateCanvas(selectedRec);
@@ -879,154 +879,154 @@ namespace SFCEditor
                         InvalidateCanvas(selectedRec);
                     }                    
                 }
-                else if(es == EngineState.SIZEING)
+                else if(engineState == EngineState.SIZEING)
                 {
-                    // Resizing works on uShape in scaled pixels; width and height first hold the
+                    // Resizing works on shapeUnderCursor in scaled pixels; width and height first hold the
                     // snapped cursor offset from the top-left corner.
-                    float left = uShape.Location.X, top = uShape.Location.Y;
+                    float left = shapeUnderCursor.Location.X, top = shapeUnderCursor.Location.Y;
                     float width ;
                     float height ;
 
                     if ((Control.ModifierKeys & Keys.Shift) == 0)
                     {
-                        width = SnapToGrid(e.X - canvas.AutoScrollPosition.X - uShape.Location.X, scaleFactor);
-                        height = SnapToGrid(e.Y - canvas.AutoScrollPosition.Y - uShape.Location.Y, scaleFactor);
+                        width = SnapToGrid(e.X - canvas.AutoScrollPosition.X - shapeUnderCursor.Location.X, scaleFactor);
+                        height = SnapToGrid(e.Y - canvas.AutoScrollPosition.Y - shapeUnderCursor.Location.Y, scaleFactor);
 
                         switch (sizingRec)
                         {
                             case 1://left - top
-                                left = uShape.Location.X + width;
-                                top = uShape.Location.Y + height;
+                                left = shapeUnderCursor.Location.X + width;
+                                top = shapeUnderCursor.Location.Y + height;
                                 // For handles on the left or top edge the offset moves the edge,
                                 // so the size shrinks by that amount. Example: width 100, cursor
                                 // 20 right of the left edge gives left +20 and width 80.
-                                width = uShape.Size.Width - width;
-                                height = uShape.Size.Height - height;
+                                width = shapeUnderCursor.Size.Width - width;
+                                height = shapeUnderCursor.Size.Height - height;
 
                                 // Clamping to the max or min size moves the left or top edge back
                                 // so that the opposite edge does not move.
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor)), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor)), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor)), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor)), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor)), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor)), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor)), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor)), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, top);
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Location = new PointF(left, top);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 2://center - top
-                                top = uShape.Location.Y + height;
-                                height = uShape.Size.Height - height;
+                                top = shapeUnderCursor.Location.Y + height;
+                                height = shapeUnderCursor.Size.Height - height;
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor)), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor)), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor)), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor)), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(uShape.Location.X, top);
-                                uShape.Size = new SizeF(uShape.Size.Width, height);
+                                shapeUnderCursor.Location = new PointF(shapeUnderCursor.Location.X, top);
+                                shapeUnderCursor.Size = new SizeF(shapeUnderCursor.Size.Width, height);
                                 break;
 
                             case 3://right - top
-                                top = uShape.Location.Y + height;
-                                height = uShape.Size.Height - height;
+                                top = shapeUnderCursor.Location.Y + height;
+                                height = shapeUnderCursor.Size.Height - height;
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor)), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor)), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor)), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor)), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(uShape.Location.X, top);
+                                shapeUnderCursor.Location = new PointF(shapeUnderCursor.Location.X, top);
                                 // Width here is the raw cursor offset, so the right edge follows
                                 // the cursor with no min or max check.
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 4://rigth - center
                                 // Right and bottom handles set the size straight from the cursor
                                 // offset, with no min or max clamp.
-                                uShape.Size = new SizeF(width, uShape.Size.Height);
+                                shapeUnderCursor.Size = new SizeF(width, shapeUnderCursor.Size.Height);
                                 break;
 
                             case 5://right - bottom
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 6://center - bottom
-                                uShape.Size = new SizeF(uShape.Size.Width, height);
+                                shapeUnderCursor.Size = new SizeF(shapeUnderCursor.Size.Width, height);
                                 break;
 
                             case 7://left - bottom
-                                left = uShape.Location.X + width;
-                                width = uShape.Size.Width - width;
+                                left = shapeUnderCursor.Location.X + width;
+                                width = shapeUnderCursor.Size.Width - width;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor)), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor)), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor)), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor)), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, uShape.Location.Y);
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Location = new PointF(left, shapeUnderCursor.Location.Y);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 8://left - center
-                                left = uShape.Location.X + width;
-                                width = uShape.Size.Width - width;
+                                left = shapeUnderCursor.Location.X + width;
+                                width = shapeUnderCursor.Size.Width - width;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor)), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor)), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor)), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor)), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, uShape.Location.Y);
-                                uShape.Size = new SizeF(width, uShape.Size.Height);
+                                shapeUnderCursor.Location = new PointF(left, shapeUnderCursor.Location.Y);
+                                shapeUnderCursor.Size = new SizeF(width, shapeUnderCursor.Size.Height);
                                 break;
 
                         }
@@ -1035,255 +1035,255 @@ namespace SFCEditor
                     {
                         // With Shift held the resize is symmetric around the centre, so each edge
                         // change is applied twice.
-                        width = SnapToGrid(e.X - canvas.AutoScrollPosition.X - uShape.Location.X, scaleFactor);
-                        height = SnapToGrid(e.Y - canvas.AutoScrollPosition.Y - uShape.Location.Y, scaleFactor);
+                        width = SnapToGrid(e.X - canvas.AutoScrollPosition.X - shapeUnderCursor.Location.X, scaleFactor);
+                        height = SnapToGrid(e.Y - canvas.AutoScrollPosition.Y - shapeUnderCursor.Location.Y, scaleFactor);
 
                         switch (sizingRec)
                         {
                             case 1://left - top
-                                left = uShape.Location.X + width;
-                                top = uShape.Location.Y + height;
+                                left = shapeUnderCursor.Location.X + width;
+                                top = shapeUnderCursor.Location.Y + height;
                                 // Example: width 100, cursor 10 right of the left edge gives left
                                 // +10 and width 80.
-                                width = uShape.Size.Width - 2*width;
-                                height = uShape.Size.Height - 2*height;
+                                width = shapeUnderCursor.Size.Width - 2*width;
+                                height = shapeUnderCursor.Size.Height - 2*height;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
                                     // Clamping here splits the excess between both sides to keep
                                     // the shape centred.
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor)/2), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor)/2), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, top);
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Location = new PointF(left, top);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 2://center - top
-                                top = uShape.Location.Y + height;
-                                height = uShape.Size.Height - 2 * height;
+                                top = shapeUnderCursor.Location.Y + height;
+                                height = shapeUnderCursor.Size.Height - 2 * height;
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(uShape.Location.X, top);
-                                uShape.Size = new SizeF(uShape.Size.Width, height);
+                                shapeUnderCursor.Location = new PointF(shapeUnderCursor.Location.X, top);
+                                shapeUnderCursor.Size = new SizeF(shapeUnderCursor.Size.Width, height);
                                 break;
 
                             case 3://right - top
-                                top = uShape.Location.Y + height;
-                                height = uShape.Size.Height - 2 * height;
+                                top = shapeUnderCursor.Location.Y + height;
+                                height = shapeUnderCursor.Size.Height - 2 * height;
 
                                 // For right and bottom handles the snapped distance past the
                                 // current edge grows both sides. Example: width 100, cursor at 110
                                 // gives growth 10, left -10, width 120.
-                                width = SnapToGrid(width - uShape.Size.Width, scaleFactor);
+                                width = SnapToGrid(width - shapeUnderCursor.Size.Width, scaleFactor);
 
-                                left = uShape.Location.X - width;
-                                width = uShape.Size.Width + 2*width;
+                                left = shapeUnderCursor.Location.X - width;
+                                width = shapeUnderCursor.Size.Width + 2*width;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor)/2), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor)/2), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor)/2), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor)/2), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, top);
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Location = new PointF(left, top);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 4://rigth - center
-                                width = SnapToGrid(width - uShape.Size.Width, scaleFactor);
+                                width = SnapToGrid(width - shapeUnderCursor.Size.Width, scaleFactor);
 
-                                left = uShape.Location.X - width;
-                                width = uShape.Size.Width + 2 * width;
+                                left = shapeUnderCursor.Location.X - width;
+                                width = shapeUnderCursor.Size.Width + 2 * width;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, uShape.Location.Y);
-                                uShape.Size = new SizeF(width, uShape.Size.Height);
+                                shapeUnderCursor.Location = new PointF(left, shapeUnderCursor.Location.Y);
+                                shapeUnderCursor.Size = new SizeF(width, shapeUnderCursor.Size.Height);
                                 break;
 
                             case 5://right - bottom
-                                height = SnapToGrid(height - uShape.Size.Height, scaleFactor);
+                                height = SnapToGrid(height - shapeUnderCursor.Size.Height, scaleFactor);
 
-                                top = uShape.Location.Y - height;
-                                height = uShape.Size.Height + 2 * height;
+                                top = shapeUnderCursor.Location.Y - height;
+                                height = shapeUnderCursor.Size.Height + 2 * height;
 
-                                width = SnapToGrid(width - uShape.Size.Width, scaleFactor);
+                                width = SnapToGrid(width - shapeUnderCursor.Size.Width, scaleFactor);
 
-                                left = uShape.Location.X - width;
-                                width = uShape.Size.Width + 2 * width;
+                                left = shapeUnderCursor.Location.X - width;
+                                width = shapeUnderCursor.Size.Width + 2 * width;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, top);
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Location = new PointF(left, top);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 6://center - bottom
-                                height = SnapToGrid(height - uShape.Size.Height, scaleFactor);
+                                height = SnapToGrid(height - shapeUnderCursor.Size.Height, scaleFactor);
 
-                                top = uShape.Location.Y - height;
-                                height = uShape.Size.Height + 2 * height;
+                                top = shapeUnderCursor.Location.Y - height;
+                                height = shapeUnderCursor.Size.Height + 2 * height;
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(uShape.Location.X, top);
-                                uShape.Size = new SizeF(uShape.Size.Width, height);
+                                shapeUnderCursor.Location = new PointF(shapeUnderCursor.Location.X, top);
+                                shapeUnderCursor.Size = new SizeF(shapeUnderCursor.Size.Width, height);
                                 break;
 
                             case 7://left - bottom
 
-                                left = uShape.Location.X + width;
-                                width = uShape.Size.Width - 2 * width;
+                                left = shapeUnderCursor.Location.X + width;
+                                width = shapeUnderCursor.Size.Width - 2 * width;
 
-                                height = SnapToGrid(height - uShape.Size.Height, scaleFactor);
+                                height = SnapToGrid(height - shapeUnderCursor.Size.Height, scaleFactor);
 
-                                top = uShape.Location.Y - height;
-                                height = uShape.Size.Height + 2 * height;
+                                top = shapeUnderCursor.Location.Y - height;
+                                height = shapeUnderCursor.Size.Height + 2 * height;
 
-                                if (height > uShape.MaxSize.Height * scaleFactor)
+                                if (height > shapeUnderCursor.MaxSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MaxSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MaxSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MaxSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MaxSize.Height * scaleFactor;
                                 }
 
-                                if (height < uShape.MinSize.Height * scaleFactor)
+                                if (height < shapeUnderCursor.MinSize.Height * scaleFactor)
                                 {
-                                    top = SnapToGrid((uShape.Location.Y + (uShape.Size.Height - uShape.MinSize.Height * scaleFactor) / 2), scaleFactor);
-                                    height = uShape.MinSize.Height * scaleFactor;
+                                    top = SnapToGrid((shapeUnderCursor.Location.Y + (shapeUnderCursor.Size.Height - shapeUnderCursor.MinSize.Height * scaleFactor) / 2), scaleFactor);
+                                    height = shapeUnderCursor.MinSize.Height * scaleFactor;
                                 }
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, top);
-                                uShape.Size = new SizeF(width, height);
+                                shapeUnderCursor.Location = new PointF(left, top);
+                                shapeUnderCursor.Size = new SizeF(width, height);
                                 break;
 
                             case 8://left - center
-                                left = uShape.Location.X + width;
-                                width = uShape.Size.Width - 2 * width;
+                                left = shapeUnderCursor.Location.X + width;
+                                width = shapeUnderCursor.Size.Width - 2 * width;
 
-                                if (width > uShape.MaxSize.Width * scaleFactor)
+                                if (width > shapeUnderCursor.MaxSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MaxSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MaxSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MaxSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MaxSize.Width * scaleFactor;
                                 }
 
-                                if (width < uShape.MinSize.Width * scaleFactor)
+                                if (width < shapeUnderCursor.MinSize.Width * scaleFactor)
                                 {
-                                    left = SnapToGrid((uShape.Location.X + (uShape.Size.Width - uShape.MinSize.Width * scaleFactor) / 2), scaleFactor);
-                                    width = uShape.MinSize.Width * scaleFactor;
+                                    left = SnapToGrid((shapeUnderCursor.Location.X + (shapeUnderCursor.Size.Width - shapeUnderCursor.MinSize.Width * scaleFactor) / 2), scaleFactor);
+                                    width = shapeUnderCursor.MinSize.Width * scaleFactor;
                                 }
 
-                                uShape.Location = new PointF(left, uShape.Location.Y);
-                                uShape.Size = new SizeF(width, uShape.Size.Height);
+                                shapeUnderCursor.Location = new PointF(left, shapeUnderCursor.Location.Y);
+                                shapeUnderCursor.Size = new SizeF(width, shapeUnderCursor.Size.Height);
                                 break;
 
                         }
                     }
                     
                 }
-                else if(es == EngineState.CONNECTING)
+                else if(engineState == EngineState.CONNECTING)
                 {
                     // The connecting drag only continues while the left button is held.
                     if (e.Button != System.Windows.Forms.MouseButtons.Left)
@@ -1291,15 +1291,15 @@ namespace SFCEditor
                         return;
                     }
 
-                    setCur(connecting);
-                    if (aShape.Count>0 && aShape[0] is Vertex)
+                    setCursor(connecting);
+                    if (selectedShapes.Count>0 && selectedShapes[0] is Vertex)
                     {
                         // The pin under the cursor is looked up before the end vertex moves, and
                         // the path shows a preview of the connection to it.
-                        uShape = FindConnectionPin(new PointF(x, y), this.data.ShapeList, (Vertex)aShape[0]);
-                        aShape[0].Location = this.SnapToGrid(new PointF(x - aShape[0].GrabPoint.X, y - aShape[0].GrabPoint.Y));
-                        if(uShape != null)
-                            (aShape[0].Owner as Path).ShowConnection(uShape);
+                        shapeUnderCursor = FindConnectionPin(new PointF(x, y), this.data.ShapeList, (Vertex)selectedShapes[0]);
+                        selectedShapes[0].Location = this.SnapToGrid(new PointF(x - selectedShapes[0].GrabPoint.X, y - selectedShapes[0].GrabPoint.Y));
+                        if(shapeUnderCursor != null)
+                            (selectedShapes[0].Owner as Path).ShowConnection(shapeUnderCursor);
                     }
                     
                     
@@ -1309,65 +1309,65 @@ namespace SFCEditor
         //pusteni mysi
         private void canvas_MouseUp(object sender, MouseEventArgs e)
         {
-            if (es == EngineState.SELECTING)
+            if (engineState == EngineState.SELECTING)
             {
                 SelectShapeInRec(selectedRec);
                 RectangleF old = selectedRec;
                 selectedRec = RectangleF.Empty;
                 InvalidateCanvas(old);
             }
-            else if (es == EngineState.CONNECTING)
+            else if (engineState == EngineState.CONNECTING)
             {
                 // A connection is only made when the release lands on a pin that FindConnectionPin
                 // accepted.
-                if (uShape != null && uShape is Pin && aShape.Count > 0 && aShape[0] is Vertex && uShape is Pin)
+                if (shapeUnderCursor != null && shapeUnderCursor is Pin && selectedShapes.Count > 0 && selectedShapes[0] is Vertex && shapeUnderCursor is Pin)
                 {
                     
                     // Once connected, the dragged vertex leaves the selection so the code below
                     // works on any remaining vertex.
-                    if ((aShape[0].Owner as Path).ConnectPath(uShape as Pin, aShape[0] as Vertex))
+                    if ((selectedShapes[0].Owner as Path).ConnectPath(shapeUnderCursor as Pin, selectedShapes[0] as Vertex))
                     {
                         //Remove path or vertexes when connection between path and pin is created
-                        ((aShape[0] as Vertex).Owner as Path).RemoveRedundantVertex();
-                        if (aShape.Count > 0)
+                        ((selectedShapes[0] as Vertex).Owner as Path).RemoveRedundantVertex();
+                        if (selectedShapes.Count > 0)
                         {
-                            aShape.Remove(aShape[0]);
+                            selectedShapes.Remove(selectedShapes[0]);
                         }
                     }
 
                 }
                 else
                 {
-                    (aShape[0].Owner as Path).EnableInternalVertex();
-                    (aShape[0] as Vertex).VertexType = VertexType.DISCONNECT;
-                    ((aShape[0] as Vertex).Owner as Path).RemoveRedundantVertex();
+                    (selectedShapes[0].Owner as Path).EnableInternalVertex();
+                    (selectedShapes[0] as Vertex).VertexType = VertexType.DISCONNECT;
+                    ((selectedShapes[0] as Vertex).Owner as Path).RemoveRedundantVertex();
                 }
 
                 // A sub-path start created during the drag turns back into an ordinary hidden
                 // vertex once the drag ends.
-                if(aShape.Count > 0 && (aShape[0].Owner as Path).SubPathStart != null)
+                if(selectedShapes.Count > 0 && (selectedShapes[0].Owner as Path).SubPathStart != null)
                 {
-                    (aShape[0].Owner as Path).SubPathStart.VertexType = VertexType.NORMAL;
-                    (aShape[0].Owner as Path).SubPathStart.ShapeState = ShapeState.HIDE;
-                    (aShape[0].Owner as Path).SubPathStart = null;
+                    (selectedShapes[0].Owner as Path).SubPathStart.VertexType = VertexType.NORMAL;
+                    (selectedShapes[0].Owner as Path).SubPathStart.ShapeState = ShapeState.HIDE;
+                    (selectedShapes[0].Owner as Path).SubPathStart = null;
                 }
             }
-            else if (es == EngineState.MOVEING)
+            else if (engineState == EngineState.MOVEING)
             {
                 dragCopyInMove = false;
 
-                if (aShape.Count > 0 && aShape[0].Owner != null)
+                if (selectedShapes.Count > 0 && selectedShapes[0].Owner != null)
                 {
                     // A shape with an owner, such as a label, keeps its offset from the owner in
                     // unscaled units.
-                    aShape[0].GrabPoint = new PointF((aShape[0].Owner.Location.X - aShape[0].Location.X) / scaleFactor, (aShape[0].Owner.Location.Y - aShape[0].Location.Y) / scaleFactor);
+                    selectedShapes[0].GrabPoint = new PointF((selectedShapes[0].Owner.Location.X - selectedShapes[0].Location.X) / scaleFactor, (selectedShapes[0].Owner.Location.Y - selectedShapes[0].Location.Y) / scaleFactor);
                 }
 
                 // After a move, paths attached to moved items are cleaned of vertices the new
                 // positions made redundant.
-                for (int j = 0; j < aShape.Count; j++)
+                for (int j = 0; j < selectedShapes.Count; j++)
                 {
-                    Shape s = aShape[j];
+                    Shape s = selectedShapes[j];
                     if (s is Item)
                     {
                         foreach (Shape input in (s as Item).Inputs)
@@ -1399,11 +1399,11 @@ namespace SFCEditor
                 moving = false;
             }
             InvalidateCanvas(Rectangle.Empty);
-            es = EngineState.FINDING;
+            engineState = EngineState.FINDING;
             // The selection flag is only true when an item or a path stays selected; vertices,
             // pins and labels alone do not set it.
             MainForm.mainForm.IsShapeSelected = false;
-            foreach (Shape s in this.aShape)
+            foreach (Shape s in this.selectedShapes)
             {
                 s.ShapeState = ShapeState.CLICK;
                 s.ShapeBorder = ShapeBorder.CLICK;
@@ -1417,21 +1417,21 @@ namespace SFCEditor
         private void canvas_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             DeselectAllShapes();
-            if (uShape == null)
+            if (shapeUnderCursor == null)
                 return;
 
-            owner.ShowShapeInPropertyGrid(uShape);
-            uShape.ShapeBorder = ShapeBorder.CLICK;
-            uShape.ShapeState = ShapeState.CLICK;
-            aShape.Add(uShape);
+            owner.ShowShapeInPropertyGrid(shapeUnderCursor);
+            shapeUnderCursor.ShapeBorder = ShapeBorder.CLICK;
+            shapeUnderCursor.ShapeState = ShapeState.CLICK;
+            selectedShapes.Add(shapeUnderCursor);
             owner.ShowDock("Properties");
-            if(uShape is Text)
+            if(shapeUnderCursor is Text)
             {
-                (uShape as Text).showTextBox();
+                (shapeUnderCursor as Text).showTextBox();
             }
-            else if(uShape is Action)
+            else if(shapeUnderCursor is Action)
             {
-                owner.setCodeToCodeEditor(uShape as Action);
+                owner.setCodeToCodeEditor(shapeUnderCursor as Action);
                 owner.ShowDock("CodeEditor");
             }
 
@@ -1441,22 +1441,22 @@ namespace SFCEditor
         {
             if(e.Button == MouseButtons.Left)
             {
-                owner.ShowShapeInPropertyGrid(uShape);
+                owner.ShowShapeInPropertyGrid(shapeUnderCursor);
 
-                if (uShape is Action)
+                if (shapeUnderCursor is Action)
                 {
-                    owner.setCodeToCodeEditor(uShape as Action);
+                    owner.setCodeToCodeEditor(shapeUnderCursor as Action);
                 }
                 else
                 {
                     owner.setCodeToCodeEditor(null);
                 }                
             }
-            else if(e.Button == MouseButtons.Right && uShape != null)
+            else if(e.Button == MouseButtons.Right && shapeUnderCursor != null)
             {
                 // A context menu is shown only when there is a shape under the cursor; its items
                 // come from that shape.
-                mainCM = new ContextMenu(uShape.ContextMenuItem.ToArray());
+                mainCM = new ContextMenu(shapeUnderCursor.ContextMenuItem.ToArray());
                 mainCM.Show(canvas, e.Location);
             }
         }
@@ -1473,7 +1473,7 @@ namespace SFCEditor
                 if (canvas.HorizontalScroll.Value + delta >= canvas.HorizontalScroll.Minimum && canvas.HorizontalScroll.Value + delta <= canvas.HorizontalScroll.Maximum)
                     canvas.AutoScrollPosition = new Point(canvas.HorizontalScroll.Value + (int)delta, canvas.VerticalScroll.Value);
             }
-            else if ((Control.ModifierKeys & Keys.Control) != 0 && es != EngineState.MOVEING)
+            else if ((Control.ModifierKeys & Keys.Control) != 0 && engineState != EngineState.MOVEING)
             {
                     Zoom(e.Location, e.Delta);
             }
@@ -1585,17 +1585,17 @@ namespace SFCEditor
                             // stays out of the selection.
                             if(((v as Vertex).ShapeState & ShapeState.DISABLE) == 0)
                             {
-                                aShape.Add(v);
+                                selectedShapes.Add(v);
                                 v.ShapeBorder = ShapeBorder.CLICK;
                                 v.ShapeState = ShapeState.CLICK;
                             }
                             
                         }
-                        if (!aShape.Contains(s))
-                            aShape.Add(s);
+                        if (!selectedShapes.Contains(s))
+                            selectedShapes.Add(s);
                     }
                     else
-                        aShape.Add(s);
+                        selectedShapes.Add(s);
 
                     s.ShapeBorder = ShapeBorder.CLICK;
                     s.ShapeState = ShapeState.CLICK;
@@ -1613,9 +1613,9 @@ namespace SFCEditor
 
             // Keys act on every selected shape; an edited text box stops the loop so typing is not
             // taken as commands.
-            for (int i = 0; i < aShape.Count; i++)
+            for (int i = 0; i < selectedShapes.Count; i++)
             {
-                Shape s = aShape[i];
+                Shape s = selectedShapes[i];
                 if (s is Text && (s as Text).isEditing)
                     break;
                 if ((s is Item) || (s is Label))
@@ -1711,7 +1711,7 @@ namespace SFCEditor
                             break;
                         case Keys.Return:
                             Shape item;
-                            item = aShape[0];
+                            item = selectedShapes[0];
                             owner.ShowShapeInPropertyGrid(item);
                             owner.ShowDock("Properties");
 
@@ -1724,13 +1724,13 @@ namespace SFCEditor
                                 // Deleting a label only hides it on its owner item; the label
                                 // stays in the chart. The loop steps back so the shape after it
                                 // is not skipped.
-                                aShape.Remove(s);
+                                selectedShapes.Remove(s);
                                 i--;
                             }
                             else
                             {
-                                // Removing from ShapeList while looping over aShape is allowed;
-                                // aShape itself is not changed here.
+                                // Removing from ShapeList while looping over selectedShapes is allowed;
+                                // selectedShapes itself is not changed here.
                                 data.ShapeList.Remove(s);
                                 s.Remove();
                             }
@@ -1800,7 +1800,7 @@ namespace SFCEditor
         //clones shapes to interlocal FIFO, for example copy/paste
         internal void CopyShapes()
         {
-            if (aShape.Count == 0)
+            if (selectedShapes.Count == 0)
                 return;
 
             // The copy buffer holds references to the live shapes, not copies; cloning happens at
@@ -1809,7 +1809,7 @@ namespace SFCEditor
             MainForm.mainForm.IsShapeCopied = false;
             
             //clone selected shapes, without vertexes, labels, pins and actions
-            foreach (Shape s in this.aShape)
+            foreach (Shape s in this.selectedShapes)
             {
                 // Vertices, pins, labels and actions are left out because they belong to a copied
                 // owner and are cloned with it.
@@ -1920,7 +1920,7 @@ namespace SFCEditor
                                 break;
                         }
                         this.data.ShapeList.Add(sh);
-                        this.aShape.Add(sh);
+                        this.selectedShapes.Add(sh);
                         if (onMouse)
                         {
                             sh.ShapeBorder = ShapeBorder.CLICK;
@@ -1973,7 +1973,7 @@ namespace SFCEditor
 
                 // Path end ids are remapped before RefreshReference so the pasted paths connect to
                 // the pasted pins, not the original ones.
-                foreach (Shape ish in aShape)
+                foreach (Shape ish in selectedShapes)
                 {
                 if (ish is Path)
                 {
@@ -2005,7 +2005,7 @@ namespace SFCEditor
                 }
             }
 
-            foreach (Shape ish in aShape.FindAll(s => s is Path))
+            foreach (Shape ish in selectedShapes.FindAll(s => s is Path))
             {
                 foreach (Vertex v in (ish as Path).Vertexes)
                 {
@@ -2013,7 +2013,7 @@ namespace SFCEditor
                     // the paste.
                     if(!((v as Vertex).ShapeState == ShapeState.DISABLE))
                     {
-                        aShape.Add(v);
+                        selectedShapes.Add(v);
                         if(onMouse)
                         {
                             v.ShapeBorder = ShapeBorder.CLICK;
@@ -2033,11 +2033,11 @@ namespace SFCEditor
             if (onMouse)
             {
                 moving = false;
-                es = EngineState.FINDING;
+                engineState = EngineState.FINDING;
             }
-            if (aShape.Count > 0)
+            if (selectedShapes.Count > 0)
             {
-                owner.ShowShapeInPropertyGrid(aShape[0]);
+                owner.ShowShapeInPropertyGrid(selectedShapes[0]);
                 owner.Focus();
 
                 InvalidateCanvas(Rectangle.Empty);
@@ -2075,13 +2075,13 @@ namespace SFCEditor
 
             // Alignment guides are drawn only while an item is the first selected shape and is
             // being moved or resized.
-            if ((this.moving || es == EngineState.SIZEING) && aShape.Count > 0 && aShape[0] is Item)
+            if ((this.moving || engineState == EngineState.SIZEING) && selectedShapes.Count > 0 && selectedShapes[0] is Item)
             {
                 using (Pen p = new Pen(Color.FromArgb(70, Color.LightBlue), 2))
                 {
                     foreach (Shape s in this.data.ShapeList)
                     {
-                        if (!aShape.Contains(s))
+                        if (!selectedShapes.Contains(s))
                         {
                             //alignment vertical, horizontal
                             if (s is Item)
@@ -2089,45 +2089,45 @@ namespace SFCEditor
                                 // Guides compare unscaled locations exactly, so only grid-aligned
                                 // edges match; only the first matching rule is drawn for each
                                 // shape.
-                                if (s.XML_Location.X == aShape[0].XML_Location.X)
+                                if (s.XML_Location.X == selectedShapes[0].XML_Location.X)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF(aShape[0].XML_Location.X * this.scaleFactor, aShape[0].XML_Location.Y * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF(selectedShapes[0].XML_Location.X * this.scaleFactor, selectedShapes[0].XML_Location.Y * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.Y == aShape[0].XML_Location.Y)
+                                else if (s.XML_Location.Y == selectedShapes[0].XML_Location.Y)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF(aShape[0].XML_Location.X * this.scaleFactor, aShape[0].XML_Location.Y * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF(selectedShapes[0].XML_Location.X * this.scaleFactor, selectedShapes[0].XML_Location.Y * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.X + s.XML_Size.Width == aShape[0].XML_Location.X)
+                                else if (s.XML_Location.X + s.XML_Size.Width == selectedShapes[0].XML_Location.X)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF((s.XML_Location.X + s.XML_Size.Width) * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF(aShape[0].XML_Location.X * this.scaleFactor, aShape[0].XML_Location.Y * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF((s.XML_Location.X + s.XML_Size.Width) * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF(selectedShapes[0].XML_Location.X * this.scaleFactor, selectedShapes[0].XML_Location.Y * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.Y + s.XML_Size.Height == aShape[0].XML_Location.Y)
+                                else if (s.XML_Location.Y + s.XML_Size.Height == selectedShapes[0].XML_Location.Y)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, (s.XML_Location.Y + s.XML_Size.Height) * this.scaleFactor), new PointF(aShape[0].XML_Location.X * this.scaleFactor, aShape[0].XML_Location.Y * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, (s.XML_Location.Y + s.XML_Size.Height) * this.scaleFactor), new PointF(selectedShapes[0].XML_Location.X * this.scaleFactor, selectedShapes[0].XML_Location.Y * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.X == aShape[0].XML_Location.X + aShape[0].XML_Size.Width)
+                                else if (s.XML_Location.X == selectedShapes[0].XML_Location.X + selectedShapes[0].XML_Size.Width)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF((aShape[0].XML_Location.X + aShape[0].XML_Size.Width) * this.scaleFactor, (aShape[0].XML_Location.Y + aShape[0].XML_Size.Height) * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF((selectedShapes[0].XML_Location.X + selectedShapes[0].XML_Size.Width) * this.scaleFactor, (selectedShapes[0].XML_Location.Y + selectedShapes[0].XML_Size.Height) * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.Y == aShape[0].XML_Location.Y + aShape[0].XML_Size.Height)
+                                else if (s.XML_Location.Y == selectedShapes[0].XML_Location.Y + selectedShapes[0].XML_Size.Height)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF((aShape[0].XML_Location.X + aShape[0].XML_Size.Width) * this.scaleFactor, (aShape[0].XML_Location.Y + aShape[0].XML_Size.Height) * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF((selectedShapes[0].XML_Location.X + selectedShapes[0].XML_Size.Width) * this.scaleFactor, (selectedShapes[0].XML_Location.Y + selectedShapes[0].XML_Size.Height) * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.X + s.XML_Size.Width == aShape[0].XML_Location.X + aShape[0].XML_Size.Width)
+                                else if (s.XML_Location.X + s.XML_Size.Width == selectedShapes[0].XML_Location.X + selectedShapes[0].XML_Size.Width)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF((s.XML_Location.X + s.XML_Size.Width) * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF((aShape[0].XML_Location.X + aShape[0].XML_Size.Width) * this.scaleFactor, (aShape[0].XML_Location.Y + aShape[0].XML_Size.Height) * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF((s.XML_Location.X + s.XML_Size.Width) * this.scaleFactor, s.XML_Location.Y * this.scaleFactor), new PointF((selectedShapes[0].XML_Location.X + selectedShapes[0].XML_Size.Width) * this.scaleFactor, (selectedShapes[0].XML_Location.Y + selectedShapes[0].XML_Size.Height) * this.scaleFactor));
                                 }
-                                else if (s.XML_Location.Y + s.XML_Size.Height == aShape[0].XML_Location.Y + aShape[0].XML_Size.Height)
+                                else if (s.XML_Location.Y + s.XML_Size.Height == selectedShapes[0].XML_Location.Y + selectedShapes[0].XML_Size.Height)
                                 {
 
-                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, (s.XML_Location.Y + s.XML_Size.Height) * this.scaleFactor), new PointF((aShape[0].XML_Location.X + aShape[0].XML_Size.Width) * this.scaleFactor, (aShape[0].XML_Location.Y + aShape[0].XML_Size.Height) * this.scaleFactor));
+                                    e.Graphics.DrawLine(p, new PointF(s.XML_Location.X * this.scaleFactor, (s.XML_Location.Y + s.XML_Size.Height) * this.scaleFactor), new PointF((selectedShapes[0].XML_Location.X + selectedShapes[0].XML_Size.Width) * this.scaleFactor, (selectedShapes[0].XML_Location.Y + selectedShapes[0].XML_Size.Height) * this.scaleFactor));
                                 }
 
                                 //alignment path end if possible
@@ -2136,7 +2136,7 @@ namespace SFCEditor
                                 {
                                     foreach (Pin o in (s as Item).Outputs)
                                     {
-                                        foreach (Pin i in (aShape[0] as Item).Inputs)
+                                        foreach (Pin i in (selectedShapes[0] as Item).Inputs)
                                         {
                                             // Red guides show a free input of the dragged item
                                             // straight below an output of another item, or a free
@@ -2156,7 +2156,7 @@ namespace SFCEditor
                                     }
                                     foreach (Pin o in (s as Item).Inputs)
                                     {
-                                        foreach (Pin i in (aShape[0] as Item).Outputs)
+                                        foreach (Pin i in (selectedShapes[0] as Item).Outputs)
                                         {
                                             if (i.PinState == PinState.DISCONNECTED)
                                             {
@@ -2185,7 +2185,7 @@ namespace SFCEditor
 
             // The last paint Graphics is kept; hit testing and hover do nothing until the first
             // paint has run.
-            this.gc = e.Graphics;
+            this.graphics = e.Graphics;
 
         }
         //draw grid v pozadi
@@ -2246,7 +2246,7 @@ namespace SFCEditor
         //rozhoduje kurzor u mysi
         private Shape ShapeInLocation(PointF location, List<Shape> ls)
         {
-            if (this.gc == null)
+            if (this.graphics == null)
                 return null;
 
             canvas.Cursor = System.Windows.Forms.Cursors.Default;
@@ -2379,7 +2379,7 @@ namespace SFCEditor
         }
         private void HoverItem(PointF location, List<Shape> ls)
         {
-            if (this.gc == null)
+            if (this.graphics == null)
                 return;
             foreach (Shape s in ls)
             {
@@ -2403,14 +2403,14 @@ namespace SFCEditor
                     if(!(s is Path) || (s as Path).ShapeProfile.IsOutlineVisible(location, new Pen(Color.Red, 3 * scaleFactor)))
                     {
                         s.Hover = true;
-                        hShape.Add(s);
+                        hoveredShapes.Add(s);
                     }
                     
                 }
                 else
                 {
                     s.Hover = false;
-                    hShape.Remove(s);
+                    hoveredShapes.Remove(s);
                 }
             }
         }
@@ -2487,19 +2487,19 @@ namespace SFCEditor
                         {
                             if(!((v as Vertex).ShapeState == ShapeState.DISABLE))
                             {
-                                aShape.Add(v);
+                                selectedShapes.Add(v);
                                 v.ShapeBorder = ShapeBorder.CLICK;
                                 v.ShapeState = ShapeState.CLICK;
                             }
-                            if (!aShape.Contains(s))
-                                aShape.Add(s);
+                            if (!selectedShapes.Contains(s))
+                                selectedShapes.Add(s);
                         }
                     }
                     continue;
                 }
                 if (r.IntersectsWith(s.ShapeProfile.GetBounds()))
                 {
-                    aShape.Add(s);
+                    selectedShapes.Add(s);
                     s.ShapeBorder = ShapeBorder.CLICK;
                     s.ShapeState = ShapeState.CLICK;
                 }
@@ -2554,7 +2554,7 @@ namespace SFCEditor
         //odselectuje vsechny vybrane polozky
         internal void DeselectAllShapes()
         {
-            foreach (Shape s in this.aShape)
+            foreach (Shape s in this.selectedShapes)
             {
                 s.ShapeBorder = ShapeBorder.NONE;
                 s.ShapeState = ShapeState.NONE;
@@ -2563,7 +2563,7 @@ namespace SFCEditor
                     (s as Text).closeTextBox();
                 }
             }
-            this.aShape.Clear();
+            this.selectedShapes.Clear();
         }
         //returns first unused name made of prefix and counter
         public static string GetShapeName (string name, List<Shape> shapes)
@@ -2612,7 +2612,7 @@ namespace SFCEditor
             return null;
         }
 
-        internal void setCur(Cursor c)
+        internal void setCursor(Cursor c)
         {
             // Skips the assignment when the cursor is the same, which avoids resetting it on every
             // mouse move.

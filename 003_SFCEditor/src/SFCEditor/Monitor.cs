@@ -183,7 +183,7 @@ namespace SFCEditor
             get
             {
                 List<Step> steps = new List<Step>();
-                foreach (Shape s in engine.aShape)
+                foreach (Shape s in engine.selectedShapes)
                     if (s is Step)
                         steps.Add((Step)s);
                 return steps;
