@@ -396,7 +396,7 @@ namespace FuzzyGen
                 // the baseline to max. X2 equal to X3 draws a triangle.
                 PointF[] p = { new PointF(min, 0), new PointF(func.X1, 0), new PointF(func.X2, 1), new PointF(func.X3, 1), new PointF(func.X4, 0), new PointF(max, 0) };
                 for (int i = 0; i < 6; i++)
-                    p[i] = (PointF)CoordToPix(p[i]);
+                    p[i] = CoordToPix(p[i]);
 
                 Pen pen = new Pen(penColor, penWidth);
                 // The guides share the outline pen, so width, colour and dash style are reset
@@ -442,7 +442,7 @@ namespace FuzzyGen
                 // A singleton is drawn as a vertical line at FunctionValue from 0 up to 1.
                 PointF[] p = { new PointF(func.FunctionValue, 0), new PointF(func.FunctionValue, 1) };
                 for (int i = 0; i < 2; i++)
-                    p[i] = (PointF)CoordToPix(p[i]);
+                    p[i] = CoordToPix(p[i]);
                 Pen pen = new Pen(penColor, penWidth);
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.Default;
                 graphics.DrawLines(pen, p);

@@ -87,7 +87,6 @@ namespace FuzzyGen
 				if(this.SelectedCells.Count>0)
 				{
 					int rSelected=this.SelectedCells[0].RowIndex;
-					int cSelected=this.SelectedCells[0].ColumnIndex;
 					
 					for(int r=0;r<this.RowCount;r++)
 					{
