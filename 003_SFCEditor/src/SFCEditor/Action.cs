@@ -174,9 +174,9 @@ namespace SFCEditor {
         public override void Shape2Svg(StringBuilder sb) {
             if (Side == Enumerators.ConnectionSide.RIGHT) {
                 sb.AppendFormat("<path d=\"M {0} {1} L {2} {3} {4} {5} {6} {7} \" style=\"fill:none;stroke:rgb({8},{9},{10});stroke-width:{11}\"/>\n"
-                , (Int32)XML_Location.X
+                , XML_Location.X
                 , (Int32)GraphicsEngine.SnapToGrid(XML_Location.Y + XML_Size.Height / 2, 1)
-                , (Int32)XML_Location.X - 10
+                , XML_Location.X - 10
                 , (Int32)GraphicsEngine.SnapToGrid(XML_Location.Y + XML_Size.Height / 2, 1)
                 , Owner.XML_Location.X + Owner.XML_Size.Width + 10
                 , (Int32)GraphicsEngine.SnapToGrid(Owner.XML_Location.Y + Owner.XML_Size.Height / 2, 1)
@@ -193,9 +193,9 @@ namespace SFCEditor {
                 , (Int32)GraphicsEngine.SnapToGrid(XML_Location.Y + XML_Size.Height / 2, 1)
                 , XML_Location.X + XML_Size.Width + 10
                 , (Int32)GraphicsEngine.SnapToGrid(XML_Location.Y + XML_Size.Height / 2, 1)
-                , (Int32)Owner.XML_Location.X - 10
+                , Owner.XML_Location.X - 10
                 , (Int32)GraphicsEngine.SnapToGrid(Owner.XML_Location.Y + Owner.XML_Size.Height / 2, 1)
-                , (Int32)Owner.XML_Location.X
+                , Owner.XML_Location.X
                 , (Int32)GraphicsEngine.SnapToGrid(Owner.XML_Location.Y + Owner.XML_Size.Height / 2, 1)
                 , (Int32)ForeColor.R
                 , (Int32)ForeColor.G
@@ -209,9 +209,9 @@ namespace SFCEditor {
                 , (Int32)(XML_Location.X + XML_Size.Width / 2)
                 , XML_Location.Y + XML_Size.Height + 10
                 , (Int32)(Owner.XML_Location.X + Owner.XML_Size.Width / 2)
-                , (Int32)Owner.XML_Location.Y - 10
+                , Owner.XML_Location.Y - 10
                 , (Int32)(Owner.XML_Location.X + Owner.XML_Size.Width / 2)
-                , (Int32)Owner.XML_Location.Y
+                , Owner.XML_Location.Y
                 , (Int32)ForeColor.R
                 , (Int32)ForeColor.G
                 , (Int32)ForeColor.B
@@ -220,9 +220,9 @@ namespace SFCEditor {
             else if (Side == Enumerators.ConnectionSide.BOTTOM) {
                 sb.AppendFormat("<path d=\"M {0} {1} L {2} {3} {4} {5} {6} {7} \" style=\"fill:none;stroke:rgb({8},{9},{10});stroke-width:{11}\"/>\n"
                 , (Int32)(XML_Location.X + XML_Size.Width / 2)
-                , (Int32)(XML_Location.Y)
+                , XML_Location.Y
                 , (Int32)(XML_Location.X + XML_Size.Width / 2)
-                , (Int32)(XML_Location.Y - 10)
+                , XML_Location.Y - 10
                 , (Int32)(Owner.XML_Location.X + Owner.XML_Size.Width / 2)
                 , Owner.XML_Location.Y + Owner.XML_Size.Height + 10
                 , (Int32)(Owner.XML_Location.X + Owner.XML_Size.Width / 2)
@@ -381,7 +381,7 @@ namespace SFCEditor {
             set {
                 // The old value is read before the field is overwritten, so the log entry can undo
                 // the change.
-                ShapeAttributeChanged(new LogItem((Shape)this, Enumerators.AttributeType.ACTION_CODE, (object)ActionCode, value));
+                ShapeAttributeChanged(new LogItem(this, Enumerators.AttributeType.ACTION_CODE, ActionCode, value));
                 code = value;
                 InvalidateShape(base.ShapeArea);
             }
@@ -396,7 +396,7 @@ namespace SFCEditor {
             set {
                 // As with ActionCode, the log entry must be created before the assignment or it
                 // would hold the new value twice.
-                ShapeAttributeChanged(new LogItem((Shape)this, Enumerators.AttributeType.QUALIFIER, (object)Qualifier, (object)value));
+                ShapeAttributeChanged(new LogItem(this, Enumerators.AttributeType.QUALIFIER, Qualifier, value));
                 _qualifier = value;
                 InvalidateShape(base.ShapeArea);
             }

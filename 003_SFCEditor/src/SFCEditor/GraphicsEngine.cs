@@ -798,7 +798,7 @@ namespace SFCEditor
                                 MoveSegment(sf1, sf2, new PointF(sf1.Location.X, y), new PointF(sf2.Location.X, y));
                             else if (sf2.VertexType == VertexType.DISCONNECT || sf1.VertexType == VertexType.JOIN)
                             {
-                                Vertex v = new Vertex((sf2 as Vertex).XML_Location, (Path)(sf2 as Vertex).Owner);
+                                Vertex v = new Vertex(sf2.XML_Location, (Path)sf2.Owner);
                                 v.ShapeBorder = ShapeBorder.HIDE;
 
                                 v.Invalidate += new PaintHandler(sf2.InvalidateShape);
@@ -818,7 +818,7 @@ namespace SFCEditor
                                 p.sfVertexes[1] = v;
                             }else if (sf1.VertexType == VertexType.DISCONNECT || sf1.VertexType == VertexType.JOIN)
                             {
-                                Vertex v = new Vertex((sf1 as Vertex).XML_Location, (Path)(sf1 as Vertex).Owner);
+                                Vertex v = new Vertex(sf1.XML_Location, (Path)sf1.Owner);
                                 v.ShapeBorder = ShapeBorder.HIDE;
 
                                 v.Invalidate += new PaintHandler(sf1.InvalidateShape);
@@ -2011,7 +2011,7 @@ namespace SFCEditor
                 {
                     // Only enabled vertices of the pasted paths are selected, so they move with
                     // the paste.
-                    if(!((v as Vertex).ShapeState == ShapeState.DISABLE))
+                    if(!(v.ShapeState == ShapeState.DISABLE))
                     {
                         selectedShapes.Add(v);
                         if(onMouse)

@@ -445,7 +445,7 @@ namespace SFCEditor
                             // reaches the path horizontally; a corner neighbour follows instead.
                             if (v.Vertical.VertexType == Enumerators.VertexType.NORMAL && v.Vertical.VertexPin != null)
                             {
-                                Vertex v3 = new Vertex(new PointF((float)v.Vertical.XML_Location.X, v.XML_Location.Y), this);
+                                Vertex v3 = new Vertex(new PointF(v.Vertical.XML_Location.X, v.XML_Location.Y), this);
                                 v3.ShapeBorder = ShapeBorder.HIDE;
                                 v3.Invalidate += InvalidateShape;
                                 v3.AttributeChanged += ShapeAttributeChanged;
@@ -466,7 +466,7 @@ namespace SFCEditor
                                 // If both are free ends, the new corner is at (v.X, partner Y). v
                                 // keeps a vertical link to it and the partner moves to a
                                 // horizontal link.
-                                Vertex v3 = new Vertex(new PointF((float)v.XML_Location.X, v.Vertical.XML_Location.Y), this);
+                                Vertex v3 = new Vertex(new PointF(v.XML_Location.X, v.Vertical.XML_Location.Y), this);
                                 v3.ShapeBorder = ShapeBorder.HIDE;
                                 v3.Invalidate += InvalidateShape;
                                 v3.AttributeChanged += ShapeAttributeChanged;

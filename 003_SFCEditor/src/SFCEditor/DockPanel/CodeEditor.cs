@@ -123,7 +123,7 @@ namespace SFCEditor.DockPanel
             this.toolStrip1.TabIndex = 1;
             this.toolStrip1.Text = "toolStrip1";
             this.toolStripButton1.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.toolStripButton1.Image = (Image) SFCEditor.Properties.Resources.tick_circle_frame;
+            this.toolStripButton1.Image = SFCEditor.Properties.Resources.tick_circle_frame;
             this.toolStripButton1.ImageScaling = ToolStripItemImageScaling.None;
             this.toolStripButton1.ImageTransparentColor = Color.Magenta;
             this.toolStripButton1.Name = "toolStripButton1";
@@ -131,7 +131,7 @@ namespace SFCEditor.DockPanel
             this.toolStripButton1.Text = "toolStripButton1";
             this.toolStripButton1.Click += new EventHandler(this.toolStripButton1_Click);
             this.cancelTSMB.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.cancelTSMB.Image = (Image) SFCEditor.Properties.Resources.cross_circle_frame;
+            this.cancelTSMB.Image = SFCEditor.Properties.Resources.cross_circle_frame;
             this.cancelTSMB.ImageTransparentColor = Color.Magenta;
             this.cancelTSMB.Name = "cancelTSMB";
             this.cancelTSMB.Size = new Size(0x17, 20);

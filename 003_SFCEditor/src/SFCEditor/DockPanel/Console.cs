@@ -104,7 +104,7 @@ namespace SFCEditor.DockPanel
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new Size(6, 0x19);
             this.eraseConsoleBT.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.eraseConsoleBT.Image = (Image) SFCEditor.Properties.Resources.cross_circle_frame;
+            this.eraseConsoleBT.Image = SFCEditor.Properties.Resources.cross_circle_frame;
             this.eraseConsoleBT.ImageTransparentColor = Color.Magenta;
             this.eraseConsoleBT.Name = "eraseConsoleBT";
             this.eraseConsoleBT.Size = new Size(0x17, 0x16);

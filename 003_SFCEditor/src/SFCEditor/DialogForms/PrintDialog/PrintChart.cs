@@ -46,7 +46,7 @@ namespace SFCEditor.DialogForms.PrintDialog
 
 			// The first shape's scale is taken as the scale of the whole chart; printClose divides
 			// by it again to restore the on-screen size.
-			_oldScale = (_chartToPrint.ShapeList[0] as Shape).scaleFactor;
+			_oldScale = _chartToPrint.ShapeList[0].scaleFactor;
 
 			foreach (Shape shape in _chartToPrint.ShapeList)
 			{
@@ -209,9 +209,9 @@ namespace SFCEditor.DialogForms.PrintDialog
 							// no overflow handling.
 							if (!(shape as Item).Description.Equals("") || !(shape as Item).Name.Equals(""))
 							{
-								e.Graphics.DrawString(shape.GetType().Name.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 30, _printSettings.Margins.Top + 35 + 20 * i));
+								e.Graphics.DrawString(shape.GetType().Name, legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 30, _printSettings.Margins.Top + 35 + 20 * i));
 								e.Graphics.DrawString(shape.Tag.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 110, _printSettings.Margins.Top + 35 + 20 * i));
-								e.Graphics.DrawString((shape as Item).Name.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 180, _printSettings.Margins.Top + 35 + 20 * i));
+								e.Graphics.DrawString((shape as Item).Name, legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 180, _printSettings.Margins.Top + 35 + 20 * i));
 								e.Graphics.DrawString((shape as Item).Description.ToString(), legendFont, Brushes.Black, new Point(_printSettings.Margins.Left + 280, _printSettings.Margins.Top + 35 + 20 * i));
 								i++;
 							}
@@ -354,8 +354,8 @@ namespace SFCEditor.DialogForms.PrintDialog
 			_allShapes.Reset();
 			for (int i = _chartToPrint.ShapeList.Count - 1; i >= 0; i--)
 			{
-				_allShapes.AddPath((_chartToPrint.ShapeList[i] as Shape).ShapeProfile, false);
-				foreach (Shape s in (_chartToPrint.ShapeList[i] as Shape).DependentShape)
+				_allShapes.AddPath(_chartToPrint.ShapeList[i].ShapeProfile, false);
+				foreach (Shape s in _chartToPrint.ShapeList[i].DependentShape)
 				{
 					_allShapes.AddPath(s.ShapeProfile, false);
 				}
@@ -377,7 +377,7 @@ namespace SFCEditor.DialogForms.PrintDialog
 
 			// If scaleFactor is unchanged, the shapes were never rescaled, so there is nothing to
 			// restore.
-			if (_oldScale != (_chartToPrint.ShapeList[0] as Shape).scaleFactor)
+			if (_oldScale != _chartToPrint.ShapeList[0].scaleFactor)
 			{
 				foreach (Shape shape in _chartToPrint.ShapeList)
 				{
