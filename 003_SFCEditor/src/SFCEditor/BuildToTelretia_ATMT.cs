@@ -123,7 +123,7 @@ namespace SFCEditor
             }
             STTable.TimeOuts = timeOut;
 
-            if (STTable.SSTable.Count > maxNTR)
+            if (STTable.Rows.Count > maxNTR)
             {
                 errors.Add(new ValidatingMessage(null, Enumerators.MessageType.ERROR, MainForm.GetLocalizableString("Build.Err4") + " " + maxNTR.ToString()));
                 return false;

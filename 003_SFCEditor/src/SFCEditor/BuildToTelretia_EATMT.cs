@@ -316,7 +316,7 @@ namespace SFCEditor
 
             // The row limit is checked only once all rows are built, because one transition can
             // yield several rows.
-            if (STTable.SSTable.Count > maxNTR)
+            if (STTable.Rows.Count > maxNTR)
             {
                 errors.Add(new ValidatingMessage(null, Enumerators.MessageType.ERROR, MainForm.GetLocalizableString("Build.Err4") + " " + maxNTR.ToString()));
                 return false;

@@ -17,9 +17,9 @@ namespace SFCEditor
     {
         private string name = string.Empty;
         private string fullPath = string.Empty;
-        private TargetDevice td;
+        private TargetDevice targetDevice;
         private int nSteps;
-        private int nTrasitions;
+        private int nTransitions;
         private List<Shape> shapeList = new List<Shape>();
         private string globalVariable = string.Empty;
         private string inOut = string.Empty;
@@ -39,14 +39,14 @@ namespace SFCEditor
 
         public int NTrasitions
         {
-            set { nTrasitions = value; }
-            get { return nTrasitions; }
+            set { nTransitions = value; }
+            get { return nTransitions; }
         }
 
         public TargetDevice TargetDevice
         {
-            get { return td; }
-            set { td = value; }
+            get { return targetDevice; }
+            set { targetDevice = value; }
         }
 
         public string Name

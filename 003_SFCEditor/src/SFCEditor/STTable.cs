@@ -33,7 +33,7 @@ namespace SFCEditor
 
         private List<STTableRow> Table = new List<STTableRow>();
 
-        private int x=0;
+        private int frontRowCount=0;
         public void AddRow(STTableRow newRow)
         {
             Table.Add(newRow);
@@ -43,10 +43,10 @@ namespace SFCEditor
         {
             // Each row put at the front lands after the earlier front rows, so the start rows keep
             // their insertion order.
-            Table.Insert(x++, newRow);
+            Table.Insert(frontRowCount++, newRow);
         }
 
-        public List<STTableRow> SSTable
+        public List<STTableRow> Rows
         {
             get
             {
@@ -73,7 +73,7 @@ namespace SFCEditor
             // empty table or timeout list leaves its brackets empty.
             text = count.ToString() + "[";
 
-            foreach (STTableRow row in SSTable)
+            foreach (STTableRow row in Rows)
                 text += row.ToString() + ";";
 
             text = text.TrimEnd(';');

@@ -28,7 +28,7 @@ namespace SFCEditor.DockPanel
             }
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("act\tcond\tnew");
-            foreach (STTableRow row in table.SSTable)
+            foreach (STTableRow row in table.Rows)
                 sb.AppendLine(row.ActiveState + "\t" + row.Condition + "\t" + row.NewState
                     + "\t(" + row.ActiveStep.Tag + " - " + row.Transition.Tag + ")");
             sb.AppendLine();
