@@ -26,8 +26,8 @@ namespace SFCEditor
             Sizeable = Sizeable.HORIZONTAL;
             // Minimum width is (max(inputs, outputs) - 1) * 10, but never below 10. With no pins
             // yet, this gives 10.
-            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), 5);
-            MaxSize = new SizeF(10000, 5);
+            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), _height);
+            MaxSize = new SizeF(10000, _height);
             MinInputs = 2;
         }
 
@@ -46,8 +46,8 @@ namespace SFCEditor
             AddLabel();
             // This is computed after the pins are added, so three inputs give a minimum width of
             // (3-1)*10 = 20.
-            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), 5);
-            MaxSize = new SizeF(10000, 5);
+            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), _height);
+            MaxSize = new SizeF(10000, _height);
             HideLabel = true;
         }
 

@@ -25,8 +25,8 @@ namespace SFCEditor
             Sizeable = Sizeable.HORIZONTAL;
             // Minimum width is (max(inputs, outputs) - 1) * 10, but never below 10. The default
             // constructor has no pins, so this gives 10.
-            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), 5);
-            MaxSize = new SizeF(10000, 5);
+            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), _height);
+            MaxSize = new SizeF(10000, _height);
             MinInputs = 2;
         }
 
@@ -43,8 +43,8 @@ namespace SFCEditor
             AddLabel();
             // This is computed after the pins are added, so three inputs give a minimum width of
             // 20.
-            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), 5);
-            MaxSize = new SizeF(10000, 5);
+            MinSize = new SizeF(Math.Max((Math.Max(Inputs.Count, Outputs.Count) - 1) * 10, 10), _height);
+            MaxSize = new SizeF(10000, _height);
             HideLabel = true;
         }
         #endregion

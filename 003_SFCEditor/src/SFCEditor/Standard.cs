@@ -27,8 +27,8 @@ namespace SFCEditor
 
         public DivD()
         {
-            ShapeProfile.AddRectangle(new RectangleF(0, 0, _width, 5-3.5F));
-            ShapeProfile.AddRectangle(new RectangleF(0,3.5F, _width, 5-3.5F));
+            ShapeProfile.AddRectangle(new RectangleF(0, 0, _width, _height - 3.5F));
+            ShapeProfile.AddRectangle(new RectangleF(0,3.5F, _width, _height - 3.5F));
             Sizeable = Sizeable.HORIZONTAL;
             // Nothing has added pins yet, so the count term is (0 - 1) * 10 = -10, and the
             // Math.Max lower bound of 10 applies.
@@ -40,8 +40,8 @@ namespace SFCEditor
         public DivD(PointF l, String name)
             : base(l, name)
         {
-            ShapeProfile.AddRectangle(new RectangleF(0, 0, _width, 5 - 3.5F));
-            ShapeProfile.AddRectangle(new RectangleF(0, 3.5F, _width, 5 - 3.5F));
+            ShapeProfile.AddRectangle(new RectangleF(0, 0, _width, _height - 3.5F));
+            ShapeProfile.AddRectangle(new RectangleF(0, 3.5F, _width, _height - 3.5F));
             Sizeable = Sizeable.HORIZONTAL;
             MinOutputs = 2;
             // One input and three outputs are created, and MinOutputs is 2.
