@@ -37,7 +37,6 @@ namespace FuzzyGen
 
 		public bool writeMMF()
 		{
-			bool flag;
 			// Both exports force a period decimal separator while the text is built, and the saved
 			// culture is restored however they end.
 			CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
@@ -50,13 +49,11 @@ namespace FuzzyGen
 					Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 					textWriter.Write(this.getOutputString());
 					textWriter.Close();
-					flag = true;
 				}
 				catch (Exception exception)
 				{
 					MessageBox.Show(string.Concat(MainForm.GetLocalizedString("WFMB.sendingTSimulink"), "\n\n", exception.ToString()), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					flag = false;
-					return flag;
+					return false;
 				}
 				finally
 				{
@@ -66,7 +63,7 @@ namespace FuzzyGen
 						textWriter.Close();
 					}
 				}
-				return flag;
+				return true;
 			}
 			try
 			{
@@ -79,19 +76,17 @@ namespace FuzzyGen
 				// fails and reports the error.
 				binaryWriter.Write(this.getOutputString());
 				mappedFile.Close();
-				flag = true;
 			}
 			catch
 			{
 				MessageBox.Show(MainForm.GetLocalizedString("FailedInteractingWithFuzzyLogicControllerUnit"));
-				flag = false;
-				return flag;
+				return false;
 			}
 			finally
 			{
 				Thread.CurrentThread.CurrentCulture = currentCulture;
 			}
-			return flag;
+			return true;
 		}
 
 		private string getOutputString()
