@@ -282,13 +282,6 @@ namespace FuzzyGen
                             GDIView.Cursor = System.Windows.Forms.Cursors.SizeWE;
                         }
                     }
-                    if (actualOutput != null)
-                    {
-                        if (isNearPoint() && !movingPoint)
-                        {
-                            GDIView.Cursor = System.Windows.Forms.Cursors.SizeWE;
-                        }
-                    }
                     // The cross cursor comes back whenever no handle is under the pointer and no
                     // drag is running.
                     if (!isNearPoint() && !movingPoint)
@@ -555,8 +548,7 @@ namespace FuzzyGen
         {
             try
             {
-                int x = tabControl1.SelectedIndex;
-                switch (x)
+                switch (tabControl1.SelectedIndex)
                 {
                     case 0:
                         // selectedPoint doubles as the column index. Column 0 is Id and columns 1
