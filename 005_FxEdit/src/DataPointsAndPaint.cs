@@ -467,14 +467,14 @@ namespace FxEdit
         /// count are skipped, a negative index throws, and a repeated index adds the same point
         /// twice.
         /// </summary>
-        public void SelectCuspsByIndex(int[] indexs)
+        public void SelectCuspsByIndex(int[] indexes)
         {
             foreach (Cusp item in this._selCusps)
             {
                 item.isSelected = false;
             }
             _selCusps.Clear();
-            foreach (int item in indexs)
+            foreach (int item in indexes)
             {
                 if (item < _cusps.Count)
                 { 
@@ -545,12 +545,12 @@ namespace FxEdit
             showRaster = PropertyService.Get<bool>("FxEdit.Graph.ShowRaster", true);
             axesXAuto = PropertyService.Get<bool>("FxEdit.Graph.AxesXAuto", true);
             axesYAuto = PropertyService.Get<bool>("FxEdit.Graph.AxesYAuto", true);
-            showIterpol = PropertyService.Get<bool>("FxEdit.Graph.ShowInterpolation", true);
+            showInterpolation = PropertyService.Get<bool>("FxEdit.Graph.ShowInterpolation", true);
             // CubicSpline is the default, but DataPaintPRGM's getter ignores the loaded value.
             interpolation = PropertyService.Get<TypeOfInterpolation>("FxEdit.Graph.Interpolation", TypeOfInterpolation.CubicSpline);
             dx1 = PropertyService.Get<double>("FxEdit.Graph.Interpolation.CubicSpline.Dx1", 0);
             dxn = PropertyService.Get<double>("FxEdit.Graph.Interpolation.CubicSpline.Dxn", 0);
-            _onlineInterpo = PropertyService.Get<bool>("FxEdit.Graph.OnlineInterpolation", true);
+            _onlineInterpolation = PropertyService.Get<bool>("FxEdit.Graph.OnlineInterpolation", true);
         }
         #endregion
 
@@ -570,11 +570,11 @@ namespace FxEdit
         // Бит отображения осей по Х
         private bool axesXAuto = true;
         // Бит отображения Сплайн-интерполяции
-        private bool showIterpol = true;
+        private bool showInterpolation = true;
         // Бит рамок на графике
         private bool showRaster = true;
         // Бит онлайн интерполяции
-        private bool _onlineInterpo = true;
+        private bool _onlineInterpolation = true;
         //Минимальные значения графика по оси X
         double minX;
         //Минимальные значения графика по оси Y
@@ -664,8 +664,8 @@ namespace FxEdit
         GlobalizedProperty("FxEdit.Interpolation.Show", Description = ("FxEdit.Interpolation.Show.Description"))]
         public bool ShowInterpolation
         {
-            get { return showIterpol; }
-            set { showIterpol = value; }
+            get { return showInterpolation; }
+            set { showInterpolation = value; }
         }
         /// <summary>
         /// Свойство типа интерполяции
@@ -736,8 +736,8 @@ namespace FxEdit
         GlobalizedCategory("FxEdit.Interpolation")]
         public virtual bool OnlineInterpolation
         {
-            get { return _onlineInterpo; }
-            set { _onlineInterpo = value; }
+            get { return _onlineInterpolation; }
+            set { _onlineInterpolation = value; }
         }
 
         /// <summary>

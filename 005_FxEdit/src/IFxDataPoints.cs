@@ -84,7 +84,7 @@ namespace FxEdit
         /// <summary>
         /// Selects points by their positions in the list, as the grid rows give them.
         /// </summary>
-        void SelectCuspsByIndex(int[] indexs);
+        void SelectCuspsByIndex(int[] indexes);
 
         /// <summary>
         /// Экспорт списка опорных точек в строку для записи в файл.

@@ -117,12 +117,12 @@ namespace FxEdit
                 _isInside = true;
                 // Row indexes are passed as the grid shows them, which matches the data order
                 // because the grid is bound to the list.
-                int[] indexs = new int[_dgw.SelectedRows.Count];
-                for (int i = 0; i < indexs.Length; i++)
+                int[] indexes = new int[_dgw.SelectedRows.Count];
+                for (int i = 0; i < indexes.Length; i++)
                 {
-                    indexs[i] = _dgw.SelectedRows[i].Index;
+                    indexes[i] = _dgw.SelectedRows[i].Index;
                 }
-                FxData.Instance.DataPoints.SelectCuspsByIndex(indexs);
+                FxData.Instance.DataPoints.SelectCuspsByIndex(indexes);
                 FxData.Instance.DataPoints.SelectCuspEvent += new EventHandler(_dgw_SelectionChanged);
             }
             else if (!_isInside)
