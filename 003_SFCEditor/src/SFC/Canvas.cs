@@ -394,39 +394,39 @@ namespace SFC
                     break;
                 case "TRANSITION":
                     tmp = new TransitionItem(AttachToGrid(location));
-                    (tmp as TransitionItem).IncCout();
+                    (tmp as TransitionItem).IncCount();
                     break;
 
                 case "STEP":
                     tmp = new StepItem(AttachToGrid(location), false);
-                    (tmp as StepItem).IncCout();
+                    (tmp as StepItem).IncCount();
                     break;
 
                 case "DIVERGENCE_SIMPLE":
                     tmp = new SimpleDivItem(AttachToGrid(location));
-                    (tmp as SimpleDivItem).IncCout();
+                    (tmp as SimpleDivItem).IncCount();
                     break;
                 case "DIVERGENCE_DIFFICULT":
                     tmp = new DifDivItem(AttachToGrid(location));
-                    (tmp as DifDivItem).IncCout();
+                    (tmp as DifDivItem).IncCount();
                     break;
 
                 case "KONVERGENCE_DIFFICULT":
                     tmp = new DifKonvItem(AttachToGrid(location));
-                    (tmp as DifKonvItem).IncCout();
+                    (tmp as DifKonvItem).IncCount();
                     break;
                 case "KONVERGENCE_SIMPLE":
                     tmp = new SimpleKonvItem(AttachToGrid(location));
-                    (tmp as SimpleKonvItem).IncCout();
+                    (tmp as SimpleKonvItem).IncCount();
                     break;
 
                 case "JUMP_TO":
                     tmp = new JumpToItem(AttachToGrid(location));
-                    (tmp as JumpToItem).IncCout();
+                    (tmp as JumpToItem).IncCount();
                     break;
                 case "JUMP_FROM":
                     tmp = new JumpFromItem(AttachToGrid(location));
-                    (tmp as JumpFromItem).IncCout();
+                    (tmp as JumpFromItem).IncCount();
                     break;
                 case "LABEL":
                     tmp = new Label(location);

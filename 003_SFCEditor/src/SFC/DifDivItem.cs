@@ -12,7 +12,7 @@ namespace SFC
     class DifDivItem: Item
     {
         // Количество экземпляров данного класса
-        private static int instaceCount;
+        private static int instanceCount;
 
         public DifDivItem(Point l)
             : base(30, 5, l.X, l.Y, ItemType.DIVERGENCE_DIFFICULT)
@@ -20,16 +20,16 @@ namespace SFC
             // Создать имя
             // По умолчанию выбираем имя ов зависимости от выбранного шаблона
             if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
-                this.Name = "And_Div" + DifDivItem.instaceCount;
+                this.Name = "And_Div" + DifDivItem.instanceCount;
             else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
-                this.Name = "AND_Divegence" + DifDivItem.instaceCount;
+                this.Name = "AND_Divegence" + DifDivItem.instanceCount;
 
             // Width can be changed so the bar can span several branches; the single input and two
             // outputs are fixed.
             this.ItemSizeable = ItemSizeable.HORIZONTAL;
             this.FlowPins = true;
-            this.PinCout(SFC.Enumerators.PinType.OUTPUT, 2);
-            this.PinCout(SFC.Enumerators.PinType.INPUT, 1);
+            this.PinCount(SFC.Enumerators.PinType.OUTPUT, 2);
+            this.PinCount(SFC.Enumerators.PinType.INPUT, 1);
             this.ShowName = false;
             
         }
@@ -114,9 +114,9 @@ namespace SFC
         /// Not called by the constructor, so the default name only changes after an outside call to
         /// this.
         /// </summary>
-        public void IncCout()
+        public void IncCount()
         {
-            DifDivItem.instaceCount++;
+            DifDivItem.instanceCount++;
         }
     }
 }

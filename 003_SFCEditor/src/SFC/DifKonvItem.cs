@@ -22,7 +22,7 @@ namespace SFC
     {
         #region Data
 
-        private static int instaceCount;
+        private static int instanceCount;
 
         #endregion // Data		
 
@@ -32,19 +32,19 @@ namespace SFC
 	    {
             if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.ATMT)
             {
-                this.Name = "And_Konv" + instaceCount;
+                this.Name = "And_Konv" + instanceCount;
             }
             else if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.FULL)
             {
-                this.Name = "AND_Konvergence" + instaceCount;
+                this.Name = "AND_Konvergence" + instanceCount;
             }
 
             this.ItemSizeable = Enumerators.ItemSizeable.HORIZONTAL;
             // Starts with two inputs and one output. The name is hidden, so the area right of the
             // item is the one repainted in InvalidateArea.
             this.FlowPins = true;
-            this.PinCout(Enumerators.PinType.INPUT, 2);
-            this.PinCout(Enumerators.PinType.OUTPUT, 1);
+            this.PinCount(Enumerators.PinType.INPUT, 2);
+            this.PinCount(Enumerators.PinType.OUTPUT, 1);
             this.ShowName = false;
 	    }
 
@@ -150,7 +150,7 @@ namespace SFC
 	    }
 
 	    // Increses instance count
-	    public void IncCout() { instaceCount++; }
+	    public void IncCount() { instanceCount++; }
 	
 	    #endregion // Methods
     }

@@ -369,7 +369,7 @@ namespace SFC
             }
         }
 
-        public void PinCout(PinType t, int count)
+        public void PinCount(PinType t, int count)
         {
             // A block takes at most one pin per 5 units of width plus one, so a 10-wide block
             // allows 3 pins.

@@ -13,9 +13,9 @@ namespace SFC
     {
         /// <summary>
         /// Shared by all instances and used only to number default names; it grows only through
-        /// IncCout, never in the constructor.
+        /// IncCount, never in the constructor.
         /// </summary>
-        public static int instaceCount;
+        public static int instanceCount;
 
         private JumpToItem target;
         private bool colorLink = true;
@@ -29,12 +29,12 @@ namespace SFC
         {
             // По умолчанию выбираем имя ов зависимости от выбранного шаблона
             if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
-                this.Name = "JmpF" + JumpFromItem.instaceCount;
+                this.Name = "JmpF" + JumpFromItem.instanceCount;
             else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
-                this.Name = "JumpFrom" + JumpFromItem.instaceCount;
+                this.Name = "JumpFrom" + JumpFromItem.instanceCount;
             this.ItemSizeable = ItemSizeable.NONE;
             this.FlowPins = false;
-            this.PinCout(SFC.Enumerators.PinType.OUTPUT, 1);
+            this.PinCount(SFC.Enumerators.PinType.OUTPUT, 1);
         }
 
         public JumpToItem Target
@@ -106,9 +106,9 @@ namespace SFC
         /// Called from outside after the item is really added, so cancelled creations do not use up
         /// a number.
         /// </summary>
-        public void IncCout()
+        public void IncCount()
         {
-            JumpFromItem.instaceCount++;
+            JumpFromItem.instanceCount++;
         }
 
         public override string ToString()

@@ -9,9 +9,9 @@ namespace SFC
     {
         /// <summary>
         /// Shared by every instance and used to number default names. It grows only through
-        /// IncCout, not in the constructor.
+        /// IncCount, not in the constructor.
         /// </summary>
-        public static int instaceCount;
+        public static int instanceCount;
         private JumpFromItem target;
         public JumpToItem(Point l) : base(10, 10, l.X, l.Y, SFC.Enumerators.ItemType.JUMP_TO)
         {
@@ -19,16 +19,16 @@ namespace SFC
             // base name "Item".
             if(Canvas.Data.TargetDevice == TargetDevice.ATMT)
             {
-                this.Name = "JmpT" + instaceCount;
+                this.Name = "JmpT" + instanceCount;
             }
             else if(Canvas.Data.TargetDevice == TargetDevice.FULL)
             {
-                this.Name = "JumpTo" + instaceCount;
+                this.Name = "JumpTo" + instanceCount;
             }
             this.ItemSizeable = ItemSizeable.NONE;
             // The block has one input and no outputs, since the flow continues at the target.
             FlowPins = false;
-            this.PinCout(PinType.INPUT, 1);
+            this.PinCount(PinType.INPUT, 1);
         }
         private bool colorLink = true;
         public bool ColorLink
@@ -119,9 +119,9 @@ namespace SFC
             return new ValidatingMessage(this, MessageType.ERROR, "Block is not connected.");
         }
 
-        public void IncCout()
+        public void IncCount()
         {
-            instaceCount++;
+            instanceCount++;
         }
 
         public override string ToString()

@@ -12,7 +12,7 @@ namespace SFC
     class SimpleDivItem: Item
     {
         //STATICS
-        public static int instaceCount;
+        public static int instanceCount;
 
         //PUBLICS
         /// <summary>
@@ -24,13 +24,13 @@ namespace SFC
         {
             if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
             {
-                // The number is instaceCount itself, not plus one as in StepItem, so the first
+                // The number is instanceCount itself, not plus one as in StepItem, so the first
                 // divergence is numbered 0 if the counter starts at zero.
-                this.Name = "Div" + (instaceCount);
+                this.Name = "Div" + (instanceCount);
             }
             else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
             {
-                this.Name = "Divegence" + (instaceCount);
+                this.Name = "Divegence" + (instanceCount);
             }
 
 
@@ -39,8 +39,8 @@ namespace SFC
             // Two outputs and one input; Validate loops over all outputs, so the count set here
             // decides how many branches are checked.
             FlowPins = true;
-            PinCout(PinType.OUTPUT, 2);
-            PinCout(PinType.INPUT, 1);
+            PinCount(PinType.OUTPUT, 2);
+            PinCount(PinType.INPUT, 1);
             ShowName = false;
         }
 
@@ -123,9 +123,9 @@ namespace SFC
             return new ValidatingMessage(this, MessageType.ERROR, "Simple divergence is not connected.");
         }
 
-        public void IncCout()
+        public void IncCount()
         {
-            instaceCount++;
+            instanceCount++;
         }
     }
 }

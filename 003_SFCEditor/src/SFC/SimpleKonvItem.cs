@@ -14,9 +14,9 @@ namespace SFC
     {
         /// <summary>
         /// Shared by every instance and used in the default name. The constructor reads it but does
-        /// not advance it; only IncCout does.
+        /// not advance it; only IncCount does.
         /// </summary>
-        public static int instaceCount = 0;
+        public static int instanceCount = 0;
      
         public SimpleKonvItem(Point l)
             :base(30,5,l.X,l.Y,ItemType.KONVERGENCE_SIMPLE)
@@ -26,18 +26,18 @@ namespace SFC
             // by the base constructor.
             if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
             {
-                Name = "Conv" + instaceCount.ToString();
+                Name = "Conv" + instanceCount.ToString();
             }
             else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
             {
-                Name = "Convergence" + instaceCount.ToString();
+                Name = "Convergence" + instanceCount.ToString();
             }
 
             ItemSizeable = Enumerators.ItemSizeable.HORIZONTAL;
             FlowPins = true;
 
-            this.PinCout(PinType.OUTPUT, 1);
-            this.PinCout(PinType.INPUT, 2);
+            this.PinCount(PinType.OUTPUT, 1);
+            this.PinCount(PinType.INPUT, 2);
 
             ShowName = false;
         }
@@ -182,9 +182,9 @@ namespace SFC
 
         #region InternPubicMetody
 
-        public void IncCout()
+        public void IncCount()
         {
-            instaceCount++;
+            instanceCount++;
         }
 
         #endregion

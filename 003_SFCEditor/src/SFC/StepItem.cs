@@ -10,7 +10,7 @@ namespace SFC
     public class StepItem: Item
     {
         //STATIC
-        public static int instaceCount;
+        public static int instanceCount;
 
         //PUBLIC
         /// <summary>
@@ -30,14 +30,14 @@ namespace SFC
                 // constructor.
                 if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
                 {
-                    // Names are numbered from instaceCount + 1 but the counter is not changed
-                    // here; IncCout must be called separately, otherwise every new step gets the
+                    // Names are numbered from instanceCount + 1 but the counter is not changed
+                    // here; IncCount must be called separately, otherwise every new step gets the
                     // same number.
-                    this.Name = "Q" + (instaceCount + 1);
+                    this.Name = "Q" + (instanceCount + 1);
                 }
                 else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
                 {
-                    this.Name = "Step" + (instaceCount + 1);
+                    this.Name = "Step" + (instanceCount + 1);
                 }
                 
                 // Start blocks keep a fixed size, steps can be resized in both directions.
@@ -50,8 +50,8 @@ namespace SFC
             }
             // Every step and start block has exactly one output and one input pin, so Validate can
             // index Outputs[0] and Inputs[0] without a count check.
-            PinCout(PinType.OUTPUT, 1);
-            PinCout(PinType.INPUT, 1);
+            PinCount(PinType.OUTPUT, 1);
+            PinCount(PinType.INPUT, 1);
         }
 
         private double timeOut = 1.0;
@@ -70,14 +70,14 @@ namespace SFC
             {
                 initial = value;
                 // ItemType is set to START before the STEP test below, so that test is never true
-                // in this branch and instaceCount is not decremented here.
+                // in this branch and instanceCount is not decremented here.
                 if (initial)
                 {
                     ItemType = ItemType.START;
                     this.Name = "Start";
                     if (ItemType == ItemType.STEP)
                     {
-                        instaceCount--;
+                        instanceCount--;
                     }
                 }
                 else
@@ -87,11 +87,11 @@ namespace SFC
                     // incremented, so the name can repeat an existing step.
                     if (Canvas.Data.TargetDevice == TargetDevice.ATMT)
                     {
-                        this.Name = "Q" + (instaceCount + 1);
+                        this.Name = "Q" + (instanceCount + 1);
                     }
                     else if (Canvas.Data.TargetDevice == TargetDevice.FULL)
                     {
-                        this.Name = "Step" + (instaceCount + 1);
+                        this.Name = "Step" + (instanceCount + 1);
                     }
                 }
                 // Repaint is needed because the start block draws an extra inner frame.
@@ -239,9 +239,9 @@ namespace SFC
         /// Must be called after a step is placed so the next constructor picks the following
         /// number.
         /// </summary>
-        public void IncCout()
+        public void IncCount()
         {
-            instaceCount++;
+            instanceCount++;
         }
     }
 }

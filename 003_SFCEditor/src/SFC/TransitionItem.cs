@@ -22,7 +22,7 @@ namespace SFC
     {
         #region Data
 
-        public static int instaceCount;
+        public static int instanceCount;
 
         #endregion // Data
 
@@ -32,20 +32,20 @@ namespace SFC
             : base(20, 5, l.X, l.Y, Enumerators.ItemType.TRANSITION)
 	    {
             // The name depends on the target device at creation time. For any other target the
-            // name set by the base class is kept. The counter is only read here; IncCout must be
+            // name set by the base class is kept. The counter is only read here; IncCount must be
             // called separately or every new item gets the same suffix.
             if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.ATMT)
             {
-                this.Name = "C" + instaceCount;
+                this.Name = "C" + instanceCount;
             }
             else if (Canvas.Data.TargetDevice == Enumerators.TargetDevice.FULL)
             {
-                this.Name = "Transition" + instaceCount;
+                this.Name = "Transition" + instanceCount;
             }
 
             this.ItemSizeable = Enumerators.ItemSizeable.NONE;
-            this.PinCout(Enumerators.PinType.OUTPUT, 1);
-            this.PinCout(Enumerators.PinType.INPUT, 1);
+            this.PinCount(Enumerators.PinType.OUTPUT, 1);
+            this.PinCount(Enumerators.PinType.INPUT, 1);
 	    }
 	
 	    #endregion // Constructor
@@ -120,7 +120,7 @@ namespace SFC
 			return new ValidatingMessage(this, Enumerators.MessageType.ERROR, "Transition is not connected.");
 	    }
 
-	    public void IncCout() { instaceCount++; }
+	    public void IncCount() { instanceCount++; }
 	
 	    #endregion // Methods
     }

@@ -106,11 +106,11 @@ namespace SFCEditor
         }
 
         // Вызов события на показ ошибок и сохранение фала
-        internal void fireEvent(List<ValidatingMessage> erorrs, List<ValidatingMessage> warnings, STTable results)
+        internal void fireEvent(List<ValidatingMessage> errors, List<ValidatingMessage> warnings, STTable results)
         {
             // Raised with no null check, so a handler must be attached to ShowErrors before
             // BuildChart runs.
-            this.m(erorrs, warnings, results);//только при запуске из ATMT
+            this.m(errors, warnings, results);//только при запуске из ATMT
         }
 
 
