@@ -104,7 +104,7 @@ namespace FuzzyGen.Localization
         /// <summary>
         /// Stored and exposed only; no member shown here formats or throws with this text.
         /// </summary>
-        public string OnErrorThrowExeptionString
+        public string OnErrorThrowExceptionString
         {
             get
             {
