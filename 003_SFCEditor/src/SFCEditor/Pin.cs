@@ -29,7 +29,7 @@ namespace SFCEditor
         internal PinState PinState = PinState.DISCONNECTED;
         int priority = 1;
 
-        #region Contructors
+        #region Constructors
         public Pin()
         {
             PenSize = 1;
@@ -260,7 +260,7 @@ namespace SFCEditor
                 PenSize.ToString());
         }
 
-        #region Properies
+        #region Properties
         /// <summary>
         ///Priority
         /// </summary>

@@ -342,13 +342,13 @@ namespace SFCEditor
                 if (s.Contains("/fb="))
                 {
                     // The Contains match guarantees at least one '=', so index 1 always exists.
-                    string[] splitedLine = s.Split('=');
-                    if (splitedLine[1].Equals(""))
+                    string[] splitLine = s.Split('=');
+                    if (splitLine[1].Equals(""))
                     {
                         err = true;
                         break;
                     }
-                    return splitedLine[1];
+                    return splitLine[1];
                 }
             }
 
@@ -366,13 +366,13 @@ namespace SFCEditor
             {
                 if (s.Contains("/mmf="))
                 {
-                    string[] splitedLine = s.Split('=');
-                    if (splitedLine[1].Equals(""))
+                    string[] splitLine = s.Split('=');
+                    if (splitLine[1].Equals(""))
                     {
                         err = true;
                         break;
                     }
-                    return splitedLine[1];
+                    return splitLine[1];
                 }
             }
             return "SFCEditor_MMF_0";
@@ -388,11 +388,11 @@ namespace SFCEditor
             {
                 if (s.Contains("/nstep="))
                 {
-                    string[] splitedLine = s.Split('=');
+                    string[] splitLine = s.Split('=');
                     int nOfSteps;
                     try
                     {
-                        nOfSteps = int.Parse(splitedLine[1]);
+                        nOfSteps = int.Parse(splitLine[1]);
                     }
                     catch (Exception)
                     {
@@ -415,11 +415,11 @@ namespace SFCEditor
             {
                 if (s.Contains("/ntr="))
                 {
-                    string[] splitedLine = s.Split('=');
+                    string[] splitLine = s.Split('=');
                     int nOfRul;
                     try
                     {
-                        nOfRul = int.Parse(splitedLine[1]);
+                        nOfRul = int.Parse(splitLine[1]);
                     }
                     catch (Exception)
                     {
