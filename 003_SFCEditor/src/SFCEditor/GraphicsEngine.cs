@@ -328,6 +328,9 @@ namespace SFCEditor
         //snadze kurzorem pryc a nebo escape
         private void canvas_DragLeave(object sender, EventArgs e)
         {
+            // Only a drag that canvas_DragEnter accepted made shapes; a refused one leaves the selection alone.
+            if (engineState != EngineState.MOVEING)
+                return;
             //remove all shapes
                 foreach (Shape s in this.selectedShapes)
                 {
